@@ -1,0 +1,9 @@
+/// <summary>
+/// A default-initialized field holds Rifle, the first member.
+/// </summary>
+public enum HandMode
+{
+	Rifle,
+	Binocularis,
+	Meteo
+}

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Merges all child meshes into one mesh per material at start and disables the original renderers.
+/// </summary>
+public class CombineScript : MonoBehaviour
+{
+
+	void Start ()
+	{
+		// Child transforms are converted into this object's space, so the merged meshes line up
+		// under it.
+		Matrix4x4 meshWorldToLocalMatrix = transform.worldToLocalMatrix;
+		
+		Dictionary<Material, List<CombineInstance>> combineInstances = new Dictionary<Material, List<CombineInstance>>();
+
+		MeshRenderer[] filters = GetComponentsInChildren<MeshRenderer>();
+		foreach (MeshRenderer filter in filters)
+		{
+			// Every material of every renderer gets a group, including ones that end up with no
+			// meshes.
+			foreach (Material sharedMaterial in filter.sharedMaterials) 
+			{
+				if (sharedMaterial != null && !combineInstances.ContainsKey(sharedMaterial))
+				{
+					combineInstances.Add(sharedMaterial, new List<CombineInstance>());
+				}
+			}
+		}
+		
+		MeshFilter[] meshFilters = GetComponentsInChildren<MeshFilter>();
+		foreach (MeshFilter filter in meshFilters)
+        {
+			if (filter.sharedMesh == null)
+			{
+				continue;
+			}
+
+			var instance = new CombineInstance();
+
+			instance.mesh = filter.sharedMesh;
+			// World-to-local times local-to-world gives each child's pose relative to this object.
+			instance.transform = meshWorldToLocalMatrix * filter.transform.localToWorldMatrix;
+
+			// Only the first material counts, so a multi-material mesh is merged whole under it; a
+			// filter without a Renderer throws here.
+			combineInstances[filter.GetComponent<Renderer>().sharedMaterial].Add(instance);
+			filter.GetComponent<Renderer>().enabled = false;
+		}
+
+		foreach (var combineInstance in combineInstances.Keys)
+		{
+			GameObject go = new GameObject("Combined mesh")
+			{
+				transform =
+				{
+					parent = transform,
+					localPosition = Vector3.zero,
+					localRotation = Quaternion.identity,
+					localScale = Vector3.one
+				}
+			};
+			
+			go.AddComponent<MeshFilter>().mesh.CombineMeshes (combineInstances[combineInstance].ToArray());
+			MeshRenderer render = go.AddComponent<MeshRenderer>();
+			// Merged meshes never cast or receive shadows, whatever the originals did.
+			render.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
+			render.receiveShadows = false;
+			render.material = combineInstance;
+		}
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+	}
+}

@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+
+    public class SpecificVariablesPrefs
+    {
+        public void Save(string value)
+        {
+            string strData = value;
+            try
+            {
+                PlayerPrefs.SetString("SpecificVariables", strData);
+            }
+            catch (Exception)
+            { }
+        }
+
+        /// <summary>
+        /// Only the first field is read, as the low-memory-message flag. On first start "False" is
+        /// stored, and the flag keeps its current value.
+        /// </summary>
+        public void Get()
+        {
+            if (!PlayerPrefs.HasKey("SpecificVariables"))
+            {
+                Save(false.ToString());
+                return;
+            }
+
+            string data = PlayerPrefs.GetString("SpecificVariables");
+            try
+            {
+                string[] array = data?.Split(new[] { ';' });
+                if (array?.Length != 0)
+                {
+                    GameSettings.IsLowMemoryMessageWasShown = Convert.ToBoolean(array[0]);
+                }
+            }
+            catch (Exception)
+            { }
+        }
+    }

@@ -1,0 +1,57 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows a social profile photo on the Photo image.
+/// </summary>
+public class VKInfo : MonoBehaviour
+{
+    [SerializeField]
+    public Image Photo;
+    // Use this for initialization
+    private void Start()
+    {
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+    }
+
+    public void SetInfo(SocialData photo)
+    {
+        // Nothing loads for a null profile or an empty photo address, leaving the current sprite.
+        if(photo != null && !string.IsNullOrEmpty(photo.Photo))
+            StartCoroutine("LoadImage", photo.Photo);
+    }
+
+    IEnumerator LoadImage(string url)
+    {
+        VKAdapter.Instance.Write("LoadImage " + url);
+        var url2 = "http://photos.example/sample/photo.jpg";
+        VKAdapter .Instance.Write("Равны " + (url2 == url).ToString());
+        var headers = new Dictionary<string, string>();
+        // Cross-origin headers sent with the request for the photo.
+        headers.Add("Access-Control-Allow-Origin", "*");
+        headers.Add("Origin", "*");
+
+        // Fetched through a proxy that takes the photo address as the url query parameter; the
+        // address is appended unescaped.
+        var www =  new WWW("http://proxy.example/host/proxy.php?url=" + url, null, headers);
+        yield return www;
+        VKAdapter.Instance.Write("LoadImage " + www.error);
+        // The texture is created at the downloaded size, then filled by LoadImageIntoTexture.
+        var texture2 = new Texture2D(www.texture.width, www.texture.height, TextureFormat.DXT1, false);
+        www.LoadImageIntoTexture(texture2);
+
+        Rect rec = new Rect(0, 0, texture2.width, texture2.height);
+        // Pivot at the centre, 100 pixels per unit.
+        var _sprite = Sprite.Create(texture2, rec, new Vector2(0.5f, 0.5f), 100f);
+
+
+        Photo.sprite = _sprite;
+        www.Dispose();
+    }
+}
