@@ -173,7 +173,7 @@ public class ShotInit : MonoBehaviour {
     /// </summary>
     private void HandlePress() {
         if (WeaponState.RifleState != RifleState.Shot) return;
-        if (GameSettings.HandMode == HandMode.Usual) {
+        if (GameSettings.HandMode == HandMode.Rifle) {
             // FireRate is in seconds; rifle values are milliseconds, e.g. 1500 gives 1.5.
             if (Time.time <= _nextFire) return;
             ImageComponent.sprite = _textFireOn;
@@ -203,7 +203,7 @@ public class ShotInit : MonoBehaviour {
     /// fire is stopped by clearing the countdown.
     /// </summary>
     private void HandleRelease() {
-        if (GameSettings.HandMode == HandMode.Usual) {
+        if (GameSettings.HandMode == HandMode.Rifle) {
             if (!WeaponState.Rifle.IsEnableAutoShooting) {
                 var animator = GetAnimator();
                 if (!_isShot && WeaponState.RifleState == RifleState.Shot && !animator.GetBool("IsShot")) {

@@ -314,7 +314,7 @@ public class AmmoPanel : PurchaseHelper
     /// Rebuilds Weapons from new entries, so no old slot markers carry over. An item counts as
     /// owned when the store purchase check passes, its global variable is 1, or
     /// WeaponState.HappyDevice is set. The equipped item is skipped. If it is no longer owned, the
-    /// equipped type falls back to Binoculars, Standard or KarabinVSK94 and the loadout is saved.
+    /// equipped type falls back to x7, ZeroMeteo or VSK94 and the loadout is saved.
     /// The order of the Add calls is the scroll order.
     /// </summary>
     public override void Reload()
@@ -325,293 +325,293 @@ public class AmmoPanel : PurchaseHelper
         bool flag = false;
         if (IsAmo)
         {
-            // Binoculars and Standard weather have no ownership check; they are listed whenever
+            // x7 binoculars and ZeroMeteo weather have no ownership check; they are listed whenever
             // something else is equipped.
-            if (WeaponState.CurrentBinocularisType != BinocularisEnum.Binoculars)
+            if (WeaponState.CurrentBinocularisType != BinocularisEnum.x7)
             {
                 Weapon weapon = new Weapon
                 {
-                    Binocularis = BinocularisEnum.Binoculars,
-                    Text = WeaponPanelScript.GetBinocularsName(BinocularisEnum.Binoculars),
-                    Image = GetBinocularisTexture(BinocularisEnum.Binoculars)
+                    Binocularis = BinocularisEnum.x7,
+                    Text = WeaponPanelScript.GetBinocularsName(BinocularisEnum.x7),
+                    Image = GetBinocularisTexture(BinocularisEnum.x7)
                 };
                 Weapons.Add(weapon);
             }
 
             // The store check runs on every Reload; because || short-circuits, the global variable
             // and HappyDevice are only read when it returns false.
-            bool flag1 = GetPurschesAndUpdateInStore(PurchasesName.Camera.ToString()) ||
-                         GetGlobalVariableAsInt(PurchasesName.Camera.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentBinocularisType != BinocularisEnum.Camera && flag1)
+            bool flag1 = GetPurschesAndUpdateInStore(PurchasesName.binoculars_rangefinder.ToString()) ||
+                         GetGlobalVariableAsInt(PurchasesName.binoculars_rangefinder.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentBinocularisType != BinocularisEnum.x8_RangeDetector && flag1)
             {
                 Weapon weapon1 = new Weapon
                 {
-                    Binocularis = BinocularisEnum.Camera,
-                    Text = WeaponPanelScript.GetBinocularsName(BinocularisEnum.Camera),
-                    Image = GetBinocularisTexture(BinocularisEnum.Camera)
+                    Binocularis = BinocularisEnum.x8_RangeDetector,
+                    Text = WeaponPanelScript.GetBinocularsName(BinocularisEnum.x8_RangeDetector),
+                    Image = GetBinocularisTexture(BinocularisEnum.x8_RangeDetector)
                 };
                 Weapons.Add(weapon1);
             }
-            else if (WeaponState.CurrentBinocularisType == BinocularisEnum.Camera && !flag1)
+            else if (WeaponState.CurrentBinocularisType == BinocularisEnum.x8_RangeDetector && !flag1)
             {
                 // Equipped but no longer owned, so fall back to the default binoculars.
-                WeaponState.CurrentBinocularisType = BinocularisEnum.Binoculars;
+                WeaponState.CurrentBinocularisType = BinocularisEnum.x7;
                 flag = true;
             }
 
-            flag1 = GetPurschesAndUpdateInStore(PurchasesName.UvPrecisionBinocular.ToString()) ||
-                    GetGlobalVariableAsInt(PurchasesName.UvPrecisionBinocular.ToString()) == 1 ||
+            flag1 = GetPurschesAndUpdateInStore(PurchasesName.binoculars_speed_detector.ToString()) ||
+                    GetGlobalVariableAsInt(PurchasesName.binoculars_speed_detector.ToString()) == 1 ||
                     WeaponState.HappyDevice;
-            if (WeaponState.CurrentBinocularisType != BinocularisEnum.Laser && flag1)
+            if (WeaponState.CurrentBinocularisType != BinocularisEnum.x8_SpeedDetector && flag1)
             {
                 Weapon weapon2 = new Weapon
                 {
-                    Binocularis = BinocularisEnum.Laser,
-                    Text = WeaponPanelScript.GetBinocularsName(BinocularisEnum.Laser),
-                    Image = GetBinocularisTexture(BinocularisEnum.Laser)
+                    Binocularis = BinocularisEnum.x8_SpeedDetector,
+                    Text = WeaponPanelScript.GetBinocularsName(BinocularisEnum.x8_SpeedDetector),
+                    Image = GetBinocularisTexture(BinocularisEnum.x8_SpeedDetector)
                 };
                 Weapons.Add(weapon2);
             }
-            else if (WeaponState.CurrentBinocularisType == BinocularisEnum.Laser && !flag1)
+            else if (WeaponState.CurrentBinocularisType == BinocularisEnum.x8_SpeedDetector && !flag1)
             {
-                WeaponState.CurrentBinocularisType = BinocularisEnum.Binoculars;
+                WeaponState.CurrentBinocularisType = BinocularisEnum.x7;
                 flag = true;
             }
 
-            if (WeaponState.CurrentMeteoType != MeteoEnum.Standard)
+            if (WeaponState.CurrentMeteoType != MeteoEnum.ZeroMeteo)
             {
                 Weapon weapon3 = new Weapon
                 {
-                    Meteo = MeteoEnum.Standard,
-                    Text = WeaponPanelScript.GetMeteoName(MeteoEnum.Standard),
-                    Image = GetMeteoTexture(MeteoEnum.Standard)
+                    Meteo = MeteoEnum.ZeroMeteo,
+                    Text = WeaponPanelScript.GetMeteoName(MeteoEnum.ZeroMeteo),
+                    Image = GetMeteoTexture(MeteoEnum.ZeroMeteo)
                 };
                 Weapons.Add(weapon3);
             }
 
-            bool flag2 = GetPurschesAndUpdateInStore(PurchasesName.Rain.ToString()) ||
-                         GetGlobalVariableAsInt(PurchasesName.Rain.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentMeteoType != MeteoEnum.Rain && flag2)
+            bool flag2 = GetPurschesAndUpdateInStore(PurchasesName.meteostation1.ToString()) ||
+                         GetGlobalVariableAsInt(PurchasesName.meteostation1.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentMeteoType != MeteoEnum.SimpleMeteo && flag2)
             {
                 Weapon weapon4 = new Weapon
                 {
-                    Meteo = MeteoEnum.Rain,
-                    Text = WeaponPanelScript.GetMeteoName(MeteoEnum.Rain),
-                    Image = GetMeteoTexture(MeteoEnum.Rain)
+                    Meteo = MeteoEnum.SimpleMeteo,
+                    Text = WeaponPanelScript.GetMeteoName(MeteoEnum.SimpleMeteo),
+                    Image = GetMeteoTexture(MeteoEnum.SimpleMeteo)
                 };
                 Weapons.Add(weapon4);
             }
-            else if (WeaponState.CurrentMeteoType == MeteoEnum.Rain && !flag2)
+            else if (WeaponState.CurrentMeteoType == MeteoEnum.SimpleMeteo && !flag2)
             {
-                WeaponState.CurrentMeteoType = MeteoEnum.Standard;
+                WeaponState.CurrentMeteoType = MeteoEnum.ZeroMeteo;
                 flag = true;
             }
 
-            flag2 = GetPurschesAndUpdateInStore(PurchasesName.Wind.ToString()) ||
-                    GetGlobalVariableAsInt(PurchasesName.Wind.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentMeteoType != MeteoEnum.Wind && flag2)
+            flag2 = GetPurschesAndUpdateInStore(PurchasesName.meteostation2.ToString()) ||
+                    GetGlobalVariableAsInt(PurchasesName.meteostation2.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentMeteoType != MeteoEnum.MeteoWithBallisticCalc && flag2)
             {
                 Weapon weapon5 = new Weapon
                 {
-                    Meteo = MeteoEnum.Wind,
-                    Text = WeaponPanelScript.GetMeteoName(MeteoEnum.Wind),
-                    Image = GetMeteoTexture(MeteoEnum.Wind)
+                    Meteo = MeteoEnum.MeteoWithBallisticCalc,
+                    Text = WeaponPanelScript.GetMeteoName(MeteoEnum.MeteoWithBallisticCalc),
+                    Image = GetMeteoTexture(MeteoEnum.MeteoWithBallisticCalc)
                 };
                 Weapons.Add(weapon5);
             }
-            else if (WeaponState.CurrentMeteoType == MeteoEnum.Wind && !flag2)
+            else if (WeaponState.CurrentMeteoType == MeteoEnum.MeteoWithBallisticCalc && !flag2)
             {
-                WeaponState.CurrentMeteoType = MeteoEnum.Standard;
+                WeaponState.CurrentMeteoType = MeteoEnum.ZeroMeteo;
                 flag = true;
             }
         }
         else
         {
-            // KarabinVSK94 is always owned because its variable is forced to 1 here, which keeps
+            // VSK94 is always owned because its variable is forced to 1 here, which keeps
             // it a valid fallback for every rifle branch below.
-            if (GetGlobalVariableAsInt(RiflesEnum.KarabinVSK94.ToString()) != 1)
+            if (GetGlobalVariableAsInt(RiflesEnum.VSK94.ToString()) != 1)
             {
-                SaveGlobalVariableInt(RiflesEnum.KarabinVSK94.ToString(), 1);
+                SaveGlobalVariableInt(RiflesEnum.VSK94.ToString(), 1);
             }
 
-            bool num = GetGlobalVariableAsInt(RiflesEnum.KarabinVSK94.ToString()) == 1;
-            // An Uninitialized rifle becomes KarabinVSK94 and is therefore left out of the list as
+            bool num = GetGlobalVariableAsInt(RiflesEnum.VSK94.ToString()) == 1;
+            // A None rifle becomes VSK94 and is therefore left out of the list as
             // the equipped one. This change alone does not set flag, so it is not saved by this
             // call.
-            if (WeaponState.CurrentRifleType == RiflesEnum.Uninitialized)
+            if (WeaponState.CurrentRifleType == RiflesEnum.None)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
             }
 
-            if (WeaponState.CurrentRifleType != RiflesEnum.KarabinVSK94 && num)
+            if (WeaponState.CurrentRifleType != RiflesEnum.VSK94 && num)
             {
                 Weapon weapon6 = new Weapon
                 {
-                    Rifle = RiflesEnum.KarabinVSK94,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.KarabinVSK94),
-                    Image = GetRifleTexture(RiflesEnum.KarabinVSK94)
+                    Rifle = RiflesEnum.VSK94,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.VSK94),
+                    Image = GetRifleTexture(RiflesEnum.VSK94)
                 };
                 Weapons.Add(weapon6);
             }
 
             // Most rifles count as owned only through their global variable or HappyDevice.
-            // KarabinVintorez, M40A5 and AWM also accept a store purchase.
-            bool num1 = GetGlobalVariableAsInt(RiflesEnum.KarabinVSS.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentRifleType != RiflesEnum.KarabinVSS && num1)
+            // M110SASS, M40A5 and AWM also accept a store purchase.
+            bool num1 = GetGlobalVariableAsInt(RiflesEnum.VSS.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentRifleType != RiflesEnum.VSS && num1)
             {
                 Weapon weapon7 = new Weapon
                 {
-                    Rifle = RiflesEnum.KarabinVSS,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.KarabinVSS),
-                    Image = GetRifleTexture(RiflesEnum.KarabinVSS)
+                    Rifle = RiflesEnum.VSS,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.VSS),
+                    Image = GetRifleTexture(RiflesEnum.VSS)
                 };
                 Weapons.Add(weapon7);
             }
-            else if (WeaponState.CurrentRifleType == RiflesEnum.KarabinVSS && !num1)
+            else if (WeaponState.CurrentRifleType == RiflesEnum.VSS && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetPurschesAndUpdateInStore(PurchasesName.KarabinVintorez.ToString()) ||
-                   GetGlobalVariableAsInt(PurchasesName.KarabinVintorez.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentRifleType != RiflesEnum.KarabinVintorez && num1)
+            num1 = GetPurschesAndUpdateInStore(PurchasesName.m110_sass.ToString()) ||
+                   GetGlobalVariableAsInt(PurchasesName.m110_sass.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentRifleType != RiflesEnum.M110SASS && num1)
             {
                 Weapon weapon8 = new Weapon
                 {
-                    Rifle = RiflesEnum.KarabinVintorez,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.KarabinVintorez),
-                    Image = GetRifleTexture(RiflesEnum.KarabinVintorez)
+                    Rifle = RiflesEnum.M110SASS,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.M110SASS),
+                    Image = GetRifleTexture(RiflesEnum.M110SASS)
                 };
                 Weapons.Add(weapon8);
             }
-            else if (WeaponState.CurrentRifleType == RiflesEnum.KarabinVintorez && !num1)
+            else if (WeaponState.CurrentRifleType == RiflesEnum.M110SASS && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetGlobalVariableAsInt(RiflesEnum.KarabinSVD.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentRifleType != RiflesEnum.KarabinSVD && num1)
+            num1 = GetGlobalVariableAsInt(RiflesEnum.SVD.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentRifleType != RiflesEnum.SVD && num1)
             {
                 Weapon weapon9 = new Weapon
                 {
-                    Rifle = RiflesEnum.KarabinSVD,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.KarabinSVD),
-                    Image = GetRifleTexture(RiflesEnum.KarabinSVD)
+                    Rifle = RiflesEnum.SVD,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.SVD),
+                    Image = GetRifleTexture(RiflesEnum.SVD)
                 };
                 Weapons.Add(weapon9);
             }
-            else if (WeaponState.CurrentRifleType == RiflesEnum.KarabinSVD && !num1)
+            else if (WeaponState.CurrentRifleType == RiflesEnum.SVD && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetGlobalVariableAsInt(RiflesEnum.KarabinVSSK.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentRifleType != RiflesEnum.KarabinVSSK && num1)
+            num1 = GetGlobalVariableAsInt(RiflesEnum.VSSK.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentRifleType != RiflesEnum.VSSK && num1)
             {
                 Weapon weapon10 = new Weapon
                 {
-                    Rifle = RiflesEnum.KarabinVSSK,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.KarabinVSSK),
-                    Image = GetRifleTexture(RiflesEnum.KarabinVSSK)
+                    Rifle = RiflesEnum.VSSK,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.VSSK),
+                    Image = GetRifleTexture(RiflesEnum.VSSK)
                 };
                 Weapons.Add(weapon10);
             }
-            else if (WeaponState.CurrentRifleType == RiflesEnum.KarabinVSSK && !num1)
+            else if (WeaponState.CurrentRifleType == RiflesEnum.VSSK && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetGlobalVariableAsInt(RiflesEnum.KarabinSVU.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentRifleType != RiflesEnum.KarabinSVU && num1)
+            num1 = GetGlobalVariableAsInt(RiflesEnum.SVU.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentRifleType != RiflesEnum.SVU && num1)
             {
                 Weapon weapon11 = new Weapon
                 {
-                    Rifle = RiflesEnum.KarabinSVU,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.KarabinSVU),
-                    Image = GetRifleTexture(RiflesEnum.KarabinSVU)
+                    Rifle = RiflesEnum.SVU,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.SVU),
+                    Image = GetRifleTexture(RiflesEnum.SVU)
                 };
                 Weapons.Add(weapon11);
             }
-            else if (WeaponState.CurrentRifleType == RiflesEnum.KarabinSVU && !num1)
+            else if (WeaponState.CurrentRifleType == RiflesEnum.SVU && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetGlobalVariableAsInt(RiflesEnum.KarabinSVK.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentRifleType != RiflesEnum.KarabinSVK && num1)
+            num1 = GetGlobalVariableAsInt(RiflesEnum.SV98.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentRifleType != RiflesEnum.SV98 && num1)
             {
                 Weapon weapon12 = new Weapon
                 {
-                    Rifle = RiflesEnum.KarabinSVK,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.KarabinSVK),
-                    Image = GetRifleTexture(RiflesEnum.KarabinSVK)
+                    Rifle = RiflesEnum.SV98,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.SV98),
+                    Image = GetRifleTexture(RiflesEnum.SV98)
                 };
                 Weapons.Add(weapon12);
             }
-            else if (WeaponState.CurrentRifleType == RiflesEnum.KarabinSVK && !num1)
+            else if (WeaponState.CurrentRifleType == RiflesEnum.SV98 && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetGlobalVariableAsInt(RiflesEnum.KarabinSR25.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentRifleType != RiflesEnum.KarabinSR25 && num1)
+            num1 = GetGlobalVariableAsInt(RiflesEnum.SV98338.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentRifleType != RiflesEnum.SV98338 && num1)
             {
                 Weapon weapon13 = new Weapon
                 {
-                    Rifle = RiflesEnum.KarabinSR25,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.KarabinSR25),
-                    Image = GetRifleTexture(RiflesEnum.KarabinSR25)
+                    Rifle = RiflesEnum.SV98338,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.SV98338),
+                    Image = GetRifleTexture(RiflesEnum.SV98338)
                 };
                 Weapons.Add(weapon13);
             }
-            else if (WeaponState.CurrentRifleType == RiflesEnum.KarabinSR25 && !num1)
+            else if (WeaponState.CurrentRifleType == RiflesEnum.SV98338 && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetGlobalVariableAsInt(RiflesEnum.T5000.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentRifleType != RiflesEnum.T5000 && num1)
+            num1 = GetGlobalVariableAsInt(RiflesEnum.ORSIS308.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentRifleType != RiflesEnum.ORSIS308 && num1)
             {
                 Weapon weapon14 = new Weapon
                 {
-                    Rifle = RiflesEnum.T5000,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.T5000),
-                    Image = GetRifleTexture(RiflesEnum.T5000)
+                    Rifle = RiflesEnum.ORSIS308,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.ORSIS308),
+                    Image = GetRifleTexture(RiflesEnum.ORSIS308)
                 };
                 Weapons.Add(weapon14);
             }
-            else if (WeaponState.CurrentRifleType == RiflesEnum.T5000 && !num1)
+            else if (WeaponState.CurrentRifleType == RiflesEnum.ORSIS308 && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetGlobalVariableAsInt(RiflesEnum.Crossbow.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentRifleType != RiflesEnum.Crossbow && num1)
+            num1 = GetGlobalVariableAsInt(RiflesEnum.ORSIS300.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentRifleType != RiflesEnum.ORSIS300 && num1)
             {
                 Weapon weapon15 = new Weapon
                 {
-                    Rifle = RiflesEnum.Crossbow,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.Crossbow),
-                    Image = GetRifleTexture(RiflesEnum.Crossbow)
+                    Rifle = RiflesEnum.ORSIS300,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.ORSIS300),
+                    Image = GetRifleTexture(RiflesEnum.ORSIS300)
                 };
                 Weapons.Add(weapon15);
             }
-            else if (WeaponState.CurrentRifleType == RiflesEnum.Crossbow && !num1)
+            else if (WeaponState.CurrentRifleType == RiflesEnum.ORSIS300 && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetPurschesAndUpdateInStore(PurchasesName.M40A5.ToString()) ||
-                   GetGlobalVariableAsInt(PurchasesName.M40A5.ToString()) == 1 || WeaponState.HappyDevice;
+            num1 = GetPurschesAndUpdateInStore(PurchasesName.m40a5_rifle.ToString()) ||
+                   GetGlobalVariableAsInt(PurchasesName.m40a5_rifle.ToString()) == 1 || WeaponState.HappyDevice;
             if (WeaponState.CurrentRifleType != RiflesEnum.M40A5 && num1)
             {
                 Weapon weapon16 = new Weapon
@@ -624,29 +624,29 @@ public class AmmoPanel : PurchaseHelper
             }
             else if (WeaponState.CurrentRifleType == RiflesEnum.M40A5 && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetGlobalVariableAsInt(RiflesEnum.Gatter50.ToString()) == 1 || WeaponState.HappyDevice;
-            if (WeaponState.CurrentRifleType != RiflesEnum.Gatter50 && num1)
+            num1 = GetGlobalVariableAsInt(RiflesEnum.ORSIS338.ToString()) == 1 || WeaponState.HappyDevice;
+            if (WeaponState.CurrentRifleType != RiflesEnum.ORSIS338 && num1)
             {
                 Weapon weapon17 = new Weapon
                 {
-                    Rifle = RiflesEnum.Gatter50,
-                    Text = WeaponPanelScript.GetName(RiflesEnum.Gatter50),
-                    Image = GetRifleTexture(RiflesEnum.Gatter50)
+                    Rifle = RiflesEnum.ORSIS338,
+                    Text = WeaponPanelScript.GetName(RiflesEnum.ORSIS338),
+                    Image = GetRifleTexture(RiflesEnum.ORSIS338)
                 };
                 Weapons.Add(weapon17);
             }
-            else if (WeaponState.CurrentRifleType == RiflesEnum.Gatter50 && !num1)
+            else if (WeaponState.CurrentRifleType == RiflesEnum.ORSIS338 && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
 
-            num1 = GetPurschesAndUpdateInStore(PurchasesName.AWM.ToString()) ||
-                   GetGlobalVariableAsInt(PurchasesName.AWM.ToString()) == 1 || WeaponState.HappyDevice;
+            num1 = GetPurschesAndUpdateInStore(PurchasesName.awm_rifle.ToString()) ||
+                   GetGlobalVariableAsInt(PurchasesName.awm_rifle.ToString()) == 1 || WeaponState.HappyDevice;
             if (WeaponState.CurrentRifleType != RiflesEnum.AWM && num1)
             {
                 Weapon weapon18 = new Weapon
@@ -659,7 +659,7 @@ public class AmmoPanel : PurchaseHelper
             }
             else if (WeaponState.CurrentRifleType == RiflesEnum.AWM && !num1)
             {
-                WeaponState.CurrentRifleType = RiflesEnum.KarabinVSK94;
+                WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 flag = true;
             }
         }
@@ -707,43 +707,43 @@ public class AmmoPanel : PurchaseHelper
 
 
     /// <summary>
-    /// Some rifles share a sprite: KarabinSVK and KarabinSR25 both load sv98, and Gatter50, T5000
-    /// and Crossbow all load T5000. Paths are relative to a Resources folder, and Resources.Load
+    /// Some rifles share a sprite: SV98 and SV98338 both load sv98, and ORSIS338, ORSIS308
+    /// and ORSIS300 all load T5000. Paths are relative to a Resources folder, and Resources.Load
     /// returns null when the asset is missing.
     /// </summary>
     public static Sprite GetRifleTexture(RiflesEnum rifle)
     {
         switch (rifle)
         {
-            case RiflesEnum.KarabinVSS:
+            case RiflesEnum.VSS:
             {
                 return Resources.Load<Sprite>("Textures/vss");
             }
-            case RiflesEnum.KarabinVSK94:
+            case RiflesEnum.VSK94:
             {
                 return Resources.Load<Sprite>("Textures/vsk94");
             }
-            case RiflesEnum.KarabinVSSK:
+            case RiflesEnum.VSSK:
             {
                 return Resources.Load<Sprite>("Textures/vssk");
             }
-            case RiflesEnum.KarabinSVD:
+            case RiflesEnum.SVD:
             {
                 return Resources.Load<Sprite>("Textures/svd");
             }
-            case RiflesEnum.KarabinSVU:
+            case RiflesEnum.SVU:
             {
                 return Resources.Load<Sprite>("Textures/SVU");
             }
-            case RiflesEnum.KarabinSVK:
+            case RiflesEnum.SV98:
             {
                 return Resources.Load<Sprite>("Textures/sv98");
             }
-            case RiflesEnum.KarabinVintorez:
+            case RiflesEnum.M110SASS:
             {
                 return Resources.Load<Sprite>("Textures/M110SASS");
             }
-            case RiflesEnum.KarabinSR25:
+            case RiflesEnum.SV98338:
             {
                 return Resources.Load<Sprite>("Textures/sv98");
             }
@@ -751,9 +751,9 @@ public class AmmoPanel : PurchaseHelper
             {
                 return Resources.Load<Sprite>("Textures/AWM");
             }
-            case RiflesEnum.Gatter50:
-            case RiflesEnum.T5000:
-            case RiflesEnum.Crossbow:
+            case RiflesEnum.ORSIS338:
+            case RiflesEnum.ORSIS308:
+            case RiflesEnum.ORSIS300:
             {
                 return Resources.Load<Sprite>("Textures/T5000");
             }
@@ -763,7 +763,7 @@ public class AmmoPanel : PurchaseHelper
             }
         }
 
-        // Any other value, including Uninitialized, gives null.
+        // Any other value, including None, gives null.
         return null;
     }
 }

@@ -120,7 +120,7 @@ public class AnimationScript : MonoBehaviour
             _animator.SetBool("IsReload", false);
         }
 
-        WeaponState.RifleState = RifleState.Default;
+        WeaponState.RifleState = RifleState.Shot;
         if (_lastReticleState)
         {
             WeaponState.IsScopeReticleOn = true;
@@ -141,7 +141,7 @@ public class AnimationScript : MonoBehaviour
     }
 
     /// <summary>
-    /// OverShot stops shooting and starts the reload animation. Shot returns the rifle to Default.
+    /// ForReload stops shooting and starts the reload animation. Shot keeps the rifle in Shot.
     /// Other states are left unchanged.
     /// </summary>
     protected virtual void ShotEnd()
@@ -156,9 +156,9 @@ public class AnimationScript : MonoBehaviour
             _animator.SetBool("IsShot", false);
         }
 
-        if (WeaponState.RifleState == RifleState.OverShot)
+        if (WeaponState.RifleState == RifleState.ForReload)
         {
-            Debug.Log(RifleState.OverShot);
+            Debug.Log(RifleState.ForReload);
             WeaponState.BeginShoting = false;
             if (_animator != null)
             {
@@ -167,7 +167,7 @@ public class AnimationScript : MonoBehaviour
         }
         else if (WeaponState.RifleState == RifleState.Shot)
         {
-            WeaponState.RifleState = RifleState.Default;
+            WeaponState.RifleState = RifleState.Shot;
         }
     }
 

@@ -254,19 +254,19 @@ public class CurrentRifle : PreferenceHelper
     {
         switch (rifle)
         {
-            case RiflesEnum.PGM: return "↑ 25 метров" + "\n" + "← 0.5 тыс.";
-            case RiflesEnum.PGMHecate2: return "↑ 25 метров" + "\n" + "← 0.5 тыс.";
-            case RiflesEnum.AS50: return "↑ 0.3 тыс." + "\n" + "← 0.25 тыс";
-            case RiflesEnum.AWM50: return "↑ 50 метров" + "\n" + "← 0.5 тыс.";
-            case RiflesEnum.M107: return "↓ 50 метров" + "\n" + "← 0.5 тыс.";
-            case RiflesEnum.Vss: return "↑ 0.1 тыс." + "\n" + "← 0.1 тыс.";
-            case RiflesEnum.M24: return "↑ 1/4 MOA" + "\n" + "← 1/4 MOA";
-            case RiflesEnum.QBU88: return "↑ 0.1 тыс." + "\n" + "← 0.1 тыс.";
-            case RiflesEnum.QBU88SD: return "↑ 0.1 тыс." + "\n" + "← 0.1 тыс.";
-            case RiflesEnum.QBU88E: return "↑ 0.1 тыс." + "\n" + "← 0.1 тыс.";
-            case RiflesEnum.M14: return "↑ 1/4 MOA" + "\n" + "← 1/4 MOA";
-            case RiflesEnum.TPSG1: return "↑ 1/4 MOA" + "\n" + "← 1/4 MOA";
-            case RiflesEnum.QBU191: return "↑ 0.1 тыс." + "\n" + "← 0.1 тыс.";
+            case RiflesEnum.VSS: return "↑ 25 метров" + "\n" + "← 0.5 тыс.";
+            case RiflesEnum.VSK94: return "↑ 25 метров" + "\n" + "← 0.5 тыс.";
+            case RiflesEnum.VSSK: return "↑ 0.3 тыс." + "\n" + "← 0.25 тыс";
+            case RiflesEnum.SVD: return "↑ 50 метров" + "\n" + "← 0.5 тыс.";
+            case RiflesEnum.SVU: return "↓ 50 метров" + "\n" + "← 0.5 тыс.";
+            case RiflesEnum.SV98: return "↑ 0.1 тыс." + "\n" + "← 0.1 тыс.";
+            case RiflesEnum.M110SASS: return "↑ 1/4 MOA" + "\n" + "← 1/4 MOA";
+            case RiflesEnum.SV98338: return "↑ 0.1 тыс." + "\n" + "← 0.1 тыс.";
+            case RiflesEnum.ORSIS338: return "↑ 0.1 тыс." + "\n" + "← 0.1 тыс.";
+            case RiflesEnum.ORSIS308: return "↑ 0.1 тыс." + "\n" + "← 0.1 тыс.";
+            case RiflesEnum.AWM: return "↑ 1/4 MOA" + "\n" + "← 1/4 MOA";
+            case RiflesEnum.M40A5: return "↑ 1/4 MOA" + "\n" + "← 1/4 MOA";
+            case RiflesEnum.ORSIS300: return "↑ 0.1 тыс." + "\n" + "← 0.1 тыс.";
 
             default: return "";
         }
@@ -279,19 +279,19 @@ public class CurrentRifle : PreferenceHelper
     {
         switch (rifle)
         {
-            case RiflesEnum.PGM: return "↑↓ 25 meters" + "\n" + "←→ 3,44 MOA";
-            case RiflesEnum.PGMHecate2: return "↑↓ 25 meters" + "\n" + "←→ 3,44 MOA";
-            case RiflesEnum.AS50: return "↑↓ 1 MOA" + "\n" + "←→ 0.87 MOA";
-            case RiflesEnum.AWM50: return "↑↓ 50 meters" + "\n" + "←→ 3,44 MOA";
-            case RiflesEnum.M107: return "↑↓ 50 meters" + "\n" + "←→ 3,44 MOAh";
-            case RiflesEnum.Vss: return "↑↓ 1/3 MOA" + "\n" + "←→ 1/3 MOA";
-            case RiflesEnum.M24: return "↑↓ 1/4 MOA" + "\n" + "←→ 1/4 MOA";
-            case RiflesEnum.QBU88: return "↑↓ 1/3 MOA" + "\n" + "←→ 1/3 MOA";
-            case RiflesEnum.QBU88SD: return "↑↓ 1/3 MOA" + "\n" + "←→ 1/3 MOA";
-            case RiflesEnum.QBU88E: return "↑↓ 1/3 MOA" + "\n" + "←→ 1/3 MOA";
-            case RiflesEnum.M14: return "↑↓ 1/4 MOA" + "\n" + "←→ 1/4 MOA";
-            case RiflesEnum.TPSG1: return "↑↓ 1/4 MOA" + "\n" + "←→ 1/4 MOA";
-            case RiflesEnum.QBU191: return "↑↓ 1/3 MOA" + "\n" + "←→ 1/3 MOA";
+            case RiflesEnum.VSS: return "↑↓ 25 meters" + "\n" + "←→ 3,44 MOA";
+            case RiflesEnum.VSK94: return "↑↓ 25 meters" + "\n" + "←→ 3,44 MOA";
+            case RiflesEnum.VSSK: return "↑↓ 1 MOA" + "\n" + "←→ 0.87 MOA";
+            case RiflesEnum.SVD: return "↑↓ 50 meters" + "\n" + "←→ 3,44 MOA";
+            case RiflesEnum.SVU: return "↑↓ 50 meters" + "\n" + "←→ 3,44 MOAh";
+            case RiflesEnum.SV98: return "↑↓ 1/3 MOA" + "\n" + "←→ 1/3 MOA";
+            case RiflesEnum.M110SASS: return "↑↓ 1/4 MOA" + "\n" + "←→ 1/4 MOA";
+            case RiflesEnum.SV98338: return "↑↓ 1/3 MOA" + "\n" + "←→ 1/3 MOA";
+            case RiflesEnum.ORSIS338: return "↑↓ 1/3 MOA" + "\n" + "←→ 1/3 MOA";
+            case RiflesEnum.ORSIS308: return "↑↓ 1/3 MOA" + "\n" + "←→ 1/3 MOA";
+            case RiflesEnum.AWM: return "↑↓ 1/4 MOA" + "\n" + "←→ 1/4 MOA";
+            case RiflesEnum.M40A5: return "↑↓ 1/4 MOA" + "\n" + "←→ 1/4 MOA";
+            case RiflesEnum.ORSIS300: return "↑↓ 1/3 MOA" + "\n" + "←→ 1/3 MOA";
 
             default: return "";
         }
@@ -328,11 +328,11 @@ public class CurrentRifle : PreferenceHelper
                 break;
             case TypeWindow.Rifle:
 
-                // With no rifle chosen, the panel falls back to PGMHecate2 and writes that choice
+                // With no rifle chosen, the panel falls back to VSK94 and writes that choice
                 // into WeaponState, so the rest of the game sees it as selected.
                 if (WeaponState.CurrentRifleType == RiflesEnum.None)
                 {
-                    WeaponState.CurrentRifleType = RiflesEnum.PGMHecate2;
+                    WeaponState.CurrentRifleType = RiflesEnum.VSK94;
                 }
 
                 // "MainButton" is looked up only once per instance. The button and the

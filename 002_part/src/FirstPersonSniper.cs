@@ -374,7 +374,7 @@ public class FirstPersonSniper : MonoBehaviour
                 return new SV98Rifle(true, isOnlyParametersInit);
             case RiflesEnum.SV98338:
                 return new SV98338Rifle(isOnlyParametersInit);
-            case RiflesEnum.M110:
+            case RiflesEnum.M110SASS:
                 return new M110Rifle(isOnlyParametersInit);
             case RiflesEnum.AWM:
                 return new AWMRifle(isOnlyParametersInit);
@@ -409,19 +409,19 @@ public class FirstPersonSniper : MonoBehaviour
     /// <summary>
     /// Resets the static weapon and hand state and loads saved settings before picking the
     /// equipment, so values from a previous level do not carry over. Unset rifle, binocular and
-    /// meteo types fall back to VSK94, X7 and PMR0363mBE.
+    /// meteo types fall back to VSK94, x7 and ZeroMeteo.
     /// </summary>
     internal void StartAwake()
     {
         _happyCounter = 0;
 
-        GameSettings.HandMode = HandMode.Sniper;
+        GameSettings.HandMode = HandMode.Rifle;
         GameSettings.IsReticleLigthOn = false;
         WeaponState.MenuOn = false;
         WeaponState.IsAiming = false;
         WeaponState.IsScopeReticleOn = false;
         WeaponState.BeginShoting = false;
-        WeaponState.RifleState = RifleState.WalkState;
+        WeaponState.RifleState = RifleState.Shot;
 
         GameSettingsPrefs gameSettings = new GameSettingsPrefs();
         gameSettings.Load();
@@ -434,11 +434,11 @@ public class FirstPersonSniper : MonoBehaviour
         }
         if (WeaponState.CurrentBinocularisType == BinocularisEnum.None)
         {
-            WeaponState.CurrentBinocularisType = BinocularisEnum.X7;
+            WeaponState.CurrentBinocularisType = BinocularisEnum.x7;
         }
         if (WeaponState.CurrentMeteoType == MeteoEnum.None)
         {
-            WeaponState.CurrentMeteoType = MeteoEnum.PMR0363mBE;
+            WeaponState.CurrentMeteoType = MeteoEnum.ZeroMeteo;
         }
 
         _currentrifle = WeaponState.CurrentRifleType;
@@ -492,7 +492,7 @@ public class FirstPersonSniper : MonoBehaviour
                 rifleObj.name = "SV98-338";
                 WeaponState.Rifle = InitRifle(_currentrifle);
                 break;
-            case RiflesEnum.M110:
+            case RiflesEnum.M110SASS:
                 rifleObj = Instantiate(Resources.Load("Prefabs/M110Rifle") as GameObject);
                 rifleObj.name = "M110SASS";
                 WeaponState.Rifle = InitRifle(_currentrifle);
@@ -554,12 +554,12 @@ public class FirstPersonSniper : MonoBehaviour
         {
             case BinocularisEnum.None:
                 break;
-            case BinocularisEnum.X7:
+            case BinocularisEnum.x7:
                 binocur = Instantiate(Resources.Load("Prefabs/Binocle") as GameObject);
                 binocur.name = "x7Binocularis";
                 WeaponState.Binocularis = new x7_Binocularis();
                 break;
-            case BinocularisEnum.X8s:
+            case BinocularisEnum.x8_RangeDetector:
                 binocur = Instantiate(Resources.Load("Prefabs/Binocle") as GameObject);
                 binocur.name = "x8Binocularis";
                 Texture2D reticle8 = Resources.Load<Texture2D>("Binocularis/8xReticle");
@@ -571,7 +571,7 @@ public class FirstPersonSniper : MonoBehaviour
                 ret.transform.localPosition = new Vector3(0f, 0f, 57);
                 WeaponState.Binocularis = new x8_Binoclularis();
                 break;
-            case BinocularisEnum.X8szm:
+            case BinocularisEnum.x8_SpeedDetector:
                 binocur = Instantiate(Resources.Load("Prefabs/Binocle") as GameObject);
                 binocur.name = "x8SBinocularis";
                 Texture2D reticle8_1 = Resources.Load<Texture2D>("Binocularis/8xReticle");
@@ -614,17 +614,18 @@ public class FirstPersonSniper : MonoBehaviour
         {
             case MeteoEnum.None:
                 break;
-            case MeteoEnum.PMR0363mBE: meteoObj = Resources.Load("Prefabs/Meteo-Zero") as GameObject; break;
-            case MeteoEnum.BK_10: meteoObj = Resources.Load("Prefabs/Meteo") as GameObject; break;
-            case MeteoEnum.Kestrel41003000: meteoObj = Resources.Load("Prefabs/Meteo2") as GameObject; break;
+            case MeteoEnum.ZeroMeteo: meteoObj = Resources.Load("Prefabs/Meteo-Zero") as GameObject; break;
+            case MeteoEnum.SimpleMeteo: meteoObj = Resources.Load("Prefabs/Meteo") as GameObject; break;
+            case MeteoEnum.MeteoWithBallisticCalc: meteoObj = Resources.Load("Prefabs/Meteo2") as GameObject; break;
         }
         if (meteoObj != null)
         {
             GameObject obj = Instantiate(meteoObj);
             obj.name = "Meteostation";
             WeaponState.Meteostation = new Meteostation();
-            // Only the Kestrel type turns on the ballistic calculator of the weather station.
-            if (WeaponState.CurrentMeteoType == MeteoEnum.Kestrel41003000)
+            // Only the MeteoWithBallisticCalc type turns on the ballistic calculator of the weather
+            // station.
+            if (WeaponState.CurrentMeteoType == MeteoEnum.MeteoWithBallisticCalc)
             {
                 WeaponState.Meteostation.IsEnableBallisticCalculator = true;
             }
@@ -847,7 +848,7 @@ public class FirstPersonSniper : MonoBehaviour
     }
 
     /// <summary>
-    /// Rifles that share a scope share one texture, for example VSS and VSK94, or M110, AWM and
+    /// Rifles that share a scope share one texture, for example VSS and VSK94, or M110SASS, AWM and
     /// M40A5. Any other value falls back to the SVD reticle.
     /// </summary>
     public Texture2D GetRecticle()
@@ -868,7 +869,7 @@ public class FirstPersonSniper : MonoBehaviour
                 return Resources.Load<Texture2D>("Rifles/SV98/1p69Reticle");
             case RiflesEnum.SV98338:
                 return Resources.Load<Texture2D>("Rifles/SV98338/1p69Reticle");
-            case RiflesEnum.M110:
+            case RiflesEnum.M110SASS:
                 return Resources.Load<Texture2D>("Rifles/m110/Mildot");
             case RiflesEnum.AWM:
                 return Resources.Load<Texture2D>("Rifles/m110/Mildot");
@@ -901,7 +902,7 @@ public class FirstPersonSniper : MonoBehaviour
                 return Resources.Load<Texture2D>("Rifles/SV98/1p69Ligth");
             case RiflesEnum.SV98338:
                 return Resources.Load<Texture2D>("Rifles/SV98338/1p69Ligth");
-            case RiflesEnum.M110:
+            case RiflesEnum.M110SASS:
                 return Resources.Load<Texture2D>("Rifles/m110/MildotLigth");
             case RiflesEnum.AWM:
                 return Resources.Load<Texture2D>("Rifles/m110/MildotLigth");
@@ -1054,13 +1055,13 @@ public class FirstPersonSniper : MonoBehaviour
 
         switch (GameSettings.HandMode)
         {
-            case HandMode.Sniper:
+            case HandMode.Rifle:
                 if (oldHandMode == HandMode.Meteo)
                 {
                     MeteoHandAction();
                 }
 
-                if (oldHandMode == HandMode.Binockle)
+                if (oldHandMode == HandMode.Binocularis)
                 {
                     BinocularHandAction();
                 }
@@ -1094,8 +1095,8 @@ public class FirstPersonSniper : MonoBehaviour
                 Aim.OnOffMainCamerCullingMask(false);
 
                 break;
-            case HandMode.Binockle:
-                if (oldHandMode == HandMode.Sniper)
+            case HandMode.Binocularis:
+                if (oldHandMode == HandMode.Rifle)
                 {
                     SniperHandAction();
                 }
@@ -1129,12 +1130,12 @@ public class FirstPersonSniper : MonoBehaviour
                 Aim.OnOffMainCamerCullingMask(false);
                 break;
             case HandMode.Meteo:
-                if (oldHandMode == HandMode.Sniper)
+                if (oldHandMode == HandMode.Rifle)
                 {
                     SniperHandAction();
                 }
 
-                if (oldHandMode == HandMode.Binockle)
+                if (oldHandMode == HandMode.Binocularis)
                 {
                     BinocularHandAction();
                 }
@@ -1219,7 +1220,7 @@ public class FirstPersonSniper : MonoBehaviour
 
     public void ButtonZoomMaxClick()
     {
-        if (GameSettings.HandMode == HandMode.Sniper)
+        if (GameSettings.HandMode == HandMode.Rifle)
         {
             if (WeaponState.Rifle.IsZoomedScope)
             {
@@ -1233,7 +1234,7 @@ public class FirstPersonSniper : MonoBehaviour
         }
         else
         {
-            if (GameSettings.HandMode == HandMode.Binockle)
+            if (GameSettings.HandMode == HandMode.Binocularis)
             {
                 if (WeaponState.Binocularis.IsZoomedScope)
                 {
@@ -1249,7 +1250,7 @@ public class FirstPersonSniper : MonoBehaviour
 
     public void ButtonZoomMinClick()
     {
-        if (GameSettings.HandMode == HandMode.Sniper)
+        if (GameSettings.HandMode == HandMode.Rifle)
         {
             if (WeaponState.Rifle.IsZoomedScope)
             {
@@ -1263,7 +1264,7 @@ public class FirstPersonSniper : MonoBehaviour
         }
         else
         {
-            if (GameSettings.HandMode == HandMode.Binockle)
+            if (GameSettings.HandMode == HandMode.Binocularis)
             {
                 if (WeaponState.Binocularis.IsZoomedScope)
                 {
@@ -1287,7 +1288,7 @@ public class FirstPersonSniper : MonoBehaviour
         {
             return;
         }
-        if (GameSettings.HandMode == HandMode.Sniper)
+        if (GameSettings.HandMode == HandMode.Rifle)
         {
             if (WeaponState.Rifle.IsZoomedScope)
             {
@@ -1316,7 +1317,7 @@ public class FirstPersonSniper : MonoBehaviour
         }
         else
         {
-            if (GameSettings.HandMode == HandMode.Binockle)
+            if (GameSettings.HandMode == HandMode.Binocularis)
             {
                 if (WeaponState.Binocularis.IsZoomedScope)
                 {
@@ -1353,7 +1354,7 @@ public class FirstPersonSniper : MonoBehaviour
         {
             return;
         }
-        if (GameSettings.HandMode == HandMode.Sniper)
+        if (GameSettings.HandMode == HandMode.Rifle)
         {
             if (WeaponState.Rifle.IsZoomedScope)
             {
@@ -1382,7 +1383,7 @@ public class FirstPersonSniper : MonoBehaviour
         }
         else
         {
-            if (GameSettings.HandMode == HandMode.Binockle)
+            if (GameSettings.HandMode == HandMode.Binocularis)
             {
                 if (WeaponState.Binocularis.IsZoomedScope)
                 {
@@ -1419,7 +1420,7 @@ public class FirstPersonSniper : MonoBehaviour
         // all read the new value.
         _walk.WalkClick();
 
-        if (WeaponState.WalkMode == SniperState.SlowWalk)
+        if (WeaponState.WalkMode == SniperState.Crouch)
         {
             SniperCharacter.IsWalkingSniper = false;
         }
@@ -1431,10 +1432,10 @@ public class FirstPersonSniper : MonoBehaviour
         Sprite texture = null;
         switch (WeaponState.WalkMode)
         {
-            case SniperState.SlowWalk:
+            case SniperState.Crouch:
                 texture = _textSniper1;
                 break;
-            case SniperState.FastWalk:
+            case SniperState.Walk:
                 texture = _textSniper2;
                 break;
         }
@@ -1478,13 +1479,13 @@ public class FirstPersonSniper : MonoBehaviour
             return;
         }
 
-        if (GameSettings.HandMode == HandMode.Sniper)
+        if (GameSettings.HandMode == HandMode.Rifle)
         {
             Aim.SkopeClick();
         }
         else
         {
-            if (GameSettings.HandMode == HandMode.Binockle)
+            if (GameSettings.HandMode == HandMode.Binocularis)
             {
                 WeaponState.IsAiming = !WeaponState.IsAiming;
                 if (WeaponState.IsAiming)
@@ -1495,7 +1496,7 @@ public class FirstPersonSniper : MonoBehaviour
                     // Only the x8 binocular types enable the fire button while looking through
                     // them. Its range and speed readout comes back through
                     // FireInit.DetectRangeHandler.
-                    if (WeaponState.CurrentBinocularisType == BinocularisEnum.X8s || WeaponState.CurrentBinocularisType == BinocularisEnum.X8szm)
+                    if (WeaponState.CurrentBinocularisType == BinocularisEnum.x8_RangeDetector || WeaponState.CurrentBinocularisType == BinocularisEnum.x8_SpeedDetector)
                     {
                         FireComponent.SetActive(true);
                     }
@@ -1551,7 +1552,7 @@ public class FirstPersonSniper : MonoBehaviour
     {
         bool isChange = true;
 
-        if (GameSettings.HandMode == HandMode.Sniper)
+        if (GameSettings.HandMode == HandMode.Rifle)
         {
             Animator anim = _rifleGameObject.transform.GetChild(0).gameObject.GetComponent<Animator>();
             if (anim != null)
@@ -1572,20 +1573,20 @@ public class FirstPersonSniper : MonoBehaviour
     /// </summary>
     public void RifleDown()
     {
-        if (GameSettings.HandMode == HandMode.Sniper)
+        if (GameSettings.HandMode == HandMode.Rifle)
         {
             return;
         }
 
         var old = GameSettings.HandMode;
 
-        GameSettings.HandMode = HandMode.Sniper;
+        GameSettings.HandMode = HandMode.Rifle;
         UpdatePerson(old);
     }
 
     public void BinocleDown()
     {
-        if (GameSettings.HandMode == HandMode.Binockle)
+        if (GameSettings.HandMode == HandMode.Binocularis)
         {
             return;
         }
@@ -1597,7 +1598,7 @@ public class FirstPersonSniper : MonoBehaviour
 
         var old = GameSettings.HandMode;
 
-        GameSettings.HandMode = HandMode.Binockle;
+        GameSettings.HandMode = HandMode.Binocularis;
         UpdatePerson(old);
     }
 
@@ -1786,7 +1787,7 @@ public class FirstPersonSniper : MonoBehaviour
                 BaseEnvironment en = new BaseEnvironment();
                 switch (_currentrifle)
                 {
-                    case RiflesEnum.M110:
+                    case RiflesEnum.M110SASS:
                     case RiflesEnum.M40A5:
                     case RiflesEnum.ORSIS308:
                         bul = new M118LRBullet();

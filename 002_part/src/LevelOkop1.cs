@@ -134,10 +134,10 @@ public class LevelOkop1 : LevelSettingsBase
 						
 						if(!_walkSoldieFireFire)
 						{
-							// Either condition starts a one-time alarm: a loud shot while lying
-							// down after the first shot, or more than twelve shots. Once
+							// Either condition starts a one-time alarm: a loud shot while in
+							// Walk mode after the first shot, or more than twelve shots. Once
 							// _walkSoldieFireFire is set, this block never runs again.
-							if((Level.IsBigShot && WeaponState.WalkMode == SniperState.Down && Level.ShotCount > 1) || Level.ShotCount > 12 || _isAtLeastOnShot)
+							if((Level.IsBigShot && WeaponState.WalkMode == SniperState.Walk && Level.ShotCount > 1) || Level.ShotCount > 12 || _isAtLeastOnShot)
 							{
 								_isAtLeastOnShot = true;
 								_walkSoldieFireFire = true;

@@ -112,9 +112,9 @@ public class LevelRockEasySettings : LevelSettingsBase {
                 }
 
                 // Crouching soldiers retarget after a loud shot, after the sniper is detected
-                // while squatting, after more than 4 shots since the last retarget, or after a
+                // while in Walk mode, after more than 4 shots since the last retarget, or after a
                 // silenced shot.
-                if ((Level.IsBigShot || ((WeaponState.WalkMode == SniperState.Squatting) && IsDetectSniper() || (Level.ShotCount - _currentRounds > 4 || Level.IsSilencerShot))))
+                if ((Level.IsBigShot || ((WeaponState.WalkMode == SniperState.Walk) && IsDetectSniper() || (Level.ShotCount - _currentRounds > 4 || Level.IsSilencerShot))))
                 {
                     _currentRounds = Level.ShotCount;
                     if (!GameSettings.IsArcade)

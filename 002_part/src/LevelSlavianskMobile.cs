@@ -568,7 +568,7 @@ public class LevelSlavianskMobile : LevelSettingsBase
                                     // Example: at 550 units a walking player is spotted (550 <
                                     // 600), but a crouching player is not (550 >= 500).
                                     if ((dist < WalkDetectFire && WeaponState.WalkMode == SniperState.Walk) ||
-                                        (dist < CroachDetectFire && WeaponState.WalkMode == SniperState.Croach))
+                                        (dist < CroachDetectFire && WeaponState.WalkMode == SniperState.Crouch))
                                         isFireState = true;
 
                                     if (isFireState)
@@ -585,7 +585,7 @@ public class LevelSlavianskMobile : LevelSettingsBase
                         // Already firing: fire continues unless the player stays crouched near a
                         // detected position for 10 seconds without interruption.
                         isFireState = true;
-                        if (verifierSniper() && WeaponState.WalkMode == SniperState.Croach)
+                        if (verifierSniper() && WeaponState.WalkMode == SniperState.Crouch)
                         {
                             if (DateTime.Now > _delayFire)
                                 isFireState = false;

@@ -358,7 +358,7 @@ public class LevelsSettings : LevelSettingsBase
                             {
                                 float dist = (_targetTransform.position - enemy.position).magnitude;
                                 if ((dist < WalkDetectFire && WeaponState.WalkMode == SniperState.Walk) ||
-                                    (dist < CroachDetectFire && WeaponState.WalkMode == SniperState.Croach))
+                                    (dist < CroachDetectFire && WeaponState.WalkMode == SniperState.Crouch))
                                     isFireState = true;
 
                                 if (isFireState)

@@ -84,9 +84,9 @@ public partial class MiniMap : MonoBehaviour {
         // While aiming, the arrows are projected through the binocular camera or the rifle camera,
         // depending on the hand mode.
         if (WeaponState.IsAiming) {
-            if (GameSettings.HandMode == HandMode.Default) {
+            if (GameSettings.HandMode == HandMode.Binocularis) {
                 cam = BinocleCamera;
-            } else if (GameSettings.HandMode == HandMode.RifleFocus) {
+            } else if (GameSettings.HandMode == HandMode.Rifle) {
                 cam = RifleCamera;
             }
         }

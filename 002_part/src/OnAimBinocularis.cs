@@ -26,7 +26,7 @@ public class OnAimBinocularis : OnAim
     {
         Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2.0f, Screen.height / 2.0f, 0.023f));
         transform.position = new Vector3(pos.x, pos.y, pos.z);
-        _speed = WeaponState.CurrentBinocularisType == BinocularisEnum.VectorGradientBinocularis ? "~" : "";
+        _speed = WeaponState.CurrentBinocularisType == BinocularisEnum.x8_SpeedDetector ? "~" : "";
     }
 
     /// <summary>
@@ -94,11 +94,11 @@ public class OnAimBinocularis : OnAim
         SpeedText.gameObject.SetActive(false);
         if (WeaponState.IsAiming)
         {
-            if (WeaponState.CurrentBinocularisType == BinocularisEnum.DistanceBinocularis)
+            if (WeaponState.CurrentBinocularisType == BinocularisEnum.x8_RangeDetector)
             {
                 RangeText.gameObject.SetActive(true);
             }
-            else if (WeaponState.CurrentBinocularisType == BinocularisEnum.VectorGradientBinocularis)
+            else if (WeaponState.CurrentBinocularisType == BinocularisEnum.x8_SpeedDetector)
             {
                 RangeText.gameObject.SetActive(true);
                 SpeedText.gameObject.SetActive(true);

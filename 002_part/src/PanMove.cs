@@ -207,7 +207,7 @@ public class PanMove : MonoBehaviour
 			return;
 		}
 		if (IsAmmo) {
-			if (CurrentWeapon.Binocularis != BinocularisEnum.NON) {
+			if (CurrentWeapon.Binocularis != BinocularisEnum.None) {
 				if (CurrentRifleScript != null) {
 					CurrentRifleScript.GetComponent<Image>().color = PrepareMaterial;
 				}
@@ -257,7 +257,7 @@ public class PanMove : MonoBehaviour
     {
 		// A scope is tried first; the weather slot is only checked when the scope branch fails.
 		if (IsAmmo) {
-			if (CurrentWeapon != null && CurrentWeapon.Binocularis != BinocularisEnum.NON && IsValid()) {
+			if (CurrentWeapon != null && CurrentWeapon.Binocularis != BinocularisEnum.None && IsValid()) {
 				WeaponState.CurrentBinocularisType = CurrentWeapon.Binocularis;
 				CurrentRifleScript.Reload();
 				this.AmmoPanel.Reload();

@@ -7,7 +7,7 @@ public class PlayerAmmunitionPrefs
     public void Save()
     {
         // Stored as enum names joined by ';' in the order rifle, binoculars, weather, e.g.
-        // "KarabinVSK94;Binoculars;Standard". Load reads them back in that order.
+        // "VSK94;x7;ZeroMeteo". Load reads them back in that order.
         string str = string.Concat(new object[]
         {WeaponState.CurrentRifleType, ";", WeaponState.CurrentBinocularisType, ";", WeaponState.CurrentMeteoType});
         try

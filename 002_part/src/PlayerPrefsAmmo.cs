@@ -80,25 +80,25 @@ public class PlayerPrefsAmmo
         int num = 0;
         switch (purchasesName)
         {
-            case PurchasesName.BulletPistol:
+            case PurchasesName.caliber338_consume:
                 num = ammunition.Ammo86_338;
                 break;
-            case PurchasesName.PistolAmmo:
+            case PurchasesName.caliber308_consume:
                 num = ammunition.Ammo762_308;
                 break;
-            case PurchasesName.AmmunitionPack:
+            case PurchasesName.caliber86_consume:
                 num = ammunition.Ammo86;
                 break;
-            case PurchasesName.AmmoBoxLargeCaliber:
+            case PurchasesName.caliber762_consume:
                 num = ammunition.Ammo762;
                 break;
-            case PurchasesName.BulletRifle:
+            case PurchasesName.caliber9_consume:
                 num = ammunition.Ammo9;
                 break;
-            case PurchasesName.BulletBigRifle:
+            case PurchasesName.caliber127_consume:
                 num = ammunition.Ammo127;
                 break;
-            case PurchasesName.BulletBigRifleNew:
+            case PurchasesName.caliber300_consume:
                 num = ammunition.Ammo762_300WM;
                 break;
         }
@@ -113,25 +113,25 @@ public class PlayerPrefsAmmo
     {
         switch (purchasesName)
         {
-            case PurchasesName.BulletPistol:
+            case PurchasesName.caliber338_consume:
                 ammunition.Ammo86_338 += cartridges;
                 break;
-            case PurchasesName.PistolAmmo:
+            case PurchasesName.caliber308_consume:
                 ammunition.Ammo762_308 += cartridges;
                 break;
-            case PurchasesName.AmmunitionPack:
+            case PurchasesName.caliber86_consume:
                 ammunition.Ammo86 += cartridges;
                 break;
-            case PurchasesName.AmmoBoxLargeCaliber:
+            case PurchasesName.caliber762_consume:
                 ammunition.Ammo762 += cartridges;
                 break;
-            case PurchasesName.BulletRifle:
+            case PurchasesName.caliber9_consume:
                 ammunition.Ammo9 += cartridges;
                 break;
-            case PurchasesName.BulletBigRifle:
+            case PurchasesName.caliber127_consume:
                 ammunition.Ammo127 += cartridges;
                 break;
-            case PurchasesName.BulletBigRifleNew:
+            case PurchasesName.caliber300_consume:
                 ammunition.Ammo762_300WM += cartridges;
                 break;
         }
@@ -140,39 +140,39 @@ public class PlayerPrefsAmmo
 
     /// <summary>
     /// The rifle-to-field mapping must stay the same as in GetCurrentWeaponCartidges. Several
-    /// rifles share one field, for example Klin9 and Saiga9 both use Ammo9.
+    /// rifles share one field, for example VSS and VSK94 both use Ammo9.
     /// </summary>
     public CartridgeAmmo SetCurrentWeaponCartidges(CartridgeAmmo ammunition, int cartridges)
     {
         switch (WeaponState.CurrentRifleType)
         {
-            case RiflesEnum.Desert7_62:
+            case RiflesEnum.ORSIS300:
                 ammunition.Ammo762_300WM = cartridges;
                 break;
-            case RiflesEnum.Mad6_8:
-            case RiflesEnum.Southwind9_3:
+            case RiflesEnum.AWM:
+            case RiflesEnum.ORSIS338:
                 ammunition.Ammo86_338 = cartridges;
                 break;
-            case RiflesEnum.Eagle7_62:
-            case RiflesEnum.Bavaria7_62:
-            case RiflesEnum.Taurus7_62:
+            case RiflesEnum.M40A5:
+            case RiflesEnum.M110SASS:
+            case RiflesEnum.ORSIS308:
                 ammunition.Ammo762_308 = cartridges;
                 break;
-            case RiflesEnum.MP5k9:
+            case RiflesEnum.SV98338:
                 ammunition.Ammo86 = cartridges;
                 break;
-            case RiflesEnum.AKM7_62:
-            case RiflesEnum.Bristol5_45:
-            case RiflesEnum.Bulldog5_45:
+            case RiflesEnum.SVD:
+            case RiflesEnum.SVU:
+            case RiflesEnum.SV98:
                 ammunition.Ammo762 = cartridges;
                 break;
-            case RiflesEnum.Klin9:
+            case RiflesEnum.VSS:
                 ammunition.Ammo9 = cartridges;
                 break;
-            case RiflesEnum.Saiga9:
+            case RiflesEnum.VSK94:
                 ammunition.Ammo9 = cartridges;
                 break;
-            case RiflesEnum.Tiger12:
+            case RiflesEnum.VSSK:
                 ammunition.Ammo127 = cartridges;
                 break;
         }
@@ -184,33 +184,33 @@ public class PlayerPrefsAmmo
         int num = 0;
         switch (WeaponState.CurrentRifleType)
         {
-            case RiflesEnum.Desert7_62:
+            case RiflesEnum.ORSIS300:
                 num = ammunition.Ammo762_300WM;
                 break;
-            case RiflesEnum.Mad6_8:
-            case RiflesEnum.Southwind9_3:
+            case RiflesEnum.AWM:
+            case RiflesEnum.ORSIS338:
                 num = ammunition.Ammo86_338;
                 break;
-            case RiflesEnum.Eagle7_62:
-            case RiflesEnum.Bavaria7_62:
-            case RiflesEnum.Taurus7_62:
+            case RiflesEnum.M40A5:
+            case RiflesEnum.M110SASS:
+            case RiflesEnum.ORSIS308:
                 num = ammunition.Ammo762_308;
                 break;
-            case RiflesEnum.MP5k9:
+            case RiflesEnum.SV98338:
                 num = ammunition.Ammo86;
                 break;
-            case RiflesEnum.AKM7_62:
-            case RiflesEnum.Bristol5_45:
-            case RiflesEnum.Bulldog5_45:
+            case RiflesEnum.SVD:
+            case RiflesEnum.SVU:
+            case RiflesEnum.SV98:
                 num = ammunition.Ammo762;
                 break;
-            case RiflesEnum.Klin9:
+            case RiflesEnum.VSS:
                 num = ammunition.Ammo9;
                 break;
-            case RiflesEnum.Saiga9:
+            case RiflesEnum.VSK94:
                 num = ammunition.Ammo9;
                 break;
-            case RiflesEnum.Tiger12:
+            case RiflesEnum.VSSK:
                 num = ammunition.Ammo127;
                 break;
         }
@@ -226,59 +226,59 @@ public class PlayerPrefsAmmo
         int result = 0;
         switch (WeaponState.CurrentRifleType)
         {
-            case RiflesEnum.Eagle7_62:
+            case RiflesEnum.M40A5:
                 if (ammunition.Ammo762_308 < 5)
                 {
                     result = 5;
                 }
                 break;
-            case RiflesEnum.Mad6_8:
+            case RiflesEnum.AWM:
                 if (ammunition.Ammo86_338 < 5)
                 {
                     result = 5;
                 }
                 break;
-            case RiflesEnum.Desert7_62:
+            case RiflesEnum.ORSIS300:
                 if (ammunition.Ammo762_300WM < 10)
                 {
                     result = 10;
                 }
                 break;
-            case RiflesEnum.Southwind9_3:
+            case RiflesEnum.ORSIS338:
                 if (ammunition.Ammo86_338 < 10)
                 {
                     result = 10;
                 }
                 break;
-            case RiflesEnum.Bavaria7_62:
-            case RiflesEnum.Taurus7_62:
+            case RiflesEnum.M110SASS:
+            case RiflesEnum.ORSIS308:
                 if (ammunition.Ammo762_308 < 10)
                 {
                     result = 10;
                 }
                 break;
-            case RiflesEnum.MP5k9:
+            case RiflesEnum.SV98338:
                 if (ammunition.Ammo86 < 5)
                 {
                     result = 5;
                 }
                 break;
-            case RiflesEnum.AKM7_62:
-            case RiflesEnum.Bristol5_45:
-            case RiflesEnum.Bulldog5_45:
+            case RiflesEnum.SVD:
+            case RiflesEnum.SVU:
+            case RiflesEnum.SV98:
                 if (ammunition.Ammo762 < 5)
                 {
                     result = 5;
                 }
                 break;
-            case RiflesEnum.Klin9:
-            case RiflesEnum.Saiga9:
+            case RiflesEnum.VSS:
+            case RiflesEnum.VSK94:
                 if (ammunition.Ammo9 < 10)
                 {
                     result = 10;
                 }
                 break;
-            case RiflesEnum.Tiger12:
+            case RiflesEnum.VSSK:
                 if (ammunition.Ammo127 < 5)
                 {
                     result = 5;

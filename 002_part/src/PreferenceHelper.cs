@@ -82,14 +82,14 @@ public class PreferenceHelper : MonoBehaviour
 
     /// <summary>
     /// Points go to the weapon being researched, stored under its enum name plus the suffix, for
-    /// example "&lt;weapon&gt;experienceforresearchweapon". With Svd, including the default 0 when
+    /// example "&lt;weapon&gt;experienceforresearchweapon". With None, including the default 0 when
     /// nothing is stored, they go to global experience.
     /// </summary>
     public void UpdateExperience(int points)
     {
         RiflesEnum val = (RiflesEnum)GetGlobalVariableAsInt(CurrentResearchWeapon);
 
-        if (val != RiflesEnum.Svd)
+        if (val != RiflesEnum.None)
         {
             var exp = GetGlobalVariableAsInt(val + ExperienceForResearchWeapon);
             SaveGlobalVariableInt(val + ExperienceForResearchWeapon, exp + points);

@@ -187,12 +187,12 @@ public class PurchaseWeaponPanel : PurchaseHelper
             // product never grants ammo or experience through this panel.
             if (message == ProfuctName.ToString())
             {
-                if (ProfuctName == PurchasesName.point_science)
+                if (ProfuctName == PurchasesName.experience_small_consume)
                 {
                     //кнопка используется для покупки очков опыта
                     UpdateExperience(5000);
                 }
-                else if (ProfuctName == PurchasesName.point_science_2)
+                else if (ProfuctName == PurchasesName.experience_big_consume)
                 {
                     //кнопка используется для покупки очков опыта
                     UpdateExperience(12000);
@@ -227,7 +227,7 @@ public class PurchaseWeaponPanel : PurchaseHelper
     {
         // The two experience products get a pale yellow tint and a different purchase limit from
         // the ammo products.
-        var expIsProductName = (ProfuctName == PurchasesName.point_science || ProfuctName == PurchasesName.point_science_2);
+        var expIsProductName = (ProfuctName == PurchasesName.experience_small_consume || ProfuctName == PurchasesName.experience_big_consume);
 
         Image spriteChild = GetSpriteChild();
         if (spriteChild != null)
@@ -446,21 +446,21 @@ public class PurchaseWeaponPanel : PurchaseHelper
             {
                 Transform chil = spriteChild.transform.GetChild(i);
                 // The child named "CanvasTextWeapon" shows the item name. The checks run in order:
-                // rifle, then binoculars, then meteo station. If all three are NONE, the panel is
+                // rifle, then binoculars, then meteo station. If all three are None, the panel is
                 // treated as ammo.
                 if (chil.name == "CanvasTextWeapon")
                 {
                     //Заголовок
                     Text renderer = chil.GetComponent<Text>();
-                    if (Rifle != RiflesEnum.NONE)
+                    if (Rifle != RiflesEnum.None)
                     {
                         renderer.text = WeaponPanelScript.GetName(Rifle);
                     }
-                    else if (Binoculars != BinocularisEnum.NONE)
+                    else if (Binoculars != BinocularisEnum.None)
                     {
                         renderer.text = WeaponPanelScript.GetBinocularsName(Binoculars);
                     }
-                    else if (Meteo != MeteoEnum.NONE)
+                    else if (Meteo != MeteoEnum.None)
                     {
                         renderer.text = WeaponPanelScript.GetMeteoName(Meteo);
                     }
@@ -620,15 +620,15 @@ public class PurchaseWeaponPanel : PurchaseHelper
             MessageWND messageWindows = (Instantiate(gameObject) as GameObject).GetComponent<MessageWND>();
             messageWindows.Capiton.text = LocalizationManager.Instance.LocalizationCollection.String25;
             string text = "";
-            if (Rifle != RiflesEnum.NONE)
+            if (Rifle != RiflesEnum.None)
             {
                 text = WeaponPanelScript.GetWeaponInfo(Rifle);
             }
-            else if (Binoculars != BinocularisEnum.NONE)
+            else if (Binoculars != BinocularisEnum.None)
             {
                 text = WeaponPanelScript.GetBinocularsInfo(Binoculars);
             }
-            else if (Meteo != MeteoEnum.NONE)
+            else if (Meteo != MeteoEnum.None)
             {
                 text = WeaponPanelScript.GetMeteoInfo(Meteo);
             }

@@ -98,9 +98,9 @@ public class RotateFanScript : MonoBehaviour
        // therefore -1.4 to 1.2; for example, 5 gives 1.0.
        _windspogr = UnityEngine.Random.Range(-7, 7);
        _windspogrFact =0.1f*_windspogr*2f;
-       // With Random weather or no environment, the temperature, altitude and humidity texts keep
+       // With ZeroMeteo weather or no environment, the temperature, altitude and humidity texts keep
        // their scene values.
-       if (WeaponState.Environment!=null && WeaponState.CurrentMeteoType!=MeteoEnum.Random)
+       if (WeaponState.Environment!=null && WeaponState.CurrentMeteoType!=MeteoEnum.ZeroMeteo)
        {
           TemretureTextMesh.text = WeaponState.Environment.Temp.ToString("0.0")+"°C";
           AltTextMesh.text =  WeaponState.Environment.Alt.ToString("0.0")+"mm";
@@ -136,7 +136,7 @@ public class RotateFanScript : MonoBehaviour
                 _correctSpeed = _anim_speed/5f;
                 // The random gust moves only the shown number away from zero. The fan speed was
                 // already taken before it.
-                if (WeaponState.CurrentMeteoType == MeteoEnum.Random)
+                if (WeaponState.CurrentMeteoType == MeteoEnum.ZeroMeteo)
                 {
                     if (_anim_speed>=0)
                     {

@@ -101,10 +101,10 @@ public class Ruin1LevelSettings : LevelSettingsBase {
 					}
 				}
 
-				// Soldiers retarget on a loud shot, on being spotted in optic mode, or after more
+				// Soldiers retarget on a loud shot, on being spotted in Walk mode, or after more
 				// than 5 shots since the last reaction, e.g. ShotCount 12 against _currentRounds
 				// 6.
-				if(Level.IsBigShot || ((WeaponState.WalkMode == SniperState.OpticMode) && IsDetectSniper()) || (Level.ShotCount - _currentRounds > 5)) {
+				if(Level.IsBigShot || ((WeaponState.WalkMode == SniperState.Walk) && IsDetectSniper()) || (Level.ShotCount - _currentRounds > 5)) {
 					_currentRounds = Level.ShotCount;
 					Level.IsBigShot = false;
 

@@ -56,7 +56,7 @@ public class ScopeInfo : MonoBehaviour
 	public void OnClick()
 	{
 		// With no rifle fitted the click does nothing and the shown state is unchanged.
-		if (WeaponState.CurrentRifleType == RiflesEnum.NON)
+		if (WeaponState.CurrentRifleType == RiflesEnum.None)
 			return;
 		_isShow = !_isShow;
 		// The sprite and title are refreshed only when opening, so closing keeps the last ones.
@@ -87,22 +87,22 @@ public class ScopeInfo : MonoBehaviour
 	{
 		switch (WeaponState.CurrentRifleType) {
 		case RiflesEnum.SVD:
-		case RiflesEnum.SVD_Chrome:
+		case RiflesEnum.SVU:
 			return Resources.Load<Sprite>(LocalizationManager.Instance.LocalizationCollection.String79);
-		case RiflesEnum.VSS:
-		case RiflesEnum.VSS_Chrome:
+		case RiflesEnum.SV98:
+		case RiflesEnum.SV98338:
 			return Resources.Load<Sprite>(LocalizationManager.Instance.LocalizationCollection.String80);
-		case RiflesEnum.ML_CAL_14_6:
-        case RiflesEnum.ML_CAL_20:
-        case RiflesEnum.ML_CAL_50:
-        case RiflesEnum.ML_CAL_50_UF8:
-        case RiflesEnum.RIFLE_50:
-        case RiflesEnum.RIFLE_50_UF8:
+		case RiflesEnum.M110SASS:
+        case RiflesEnum.ORSIS300:
+        case RiflesEnum.AWM:
+        case RiflesEnum.M40A5:
+        case RiflesEnum.ORSIS308:
+        case RiflesEnum.ORSIS338:
             return Resources.Load<Sprite>(LocalizationManager.Instance.LocalizationCollection.String230);
-        case RiflesEnum.AS_50:
-        case RiflesEnum.AS_50_Chrome:
+        case RiflesEnum.VSS:
+        case RiflesEnum.VSK94:
 			return Resources.Load<Sprite>(LocalizationManager.Instance.LocalizationCollection.String82);
-		case RiflesEnum.AW:
+		case RiflesEnum.VSSK:
 			return Resources.Load<Sprite>(LocalizationManager.Instance.LocalizationCollection.String83);
 		default:
             return null;
@@ -110,33 +110,33 @@ public class ScopeInfo : MonoBehaviour
 	}
 
     /// <summary>
-    /// Title for the reticle. The groups differ from GetInfo: ML_CAL_14_6, ML_CAL_20 and the
-    /// RIFLE_50 types share one picture but get separate titles. Unlisted rifles give an empty
-    /// string.
+    /// Title for the reticle. The groups differ from GetInfo: M110SASS, ORSIS300 and the
+    /// ORSIS308/ORSIS338 types share one picture but get separate titles. Unlisted rifles give
+    /// an empty string.
     /// </summary>
     string GetHedaer()
     {
         switch (WeaponState.CurrentRifleType)
         {
             case RiflesEnum.SVD:
-            case RiflesEnum.SVD_Chrome:
+            case RiflesEnum.SVU:
                 return LocalizationManager.Instance.LocalizationCollection.String108;
-            case RiflesEnum.VSS:
-            case RiflesEnum.VSS_Chrome:
+            case RiflesEnum.SV98:
+            case RiflesEnum.SV98338:
                 return LocalizationManager.Instance.LocalizationCollection.String112;
-            case RiflesEnum.ML_CAL_14_6:
+            case RiflesEnum.M110SASS:
                 return LocalizationManager.Instance.LocalizationCollection.String111;
-            case RiflesEnum.ML_CAL_50:
-            case RiflesEnum.ML_CAL_50_UF8:
+            case RiflesEnum.AWM:
+            case RiflesEnum.M40A5:
                 return LocalizationManager.Instance.LocalizationCollection.String110;
-            case RiflesEnum.AS_50:
-            case RiflesEnum.AS_50_Chrome:
+            case RiflesEnum.VSS:
+            case RiflesEnum.VSK94:
                 return LocalizationManager.Instance.LocalizationCollection.String109;
-            case RiflesEnum.AW:
+            case RiflesEnum.VSSK:
                 return LocalizationManager.Instance.LocalizationCollection.String113;
-            case RiflesEnum.ML_CAL_20:
-            case RiflesEnum.RIFLE_50_UF8:
-            case RiflesEnum.RIFLE_50:
+            case RiflesEnum.ORSIS300:
+            case RiflesEnum.ORSIS338:
+            case RiflesEnum.ORSIS308:
                 return LocalizationManager.Instance.LocalizationCollection.String221;
             default:
                 return "";

@@ -239,8 +239,8 @@ public class SelectMap : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Enables the main button only while this map is selected and the current rifle is not the
-	/// SVD, then clears every other card.
+	/// Enables the main button only while this map is selected and a rifle is chosen (not
+	/// None), then clears every other card.
 	/// </summary>
 	public void UpdateOthewrButton()
 	{
@@ -273,7 +273,7 @@ public class SelectMap : MonoBehaviour
 			}
 		}
 
-		if (IsEnabledMap && WeaponState.CurrentRifleType != RiflesEnum.SVD)
+		if (IsEnabledMap && WeaponState.CurrentRifleType != RiflesEnum.None)
 		{
 			_buttonTap.enabled = true;
 			_unavailableSprite.enabled = false;

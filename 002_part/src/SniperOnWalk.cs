@@ -35,9 +35,9 @@ public class SniperOnWalk: MonoBehaviour
     /// </summary>
     void Start()
     {
-        // The sniper always starts in the Bototm mode. Update later maps that mode to the 1.8
+        // The sniper always starts in the Walk mode. Update later maps that mode to the 1.8
         // height.
-        WeaponState.WalkMode = SniperState.Bototm;
+        WeaponState.WalkMode = SniperState.Walk;
     }
 
     /// <summary>
@@ -50,12 +50,12 @@ public class SniperOnWalk: MonoBehaviour
         _buttonSpriteRendererWait = 0.2f;
         switch (WeaponState.WalkMode)
         {
-            case SniperState.Bototm:
-                WeaponState.WalkMode = SniperState.Top;
+            case SniperState.Walk:
+                WeaponState.WalkMode = SniperState.Crouch;
                 return;
 
-            case SniperState.Top:
-                WeaponState.WalkMode = SniperState.Bototm;
+            case SniperState.Crouch:
+                WeaponState.WalkMode = SniperState.Walk;
                 return;
         }
     }
@@ -78,13 +78,13 @@ public class SniperOnWalk: MonoBehaviour
             {
                 switch (WeaponState.WalkMode)
                 {
-                    case SniperState.Bototm:
-                        // Bototm gives the tall 1.8 body with a 1.5 high trigger. Top gives 0.8
+                    case SniperState.Walk:
+                        // Walk gives the tall 1.8 body with a 1.5 high trigger. Crouch gives 0.8
                         // with a 1.0 high trigger.
                         _characterController.height = 1.8f;
                         Trigger.size = new Vector3(0.5f, 1.5f, 0.5f);
                         break;
-                    case SniperState.Top:
+                    case SniperState.Crouch:
                         _characterController.height = 0.8f;
                         Trigger.size=new Vector3(0.5f, 1F, 0.5f);
                         break;

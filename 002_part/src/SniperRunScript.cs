@@ -444,7 +444,7 @@ public partial class SniperRunScript : MonoBehaviour
             {
                 var mag_distance = (_targetTransform.position - _currentTransform.position).magnitude;
 
-                if ((mag_distance < RunDetectFire && WeaponState.WalkMode == SniperState.Run) ||
+                if ((mag_distance < RunDetectFire && WeaponState.WalkMode == SniperState.Walk) ||
                     (mag_distance < CroachDetectFire && WeaponState.WalkMode == SniperState.Crouch))
                 {
                     if (IsShotToPlayerPosition == true)
@@ -751,7 +751,7 @@ public partial class SniperRunScript : MonoBehaviour
 
                 // A running sniper stops and fires once the target is inside the distance for its
                 // current WalkMode.
-                if ((mag_distance < RunDetectFire && WeaponState.WalkMode == SniperState.Run) || (mag_distance < CroachDetectFire && WeaponState.WalkMode == SniperState.Crouch))
+                if ((mag_distance < RunDetectFire && WeaponState.WalkMode == SniperState.Walk) || (mag_distance < CroachDetectFire && WeaponState.WalkMode == SniperState.Crouch))
                 {
                     StopRun = true;
                     Fire = true;

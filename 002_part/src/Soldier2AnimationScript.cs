@@ -561,7 +561,7 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 			// Walking is detected by distance alone. A crouching player must also be closer and,
 			// when visual detection is on, in line of sight. Either way, detection also needs
 			// IsPlayerDetected.
-			if ((magnitude < WalkDetectFire && WeaponState.WalkMode == SniperState.Walk) || (magnitude < CroachDetectFire && WeaponState.WalkMode == SniperState.Croach && (!IsDetectByVisual || (IsDetectByVisual && DetectPlayerByVisual()))))
+			if ((magnitude < WalkDetectFire && WeaponState.WalkMode == SniperState.Walk) || (magnitude < CroachDetectFire && WeaponState.WalkMode == SniperState.Crouch && (!IsDetectByVisual || (IsDetectByVisual && DetectPlayerByVisual()))))
 			{
 				Fire = true;
 			}

@@ -99,9 +99,9 @@ public class WeaponPanelScript : PreferenceHelper
     /// </summary>
     private void ReloadUnresearched()
     {
-        // M24 is marked researched here instead of being tinted red, so it always counts as
+        // VSK94 is marked researched here instead of being tinted red, so it always counts as
         // researched on its next reload.
-        if (Rifle == RiflesEnum.M24)
+        if (Rifle == RiflesEnum.VSK94)
         {
             SaveGlobalVariableInt(_rifle.ToString(), 1);
         }
@@ -232,20 +232,20 @@ public class WeaponPanelScript : PreferenceHelper
     {
         switch (rifle)
         {
-            case RiflesEnum.AK47: return LocalizationManager.Instance.LocalizationCollection.String32; 
-            case RiflesEnum.M24: return LocalizationManager.Instance.LocalizationCollection.String26;
-            case RiflesEnum.MK14EBR: return LocalizationManager.Instance.LocalizationCollection.String29;
-            case RiflesEnum.HK416: return LocalizationManager.Instance.LocalizationCollection.String27;
-            case RiflesEnum.TAC50: return LocalizationManager.Instance.LocalizationCollection.String28;
-            case RiflesEnum.M4A1: return LocalizationManager.Instance.LocalizationCollection.String30;
-            case RiflesEnum.HK417: return LocalizationManager.Instance.LocalizationCollection.String31;
-            case RiflesEnum.OTS14GROZ: return LocalizationManager.Instance.LocalizationCollection.String43;
-            case RiflesEnum.HKG36KE: return LocalizationManager.Instance.LocalizationCollection.String64;
+            case RiflesEnum.VSS: return LocalizationManager.Instance.LocalizationCollection.String32; 
+            case RiflesEnum.VSK94: return LocalizationManager.Instance.LocalizationCollection.String26;
+            case RiflesEnum.VSSK: return LocalizationManager.Instance.LocalizationCollection.String29;
+            case RiflesEnum.SVD: return LocalizationManager.Instance.LocalizationCollection.String27;
+            case RiflesEnum.SVU: return LocalizationManager.Instance.LocalizationCollection.String28;
+            case RiflesEnum.SV98: return LocalizationManager.Instance.LocalizationCollection.String30;
+            case RiflesEnum.M110SASS: return LocalizationManager.Instance.LocalizationCollection.String31;
+            case RiflesEnum.SV98338: return LocalizationManager.Instance.LocalizationCollection.String43;
+            case RiflesEnum.AWM: return LocalizationManager.Instance.LocalizationCollection.String64;
             case RiflesEnum.M40A5: return LocalizationManager.Instance.LocalizationCollection.String187;
 
-            case RiflesEnum.Barret: return LocalizationManager.Instance.LocalizationCollection.String222;
-            case RiflesEnum.AS50: return LocalizationManager.Instance.LocalizationCollection.String223;
-            case RiflesEnum.PM: return LocalizationManager.Instance.LocalizationCollection.String224;
+            case RiflesEnum.ORSIS338: return LocalizationManager.Instance.LocalizationCollection.String222;
+            case RiflesEnum.ORSIS308: return LocalizationManager.Instance.LocalizationCollection.String223;
+            case RiflesEnum.ORSIS300: return LocalizationManager.Instance.LocalizationCollection.String224;
             default: return "";
         }
     }
@@ -254,9 +254,9 @@ public class WeaponPanelScript : PreferenceHelper
     {
         switch (bincl)
         {
-            case BinocularisEnum.TWaxis: return LocalizationManager.Instance.LocalizationCollection.String158;
-            case BinocularisEnum.StrixXL: return LocalizationManager.Instance.LocalizationCollection.String157;
-            case BinocularisEnum.Zeiss2524: return LocalizationManager.Instance.LocalizationCollection.String156;
+            case BinocularisEnum.x8_SpeedDetector: return LocalizationManager.Instance.LocalizationCollection.String158;
+            case BinocularisEnum.x8_RangeDetector: return LocalizationManager.Instance.LocalizationCollection.String157;
+            case BinocularisEnum.x7: return LocalizationManager.Instance.LocalizationCollection.String156;
             default: return "";
         }
     }
@@ -266,8 +266,8 @@ public class WeaponPanelScript : PreferenceHelper
     {
         switch (name)
         {
-            case PurchasesName.SuperExp: return 5000.ToString();
-            case PurchasesName.SuperMagnatExp: return 12000.ToString();
+            case PurchasesName.experience_small_consume: return 5000.ToString();
+            case PurchasesName.experience_big_consume: return 12000.ToString();
             default: return "";
         }
     }
@@ -276,25 +276,25 @@ public class WeaponPanelScript : PreferenceHelper
     {
         switch (name)
         {
-            case PurchasesName.F9x19_100pach: return 
+            case PurchasesName.caliber9_consume: return 
                     LocalizationManager.Instance.LocalizationCollection.String102+ " 9 " +
                     LocalizationManager.Instance.LocalizationCollection.String63;
-            case PurchasesName.F7_62x39_100pach: return
+            case PurchasesName.caliber762_consume: return
                     LocalizationManager.Instance.LocalizationCollection.String102 + " 7.62 " +
                     LocalizationManager.Instance.LocalizationCollection.String63;
-            case PurchasesName.F308WIN_100pach: return 
+            case PurchasesName.caliber308_consume: return 
                     LocalizationManager.Instance.LocalizationCollection.String102 + " .308";
-            case PurchasesName.F8_6x70_100pach: return 
+            case PurchasesName.caliber86_consume: return 
                     LocalizationManager.Instance.LocalizationCollection.String102 + " 8.6 " +
                     LocalizationManager.Instance.LocalizationCollection.String63;
-            case PurchasesName.F3_38_100pach: return 
+            case PurchasesName.caliber338_consume: return 
                     LocalizationManager.Instance.LocalizationCollection.String102 + " .338";
-            case PurchasesName.F12_7x99_100pach: return 
+            case PurchasesName.caliber127_consume: return 
                     LocalizationManager.Instance.LocalizationCollection.String102 + " 12.7 " +
                     LocalizationManager.Instance.LocalizationCollection.String63;
-            case PurchasesName.F300WIN_100pach: return LocalizationManager.Instance.LocalizationCollection.String102 + " .300WM";
-            case PurchasesName.SuperExp: return LocalizationManager.Instance.LocalizationCollection.String228;
-            case PurchasesName.SuperMagnatExp: return LocalizationManager.Instance.LocalizationCollection.String228;
+            case PurchasesName.caliber300_consume: return LocalizationManager.Instance.LocalizationCollection.String102 + " .300WM";
+            case PurchasesName.experience_small_consume: return LocalizationManager.Instance.LocalizationCollection.String228;
+            case PurchasesName.experience_big_consume: return LocalizationManager.Instance.LocalizationCollection.String228;
             default: return "";
         }
     }
@@ -303,9 +303,9 @@ public class WeaponPanelScript : PreferenceHelper
     {
         switch (bincl)
         {
-            case MeteoEnum.NoWind: return LocalizationManager.Instance.LocalizationCollection.String182;
-            case MeteoEnum.Wind0: return LocalizationManager.Instance.LocalizationCollection.String39;
-            case MeteoEnum.Wind15: return LocalizationManager.Instance.LocalizationCollection.String40;
+            case MeteoEnum.ZeroMeteo: return LocalizationManager.Instance.LocalizationCollection.String182;
+            case MeteoEnum.SimpleMeteo: return LocalizationManager.Instance.LocalizationCollection.String39;
+            case MeteoEnum.MeteoWithBallisticCalc: return LocalizationManager.Instance.LocalizationCollection.String40;
             default: return "";
         }
     }
@@ -314,9 +314,9 @@ public class WeaponPanelScript : PreferenceHelper
     {
         switch (bincl)
         {
-            case BinocularisEnum.TWaxis: return LocalizationManager.Instance.LocalizationCollection.String78;
-            case BinocularisEnum.StrixXL: return LocalizationManager.Instance.LocalizationCollection.String38;
-            case BinocularisEnum.Zeiss2524: return LocalizationManager.Instance.LocalizationCollection.String38;
+            case BinocularisEnum.x8_SpeedDetector: return LocalizationManager.Instance.LocalizationCollection.String78;
+            case BinocularisEnum.x8_RangeDetector: return LocalizationManager.Instance.LocalizationCollection.String38;
+            case BinocularisEnum.x7: return LocalizationManager.Instance.LocalizationCollection.String38;
             default: return "";
         }
     }
@@ -325,9 +325,9 @@ public class WeaponPanelScript : PreferenceHelper
     {
         switch (bincl)
         {
-            case MeteoEnum.Wind0:
-            case MeteoEnum.NoWind: return LocalizationManager.Instance.LocalizationCollection.String41;
-            case MeteoEnum.Wind15: return LocalizationManager.Instance.LocalizationCollection.String42;
+            case MeteoEnum.SimpleMeteo:
+            case MeteoEnum.ZeroMeteo: return LocalizationManager.Instance.LocalizationCollection.String41;
+            case MeteoEnum.MeteoWithBallisticCalc: return LocalizationManager.Instance.LocalizationCollection.String42;
             default: return "";
         }
     }
@@ -337,20 +337,20 @@ public class WeaponPanelScript : PreferenceHelper
     {
         switch (rifle)
         {
-            case RiflesEnum.AK47: return LocalizationManager.Instance.LocalizationCollection.String155; 
-            case RiflesEnum.M24: return LocalizationManager.Instance.LocalizationCollection.String154;
-            case RiflesEnum.MK14EBR: return LocalizationManager.Instance.LocalizationCollection.String153;
-            case RiflesEnum.HK416: return LocalizationManager.Instance.LocalizationCollection.String33;
-            case RiflesEnum.TAC50: return LocalizationManager.Instance.LocalizationCollection.String152;
-            case RiflesEnum.M4A1: return LocalizationManager.Instance.LocalizationCollection.String35;
-            case RiflesEnum.HK417: return LocalizationManager.Instance.LocalizationCollection.String34;
-            case RiflesEnum.OTS14GROZ: return LocalizationManager.Instance.LocalizationCollection.String44;
-            case RiflesEnum.HKG36KE: return LocalizationManager.Instance.LocalizationCollection.String65;
+            case RiflesEnum.VSS: return LocalizationManager.Instance.LocalizationCollection.String155; 
+            case RiflesEnum.VSK94: return LocalizationManager.Instance.LocalizationCollection.String154;
+            case RiflesEnum.VSSK: return LocalizationManager.Instance.LocalizationCollection.String153;
+            case RiflesEnum.SVD: return LocalizationManager.Instance.LocalizationCollection.String33;
+            case RiflesEnum.SVU: return LocalizationManager.Instance.LocalizationCollection.String152;
+            case RiflesEnum.SV98: return LocalizationManager.Instance.LocalizationCollection.String35;
+            case RiflesEnum.M110SASS: return LocalizationManager.Instance.LocalizationCollection.String34;
+            case RiflesEnum.SV98338: return LocalizationManager.Instance.LocalizationCollection.String44;
+            case RiflesEnum.AWM: return LocalizationManager.Instance.LocalizationCollection.String65;
             case RiflesEnum.M40A5: return LocalizationManager.Instance.LocalizationCollection.String188;
 
-            case RiflesEnum.Barret: return LocalizationManager.Instance.LocalizationCollection.String225;
-            case RiflesEnum.AS50: return LocalizationManager.Instance.LocalizationCollection.String226;
-            case RiflesEnum.PM: return LocalizationManager.Instance.LocalizationCollection.String227;
+            case RiflesEnum.ORSIS338: return LocalizationManager.Instance.LocalizationCollection.String225;
+            case RiflesEnum.ORSIS308: return LocalizationManager.Instance.LocalizationCollection.String226;
+            case RiflesEnum.ORSIS300: return LocalizationManager.Instance.LocalizationCollection.String227;
             default: return "";
         }
     }
@@ -360,7 +360,7 @@ public class WeaponPanelScript : PreferenceHelper
     {
         switch (name)
         {
-            case PurchasesName.F9x19_100pach: return LocalizationManager.Instance.LocalizationCollection.String144 + " 9" +
+            case PurchasesName.caliber9_consume: return LocalizationManager.Instance.LocalizationCollection.String144 + " 9" +
                                                      LocalizationManager.Instance.LocalizationCollection.String63 +
                                                      LocalizationManager.Instance.LocalizationCollection.String148 + 
                                                      " (100 "+
@@ -373,7 +373,7 @@ public class WeaponPanelScript : PreferenceHelper
                                                      LocalizationManager.Instance.LocalizationCollection.String26+ ".\n\n"+
                                                      LocalizationManager.Instance.LocalizationCollection.String151
                                                      + currentCount.Ammo9 + ". ";
-            case PurchasesName.F7_62x39_100pach: return LocalizationManager.Instance.LocalizationCollection.String144 + " 7.62" +
+            case PurchasesName.caliber762_consume: return LocalizationManager.Instance.LocalizationCollection.String144 + " 7.62" +
                                                         LocalizationManager.Instance.LocalizationCollection.String63 + 
                                                         LocalizationManager.Instance.LocalizationCollection.String145+ 
                                                         " (100 "+
@@ -388,7 +388,7 @@ public class WeaponPanelScript : PreferenceHelper
                                                         LocalizationManager.Instance.LocalizationCollection.String30 + ".\n\n" +
                                                         LocalizationManager.Instance.LocalizationCollection.String151
                                                      + currentCount.Ammo762 + ". ";
-            case PurchasesName.F308WIN_100pach: return LocalizationManager.Instance.LocalizationCollection.String144 + " .308" +
+            case PurchasesName.caliber308_consume: return LocalizationManager.Instance.LocalizationCollection.String144 + " .308" +
                                                         LocalizationManager.Instance.LocalizationCollection.String146 + 
                                                         " (100 "+
                                                         LocalizationManager.Instance.LocalizationCollection.String104+
@@ -402,7 +402,7 @@ public class WeaponPanelScript : PreferenceHelper
                                                         LocalizationManager.Instance.LocalizationCollection.String236 + ".\n\n" +
                                                         LocalizationManager.Instance.LocalizationCollection.String151
                                                      + currentCount.Ammo762_308 + ". ";
-            case PurchasesName.F8_6x70_100pach: return LocalizationManager.Instance.LocalizationCollection.String144 + " 8.6" +
+            case PurchasesName.caliber86_consume: return LocalizationManager.Instance.LocalizationCollection.String144 + " 8.6" +
                                                        LocalizationManager.Instance.LocalizationCollection.String63+
                                                        LocalizationManager.Instance.LocalizationCollection.String150 + 
                                                        " (100 "+
@@ -413,7 +413,7 @@ public class WeaponPanelScript : PreferenceHelper
                                                        LocalizationManager.Instance.LocalizationCollection.String43+ ".\n\n" +
                                                        LocalizationManager.Instance.LocalizationCollection.String151
                                                      + currentCount.Ammo86 + ". ";
-            case PurchasesName.F3_38_100pach: return LocalizationManager.Instance.LocalizationCollection.String144 + " .338" +
+            case PurchasesName.caliber338_consume: return LocalizationManager.Instance.LocalizationCollection.String144 + " .338" +
                                                      LocalizationManager.Instance.LocalizationCollection.String147 + 
                                                      " (100 "+
                                                      LocalizationManager.Instance.LocalizationCollection.String104+
@@ -426,7 +426,7 @@ public class WeaponPanelScript : PreferenceHelper
                                                      ".\n\n" +
                                                      LocalizationManager.Instance.LocalizationCollection.String151
                                                      + currentCount.Ammo86_338 + ". ";
-            case PurchasesName.F12_7x99_100pach: return LocalizationManager.Instance.LocalizationCollection.String144 + " 12.7" +
+            case PurchasesName.caliber127_consume: return LocalizationManager.Instance.LocalizationCollection.String144 + " 12.7" +
                                                         LocalizationManager.Instance.LocalizationCollection.String63 + 
                                                         LocalizationManager.Instance.LocalizationCollection.String149 + 
                                                         " (100 "+
@@ -437,8 +437,8 @@ public class WeaponPanelScript : PreferenceHelper
                                                         LocalizationManager.Instance.LocalizationCollection.String29 + ".\n\n" +
                                                         LocalizationManager.Instance.LocalizationCollection.String151
                                                      + currentCount.Ammo127 + ". ";
-            case PurchasesName.SuperExp: return LocalizationManager.Instance.LocalizationCollection.String229;
-            case PurchasesName.SuperMagnatExp: return LocalizationManager.Instance.LocalizationCollection.String229;
+            case PurchasesName.experience_small_consume: return LocalizationManager.Instance.LocalizationCollection.String229;
+            case PurchasesName.experience_big_consume: return LocalizationManager.Instance.LocalizationCollection.String229;
             default: return "";
         }
     }
