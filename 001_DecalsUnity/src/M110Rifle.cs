@@ -45,7 +45,7 @@ public class M110Rifle : RifleBase
 		DropDownTableBeginRange = 100;
 		DropDownTableStep = 50;
 		IsShoting = true;
-		FireRate = 500.0;
+		FireRate = 500;
 		MagazineСapacity = 20;
 		MaxHorizontalClick = 320;
 		MaxVerticalClick = 320;

@@ -35,7 +35,7 @@ public class M40A5Rifle : RifleBase
 		DropDownTableBeginRange = 100;
 		DropDownTableStep = 50;
 		IsShoting = true;
-		FireRate = 2200.0;
+		FireRate = 2200;
 		MagazineСapacity = 5;
 		MaxHorizontalClick = 260;
 		MaxVerticalClick = 520;

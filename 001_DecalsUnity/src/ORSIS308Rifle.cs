@@ -33,7 +33,7 @@ public class ORSIS308Rifle : ORSIS338Rifle
 		DropDownTableBeginRange = 100;
 		DropDownTableStep = 50;
 		IsShoting = true;
-		FireRate = 2200.0;
+		FireRate = 2200;
 		MagazineСapacity = 10;
 		MaxHorizontalClick = 260;
 		MaxVerticalClick = 520;

@@ -43,7 +43,7 @@ public class ORSIS338Rifle : RifleBase
 			DropDownTableBeginRange = 100;
 			DropDownTableStep = 50;
 			IsShoting = true;
-			FireRate = 2200.0;
+			FireRate = 2200;
 			MagazineСapacity = 5;
 			MaxHorizontalClick = 260;
 			MaxVerticalClick = 520;
@@ -127,27 +127,27 @@ public class ORSIS338Rifle : RifleBase
 	}
 
 	/// <summary>
-	/// The click is subtracted, not added, which reverses its sign against the other rifles. Bounds
-	/// are still ±MaxVerticalClick, chosen by the sign of click.
+	/// The click is subtracted, not added, which reverses its sign against the other rifles, so a
+	/// negative click runs toward +MaxVerticalClick and a positive one toward -MaxVerticalClick.
 	/// </summary>
 	public override int GetVerticalClick(int currentClick, int click)
 	{
 		int num = currentClick - click;
 		if (click < 0)
 		{
-			if (num >= -MaxVerticalClick)
-			{
-				return num;
-			}
-			return -MaxVerticalClick;
-		}
-		if (click > 0)
-		{
 			if (num <= MaxVerticalClick)
 			{
 				return num;
 			}
 			return MaxVerticalClick;
+		}
+		if (click > 0)
+		{
+			if (num >= -MaxVerticalClick)
+			{
+				return num;
+			}
+			return -MaxVerticalClick;
 		}
 		return currentClick;
 	}
@@ -158,26 +158,27 @@ public class ORSIS338Rifle : RifleBase
 	}
 
 	/// <summary>
-	/// Subtracts click, like GetVerticalClick. A zero click returns currentClick unchanged.
+	/// Subtracts click and holds ±MaxHorizontalClick, like GetVerticalClick. A zero click returns
+	/// currentClick unchanged.
 	/// </summary>
 	public override int GetHorizontalClick(int currentClick, int click)
 	{
 		int num = currentClick - click;
 		if (click < 0)
 		{
-			if (num >= -MaxHorizontalClick)
-			{
-				return num;
-			}
-			return -MaxHorizontalClick;
-		}
-		if (click > 0)
-		{
 			if (num <= MaxHorizontalClick)
 			{
 				return num;
 			}
 			return MaxHorizontalClick;
+		}
+		if (click > 0)
+		{
+			if (num >= -MaxHorizontalClick)
+			{
+				return num;
+			}
+			return -MaxHorizontalClick;
 		}
 		return currentClick;
 	}

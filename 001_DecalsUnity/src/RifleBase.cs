@@ -480,6 +480,14 @@ public abstract class RifleBase : IConcreteRifle, IWeapon
     public int DropDownTableBeginRange { get; set; }
 
     /// <summary>
+    /// Fills CurrentIncreaseRateToCorrection for the rifles with an auto-correction table; the
+    /// others have nothing to fill.
+    /// </summary>
+    public virtual void FillAutoCorrectionInfo()
+    {
+    }
+
+    /// <summary>
     /// Maps 0 to 17 vertical click steps onto fixed table rows (100, 200, 300, then every 50 up to
     /// 1000). DropDownTable needs at least 1000 entries or the method throws.
     /// </summary>

@@ -1,0 +1,45 @@
+// Stand-in for UnityEngine.Mesh (Unity engine, not available here): holds its arrays.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Mesh : Object
+    {
+        public Vector3[] vertices = new Vector3[0];
+        public Vector3[] normals = new Vector3[0];
+        public Vector4[] tangents = new Vector4[0];
+        public Vector2[] uv = new Vector2[0];
+        public Vector2[] uv2 = new Vector2[0];
+        public Color[] colors = new Color[0];
+        public int[] triangles = new int[0];
+        public BoneWeight[] boneWeights = new BoneWeight[0];
+        public Matrix4x4[] bindposes = new Matrix4x4[0];
+        public Bounds bounds;
+
+        public int vertexCount { get { return vertices.Length; } }
+
+        public void Clear()
+        {
+            vertices = new Vector3[0]; normals = new Vector3[0]; tangents = new Vector4[0]; uv = new Vector2[0];
+            uv2 = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; boneWeights = new BoneWeight[0];
+        }
+
+        public void RecalculateBounds()
+        {
+            if (vertices.Length == 0) { bounds = new Bounds(); return; }
+            var b = new Bounds(vertices[0], Vector3.zero);
+            foreach (var v in vertices) b.Encapsulate(v);
+            bounds = b;
+        }
+
+        public void SetVertices(List<Vector3> inVertices) { vertices = inVertices.ToArray(); }
+        public void SetNormals(List<Vector3> inNormals) { normals = inNormals.ToArray(); }
+        public void SetTriangles(List<int> inTriangles, int submesh) { triangles = inTriangles.ToArray(); }
+    }
+
+    public struct BoneWeight
+    {
+        public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
+        public float weight0, weight1, weight2, weight3;
+    }
+}
