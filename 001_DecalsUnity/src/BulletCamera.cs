@@ -218,7 +218,7 @@ public class BulletCamera : MonoBehaviour {
         hit.rigidbody.transform.SendMessage("TargetBloodStart", new CollisionDetectorScript.HitInfo() {
             Direction = dir,
             RaycastHit = hit,
-            Eneregy = _curseg.Energy
+            Eneregy = (float)_curseg.Energy
         }, SendMessageOptions.DontRequireReceiver);
     }
 
@@ -236,11 +236,11 @@ public class BulletCamera : MonoBehaviour {
                 float angle = Vector3.Dot(Vector3.forward, _cursegdir.normalized);
                 // Spins the marker's child about the flight direction, faster for higher segment
                 // Energy.
-                rotAround *= Quaternion.AngleAxis(-23f * _curseg.Energy * Time.deltaTime, _cursegdir.normalized);
+                rotAround *= Quaternion.AngleAxis(-23f * (float)_curseg.Energy * Time.deltaTime, _cursegdir.normalized);
                 // Acos of the dot product gives the angle from +Z to the flight direction in
                 // radians; 57.29578 converts it to degrees.
                 TargetLookAt.GetChild(0).transform.localRotation = rotAround * Quaternion.AngleAxis(Mathf.Acos(angle) * 57.29578f, axis.normalized);
-                Vector3 speed = _curseg.Speed * Time.deltaTime * _cursegdir.normalized;
+                Vector3 speed = (float)_curseg.Speed * Time.deltaTime * _cursegdir.normalized;
                 TargetLookAt.position += speed;
                 transform.RotateAround(TargetLookAt.position, new Vector3(0f, 1f, 0f), angy * Time.deltaTime * speedMod * _speedMode);
                 transform.RotateAround(TargetLookAt.position, _curPend, angx * Time.deltaTime * speedMod);
@@ -290,7 +290,7 @@ public class BulletCamera : MonoBehaviour {
             _hit.rigidbody.transform.SendMessage("TargetDestroy", new CollisionDetectorScript.HitInfo() {
                 Direction = _cursegdir,
                 RaycastHit = _hit,
-                Eneregy = _curseg.Energy
+                Eneregy = (float)_curseg.Energy
             }, SendMessageOptions.DontRequireReceiver);
         }
     }

@@ -3,12 +3,14 @@ using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 
 /// <summary>
-/// AWM sounds. _reloadClip is not assigned here.
+/// AWM sounds; the bolt (Zatvor) plays the bolt release clip.
 /// </summary>
 public class AWMAnimationScript : SV98AnimationScript
 {
     private void Start()
     {
+        m_MainCamera = Camera.main;
+        _reloadClip = Resources.Load<AudioClip>("sounds/AWM/Bolt Release");
         _magazineInClip = Resources.Load<AudioClip>("sounds/AWM/Mag In");
         _magazineOutClip = Resources.Load<AudioClip>("sounds/AWM/Mag Out");
         _shotClip = Resources.Load<AudioClip>("sounds/AWM/Fire");

@@ -84,7 +84,7 @@ public class GameSettingsPrefs
                 }
                 if (array.Length > 11)
                 {
-                    GameSettings.SpeedJoy = Convert.ToInt32(array[11]);
+                    GameSettings.SpeedJoy = Convert.ToSingle(array[11]);
                 }
                 if (array.Length > 12)
                 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using CoherentData;
 
 /// <summary>
 /// Mission where enemy snipers fire back and shelling falls near the player while the player is

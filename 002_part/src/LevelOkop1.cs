@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using CoherentData;
 
 /// <summary>
 /// Trench mission with two soldier layouts picked at random; the soldiers fire, aim or hide

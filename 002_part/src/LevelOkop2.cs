@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using CoherentData;
 
 /// <summary>
 /// Trench mission with three running soldiers; shots heard in their direction or any kill make them

@@ -9,6 +9,7 @@ public class M110SASSAnimationScript : AnimationScript
     /// </summary>
     private void Start()
     {
+        m_MainCamera = Camera.main;
         _reloadClip = Resources.Load<AudioClip>("sounds/m110/glock_reload");
         _magazineInClip = Resources.Load<AudioClip>("sounds/m110/glock_magin");
         _magazineOutClip = Resources.Load<AudioClip>("sounds/m110/glock_magout");

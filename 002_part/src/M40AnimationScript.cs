@@ -8,6 +8,7 @@ public class M40AnimationScript : SV98AnimationScript {
    // Start is called before the first frame update
    void Start()
    {
+      m_MainCamera = Camera.main;
       _magazineInClip = Resources.Load<AudioClip>("sounds/M40/M40 Sniper Rifle In");
       _magazineOutClip = Resources.Load<AudioClip>("sounds/M40/M40 Sniper Rifle Out");
       _shotClip = Resources.Load<AudioClip>("sounds/M40/M40 Sniper Rifle Fire");

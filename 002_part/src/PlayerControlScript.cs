@@ -32,11 +32,22 @@ public class PlayerControlScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Any hit freezes both the movement and the idle/walk timer for good, because nothing ever
-    /// clears StopAnimation.
+    /// The first hit freezes both the movement and the idle/walk timer for good, because nothing
+    /// ever clears StopAnimation, and counts the enemy dead.
     /// </summary>
     public void StopAnimator(CollisionDetectorScript.HitInfo hit) {
+        if (StopAnimation) {
+            return;
+        }
         StopAnimation = true;
+        Level.SetDead(transform, hit.RaycastHit.transform.name, Camera.main.transform.position);
+    }
+
+    /// <summary>
+    /// Level.StopSniper ends the battle: the enemy stops where it is.
+    /// </summary>
+    void Pause(bool isPause) {
+        StopAnimation |= isPause;
     }
 
     public float meshMoveSpeed = 1f;

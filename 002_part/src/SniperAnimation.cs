@@ -175,6 +175,18 @@ public class SniperAnimation : SoldierShotAnimation {
     }
 
     /// <summary>
+    /// An enemy sniper's death is what some levels wait for (Level.IsEnemySniperKilled).
+    /// </summary>
+    public override void StopAnimator(CollisionDetectorScript.HitInfo hit)
+    {
+        if (!StopAnimation)
+        {
+            Level.IsEnemySniperKilled = true;
+        }
+        base.StopAnimator(hit);
+    }
+
+    /// <summary>
     /// Ranges grow with every call and are never reduced. With the defaults, walk range rises by
     /// 150 and crouch range by 50 each time.
     /// </summary>

@@ -406,6 +406,7 @@ public partial class SniperRunScript : MonoBehaviour
         }
 
         StopAnimation = true;
+        Level.IsEnemySniperKilled = true;
 
         // Reports the death with the name of the part that was hit and the camera position.
         Level.SetDead(_currentTransform, hit.RaycastHit.transform.name, _mainCamera.transform.position);

@@ -8,6 +8,7 @@ public class SvuAnimation : AnimationScript
      // Start is called before the first frame update
     void Start()
     {
+        m_MainCamera = Camera.main;
        _reloadClip = Resources.Load<AudioClip>("sounds/vssk/Reload");
         _magazineInClip = Resources.Load<AudioClip>("sounds/vssk/Magin");
         _magazineOutClip = Resources.Load<AudioClip>("sounds/vssk/Magout");

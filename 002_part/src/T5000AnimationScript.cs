@@ -9,6 +9,7 @@ public class T5000AnimationScript : SV98AnimationScript
    // Start is called before the first frame update
    void Start()
    {
+      m_MainCamera = Camera.main;
       _magazineInClip = Resources.Load<AudioClip>("sounds/AWM/Mag In");
       _magazineOutClip = Resources.Load<AudioClip>("sounds/AWM/Mag Out");
       _shotClip = Resources.Load<AudioClip>("sounds/AWM/Fire");

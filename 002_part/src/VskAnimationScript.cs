@@ -8,6 +8,7 @@ public class VskAnimationScript : AnimationScript
      // Start is called before the first frame update
     void Start()
     {
+        m_MainCamera = Camera.main;
         _reloadClip = Resources.Load<AudioClip>("sounds/vsk94/vsk_pull");
         _magazineInClip = Resources.Load<AudioClip>("sounds/vsk94/vsk_clipin");
         _magazineOutClip = Resources.Load<AudioClip>("sounds/vsk94/vsk_clipout");

@@ -8,6 +8,7 @@ public class VssAnimationScript : AnimationScript
      // Start is called before the first frame update
     void Start()
     {
+        m_MainCamera = Camera.main;
         _reloadClip = Resources.Load<AudioClip>("sounds/vss/vintorez_boltpull");
         _magazineInClip = Resources.Load<AudioClip>("sounds/vss/vintorez_in");
         _magazineOutClip = Resources.Load<AudioClip>("sounds/vss/vintorez_out");

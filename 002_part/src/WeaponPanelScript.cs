@@ -437,6 +437,15 @@ public class WeaponPanelScript : PreferenceHelper
                                                         LocalizationManager.Instance.LocalizationCollection.String29 + ".\n\n" +
                                                         LocalizationManager.Instance.LocalizationCollection.String151
                                                      + currentCount.Ammo127 + ". ";
+            case PurchasesName.caliber300_consume: return LocalizationManager.Instance.LocalizationCollection.String144 + " .300WM" +
+                                                        " (100 "+
+                                                        LocalizationManager.Instance.LocalizationCollection.String104+
+                                                        "). "+
+                                                        LocalizationManager.Instance.LocalizationCollection.String103+
+                                                        " " +
+                                                        LocalizationManager.Instance.LocalizationCollection.String224 + ".\n\n" +
+                                                        LocalizationManager.Instance.LocalizationCollection.String151
+                                                     + currentCount.Ammo762_300WM + ". ";
             case PurchasesName.experience_small_consume: return LocalizationManager.Instance.LocalizationCollection.String229;
             case PurchasesName.experience_big_consume: return LocalizationManager.Instance.LocalizationCollection.String229;
             default: return "";
@@ -593,7 +602,7 @@ public class WeaponPanelScript : PreferenceHelper
             SaveGlobalVariableInt(Rifle + ExperienceForResearchWeapon, ExperienceForResearch);
             SaveGlobalVariableInt(Experience, allExp);
             // Zero is written to mean that no rifle is being researched.
-            SaveGlobalVariableInt(BaseParametrs.CurrentResearchWeapon, 0);
+            SaveGlobalVariableInt(CurrentResearchWeapon, 0);
             RelodAllPanels();
         }
     }
@@ -621,7 +630,7 @@ public class WeaponPanelScript : PreferenceHelper
                     SaveGlobalVariableInt(Experience, exp);
                     SaveGlobalVariableInt(Rifle + ExperienceForResearchWeapon, ExperienceForResearch);
                     SaveGlobalVariableInt(Rifle.ToString(), 1);
-                    SaveGlobalVariableInt(BaseParametrs.CurrentResearchWeapon, 0);
+                    SaveGlobalVariableInt(CurrentResearchWeapon, 0);
                 }
                 else
                 {
@@ -630,7 +639,7 @@ public class WeaponPanelScript : PreferenceHelper
                     // progress on the next line.
                     SaveGlobalVariableInt(Experience, 0);
                     SaveGlobalVariableInt(Rifle + ExperienceForResearchWeapon, oldexp + exp);
-                    SaveGlobalVariableInt(BaseParametrs.CurrentResearchWeapon, (int) Rifle);
+                    SaveGlobalVariableInt(CurrentResearchWeapon, (int) Rifle);
                 }
 
                 RelodAllPanels();

@@ -10,6 +10,9 @@ namespace UnityEngine
         string m_State = "";
 
         public float speed { get; set; } = 1f;
+        readonly Dictionary<int, float> m_LayerWeights = new Dictionary<int, float>();
+        public int layerCount { get { return 1; } }
+        public void SetLayerWeight(int layerIndex, float weight) { m_LayerWeights[layerIndex] = weight; }
 
         public void SetBool(string name, bool value) { m_Parameters[name] = value; }
         public bool GetBool(string name) { return m_Parameters.TryGetValue(name, out var v) && v is bool b && b; }
@@ -42,5 +45,16 @@ namespace UnityEngine
         public void CrossFade(string animation) { m_Playing = animation; }
         public void Stop() { m_Playing = null; }
         public bool IsPlaying(string name) { return m_Playing == name; }
+
+        readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
+        public AnimationState this[string name]
+        {
+            get { AnimationState s; if (!m_States.TryGetValue(name, out s)) m_States[name] = s = new AnimationState(); return s; }
+        }
+    }
+
+    public sealed class AnimationState
+    {
+        public float speed = 1f;
     }
 }

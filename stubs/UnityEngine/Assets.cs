@@ -11,7 +11,11 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; }
+        public void SetPixel(int x, int y, Color color) { }
+        public void Apply() { }
+        public void ReadPixels(Rect source, int destX, int destY) { }
     }
 
     public enum TextureFormat { RGB24 = 3, RGBA32 = 4, DXT1 = 10 }
@@ -35,5 +39,9 @@ namespace UnityEngine
     {
         public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }
+        readonly System.Collections.Generic.Dictionary<string, Color> m_Colors = new System.Collections.Generic.Dictionary<string, Color>();
+        public void SetColor(string name, Color value) { m_Colors[name] = value; }
+        public Color GetColor(string name) { Color c; return m_Colors.TryGetValue(name, out c) ? c : Color.black; }
+        public bool SetPass(int pass) { return true; }
     }
 }

@@ -29,7 +29,13 @@ namespace UnityEngine
         public int pixelWidth { get { return Mathf.Max(1, Mathf.RoundToInt(Screen.width * rect.width)); } }
         public int pixelHeight { get { return Mathf.Max(1, Mathf.RoundToInt(Screen.height * rect.height)); } }
 
-        public Matrix4x4 projectionMatrix { get { return Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane); } }
+        // Set by the game, it stays in force instead of the one made from fieldOfView and aspect.
+        Matrix4x4? m_Projection;
+        public Matrix4x4 projectionMatrix
+        {
+            get { return m_Projection ?? Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane); }
+            set { m_Projection = value; }
+        }
 
         // The camera looks along +Z in Unity; view space looks along -Z, so Z is flipped.
         public Matrix4x4 worldToCameraMatrix
@@ -53,8 +59,8 @@ namespace UnityEngine
 
         public Vector3 ViewportToWorldPoint(Vector3 position)
         {
-            float h = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * position.z;
-            var local = new Vector3((position.x * 2f - 1f) * h * aspect, (position.y * 2f - 1f) * h, position.z);
+            var p = projectionMatrix;
+            var local = new Vector3((position.x * 2f - 1f) * position.z / p.m00, (position.y * 2f - 1f) * position.z / p.m11, position.z);
             return transform.position + transform.rotation * local;
         }
 

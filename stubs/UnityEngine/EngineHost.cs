@@ -109,8 +109,12 @@ namespace UnityEngine
                 foreach (var mb in s_Behaviours.ToArray())
                     if (Live(mb) && !mb.m_Started) { mb.m_Started = true; Call(mb, "Start"); }
                 Phase("FixedUpdate");
+                Physics.Simulate(Time.deltaTime);
                 Phase("Update");
                 ResumeCoroutines(false);
+                // The animators' update: OnAnimatorMove on the behaviours beside an enabled Animator.
+                foreach (var mb in s_Behaviours.ToArray())
+                    if (Live(mb) && mb.m_Started && mb.GetComponent<Animator>() is Animator a && a.enabled) Call(mb, "OnAnimatorMove");
                 Phase("LateUpdate");
                 Phase("OnGUI");
                 ResumeCoroutines(true);

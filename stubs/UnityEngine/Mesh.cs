@@ -35,6 +35,27 @@ namespace UnityEngine
         public void SetVertices(List<Vector3> inVertices) { vertices = inVertices.ToArray(); }
         public void SetNormals(List<Vector3> inNormals) { normals = inNormals.ToArray(); }
         public void SetTriangles(List<int> inTriangles, int submesh) { triangles = inTriangles.ToArray(); }
+
+        /// <summary>One mesh of all the instances' vertices (moved by their transforms), triangles and uvs.</summary>
+        public void CombineMeshes(CombineInstance[] combine)
+        {
+            var v = new List<Vector3>(); var t = new List<int>(); var u = new List<Vector2>();
+            foreach (var c in combine)
+            {
+                foreach (var i in c.mesh.triangles) t.Add(i + v.Count);
+                foreach (var p in c.mesh.vertices) v.Add(c.transform.MultiplyPoint3x4(p));
+                u.AddRange(c.mesh.uv);
+            }
+            Clear();
+            vertices = v.ToArray(); triangles = t.ToArray(); uv = u.Count == v.Count ? u.ToArray() : new Vector2[0];
+            RecalculateBounds();
+        }
+    }
+
+    public struct CombineInstance
+    {
+        public Mesh mesh;
+        public Matrix4x4 transform;
     }
 
     public struct BoneWeight

@@ -58,6 +58,37 @@ namespace UnityEngine
             return found;
         }
 
+        static readonly Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
+
+        // One physics step: each non-kinematic body falls under gravity and moves by its velocity; the
+        // first collider in its way stops it, and a new contact sends it OnCollisionEnter.
+        internal static void Simulate(float dt)
+        {
+            var bodies = EngineHost.SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<Rigidbody>());
+            foreach (var rb in bodies.Where(b => !b.isKinematic).ToArray())
+            {
+                if (rb.useGravity) rb.velocity += s_Gravity * dt;
+                var move = rb.velocity * dt;
+                if (move == Vector3.zero) continue;
+                var ray = new Ray(rb.transform.position, move);
+                RaycastHit hit = new RaycastHit();
+                foreach (var c in Colliders())
+                    if (!c.isTrigger && c.attachedRigidbody != rb && c.Cast(ray, 0f, move.magnitude, out var h) && (hit.collider == null || h.distance < hit.distance))
+                    {
+                        h.collider = c;
+                        hit = h;
+                    }
+                var touched = rb.m_Touching;
+                rb.m_Touching = hit.collider;
+                if (hit.collider == null) { rb.transform.position += move; continue; }
+                rb.transform.position = hit.point - ray.direction * 0.001f;
+                rb.velocity = Vector3.zero;
+                if (hit.collider != touched)
+                    rb.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = hit.collider, contacts = new[] { new ContactPoint { point = hit.point, normal = hit.normal } } },
+                        SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
         internal static IEnumerable<Collider> Colliders()
         {
             return EngineHost.SceneObjects().Where(go => go.activeInHierarchy)
@@ -71,6 +102,21 @@ namespace UnityEngine
         public bool isTrigger;
 
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+
+        // The world box around the local bounds (a point where the collider has none here).
+        public Bounds bounds
+        {
+            get
+            {
+                var l = LocalBounds;
+                var b = new Bounds(transform.TransformPoint(l.center), Vector3.zero);
+                for (int i = 0; i < 8; i++)
+                    b.Encapsulate(transform.TransformPoint(l.center + Vector3.Scale(l.extents, new Vector3((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1))));
+                return b;
+            }
+        }
+
+        internal virtual Bounds LocalBounds { get { return new Bounds(); } }
 
         internal abstract bool Cast(Ray ray, float radius, float maxDistance, out RaycastHit hit);
 
@@ -110,6 +156,8 @@ namespace UnityEngine
     {
         public Vector3 center;
         public Vector3 size = Vector3.one;
+
+        internal override Bounds LocalBounds { get { return new Bounds(center, size); } }
 
         internal override bool Cast(Ray ray, float radius, float maxDistance, out RaycastHit hit)
         {
@@ -207,6 +255,13 @@ namespace UnityEngine
         public float radius = 0.5f;
         public Vector3 center;
 
+        /// <summary>Moves along the ground at speed (per second) for this frame; no ground is modelled, so y stays.</summary>
+        public bool SimpleMove(Vector3 speed)
+        {
+            transform.position += new Vector3(speed.x, 0f, speed.z) * Time.deltaTime;
+            return true;
+        }
+
         internal override bool Cast(Ray ray, float castRadius, float maxDistance, out RaycastHit hit)
         {
             float half = Mathf.Max(0f, height * 0.5f - radius);
@@ -218,6 +273,9 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh;
+        public bool convex;
+
+        internal override Bounds LocalBounds { get { return sharedMesh == null ? new Bounds() : sharedMesh.bounds; } }
 
         /// <summary>The nearest front face along the ray (faces are one-sided, as Unity's).</summary>
         internal override bool Cast(Ray ray, float radius, float maxDistance, out RaycastHit hit)
@@ -270,7 +328,19 @@ namespace UnityEngine
         public bool isKinematic;
         public Vector3 velocity;
         public CollisionDetectionMode collisionDetectionMode;
+        public RigidbodyConstraints constraints;
+
+        // Forces change the velocity as Unity's next physics step would; the spin is not kept.
+        public void AddForceAtPosition(Vector3 force, Vector3 position) { if (!isKinematic) velocity += force * Time.fixedDeltaTime / mass; }
+        public void AddRelativeTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { }
+        public void AddForce(float x, float y, float z) { AddForceAtPosition(new Vector3(x, y, z), transform.position); }
+        internal Collider m_Touching;
     }
+
+    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+
+    [System.Flags]
+    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64 }
 
     public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic, ContinuousSpeculative }
 

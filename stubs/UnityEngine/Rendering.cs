@@ -9,6 +9,8 @@ namespace UnityEngine
         public Material[] sharedMaterials = new Material[0];
         public Material material { get { return sharedMaterial ?? (sharedMaterial = new Material()); } set { sharedMaterial = value; } }
         public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
+        public Rendering.ShadowCastingMode shadowCastingMode = Rendering.ShadowCastingMode.On;
+        public bool receiveShadows = true;
     }
 
     public sealed class MeshRenderer : Renderer { }
@@ -31,6 +33,7 @@ namespace UnityEngine
 
     public sealed class Light : Behaviour
     {
+        public LightType type = LightType.Point;
         public float intensity = 1f;
         public Color color = Color.white;
         public LightShadows shadows;
@@ -38,10 +41,19 @@ namespace UnityEngine
 
     public enum LightShadows { None, Hard, Soft }
 
+    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
+
     public sealed class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        // The particles fly along the emitter's forward: the first collider in their way gets
+        // OnParticleCollision with the emitter's GameObject, as with collision messages on.
+        public void Play()
+        {
+            isPlaying = true;
+            if (Physics.Raycast(transform.position, transform.forward, out var hit))
+                hit.collider.gameObject.SendMessage("OnParticleCollision", gameObject, SendMessageOptions.DontRequireReceiver);
+        }
         public void Stop() { isPlaying = false; }
     }
 }

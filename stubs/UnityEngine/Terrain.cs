@@ -5,6 +5,10 @@ namespace UnityEngine
     public sealed class Terrain : Behaviour
     {
         public TerrainData terrainData;
+        public float basemapDistance = 1000f;
+        public bool drawTreesAndFoliage = true;
+        public float detailObjectDistance = 80f;
+        public float treeDistance = 5000f;
 
         public float SampleHeight(Vector3 worldPosition)
         {

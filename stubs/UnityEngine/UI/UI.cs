@@ -6,9 +6,11 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
+        public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
 
     public class MaskableGraphic : Graphic { }

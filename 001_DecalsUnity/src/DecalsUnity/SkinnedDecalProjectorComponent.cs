@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace DecalsUnity
+{
+    public class SkinnedDecalProjectorComponent : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Encrypts saved text with a password and reads it back.
+/// </summary>
+public interface IEncryption
+{
+	string Encrypt(string plainText, string password);
+
+	bool TryDecrypt(string cipherText, string password, out string plainText);
+}

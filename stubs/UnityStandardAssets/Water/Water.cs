@@ -1,0 +1,12 @@
+// Stand-in for Unity Standard Assets' Water (not available here): holds its rendering mode.
+using UnityEngine;
+
+namespace UnityStandardAssets.Water
+{
+    public class Water : MonoBehaviour
+    {
+        public enum WaterMode { Simple = 0, Reflective = 1, Refractive = 2 }
+
+        public WaterMode waterMode = WaterMode.Refractive;
+    }
+}
