@@ -232,9 +232,11 @@ public class StoreTests : SceneTest, IDisposable
         info.ClickOk();
         EngineHost.Frames(10);
 
+        // A pack is credited with the success dialog; an item is owned once the store holds it.
         foreach (var panel in new[] { pack, small, big, awm, rangefinder, calculator })
         {
             Buy(panel);
+            if (!panel.IsConsumable) { Assert.Empty(Dialogs()); continue; }
             var done = Dialogs().Single();
             Assert.Equal(L.String105, done.Content.text);
             done.ClickOk();

@@ -235,7 +235,8 @@ public class CollisionDetectorScript : MonoBehaviour
                 // counts as a miss for the benchrest message.
                 if (hit.RaycastHit.transform!=null)
                 {
-                    hit.RaycastHit.transform.SendMessage("Shot", hit.RaycastHit.transform.name,
+                    // The ring's name is its score; the benchrest object, when there is one, counts it.
+                    (_brncrestObj != null ? _brncrestObj.transform : hit.RaycastHit.transform).SendMessage("Shot", hit.RaycastHit.transform.name,
                         SendMessageOptions.DontRequireReceiver);
                     isFindTarget = true;
                 }

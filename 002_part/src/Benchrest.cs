@@ -147,6 +147,9 @@ public class Benchrest : MonoBehaviour
 
     public void ShotAnotheCollision()
     {
+        // A shot already scored on the ring (a big caliber bullet flies on through it) is no miss.
+        if (_shotCount == Level.ShotCount)
+            return;
         _isStop = true;
         _timeForExit = 1;
     }

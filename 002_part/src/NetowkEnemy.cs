@@ -183,6 +183,8 @@ public class NetowkEnemy : MonoBehaviour
         }
 
         StopAnimation = true;
+        // The other player is the enemy sniper whose death a network battle is won by.
+        Level.IsEnemySniperKilled = true;
         // Every SniperNetwork in the scene gets KillSniper, not only one linked to this soldier.
         SniperNetwork[] sniperNetworks = FindObjectsOfType<SniperNetwork>();
         foreach (SniperNetwork sniperNetwork in sniperNetworks)

@@ -7,6 +7,7 @@ using UnityEngine;
 [RequireComponent(typeof(Rigidbody))]
 public class PlayerControlScript : MonoBehaviour {
     private Animator anim;
+    private Camera _mainCamera;
     private AnimatorStateInfo currentBaseState;
     private AnimatorStateInfo layer2CurrentState;
     public bool StopAnimation {
@@ -17,6 +18,7 @@ public class PlayerControlScript : MonoBehaviour {
     // Use this for initialization
     void Start() {
         anim = GetComponent<Animator>();
+        _mainCamera = Camera.main;
 
         // Layer 1 is given full weight only when the animator has exactly two layers.
         if (anim.layerCount == 2) {
@@ -40,7 +42,7 @@ public class PlayerControlScript : MonoBehaviour {
             return;
         }
         StopAnimation = true;
-        Level.SetDead(transform, hit.RaycastHit.transform.name, Camera.main.transform.position);
+        Level.SetDead(transform, hit.RaycastHit.transform.name, _mainCamera.transform.position);
     }
 
     /// <summary>

@@ -8,6 +8,13 @@ public class Training1 : MonoBehaviour {
 	private Sprite _ex2;
 	private string text;
 
+	void Start () {
+		text = LocalizationManager.Instance.LocalizationCollection.String184;
+		_ex1 = Resources.Load<Sprite>("Textures/ex1");
+		_ex2 = Resources.Load<Sprite>("Textures/ex2");
+		SettingWindow();
+	}
+
 	void Update () {
 	}
 

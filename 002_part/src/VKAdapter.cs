@@ -14,7 +14,7 @@ public class VKAdapter : MonoBehaviour {
   private string _gameObjectName = "VKAdapter";
 
   private void Awake() {
-    gameObject.SetActive(false);
+    _instance = this;
   }
 
   public static VKAdapter Instance {
@@ -137,6 +137,11 @@ public class VKAdapter : MonoBehaviour {
 
   public void OnGetPlayer(string str) {
     return;
+  }
+
+  //вызывается после выбора файла с изображением: фотография показывается в VKInfo
+  public void FileSelected(string photo) {
+    FindObjectOfType<VKInfo>().SetInfo(new SocialData { Photo = photo });
   }
 
   #endregion

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using UnityEngine.Networking;
 
 /// <summary>
-/// Calls to the VK social network. The static VK and uploader methods have empty bodies and do
-/// nothing.
+/// Calls to the VK social network through the page's script bridge. Only the calls the game makes
+/// reach the bridge; the other VK and uploader methods have empty bodies and do nothing.
 /// </summary>
 public class WWWManager
 {
@@ -16,6 +16,7 @@ public class WWWManager
     }
     public static void VKInit (string GameObjName, string Callback, string Error)
     {
+        VK.Page.Init(GameObjName, Callback, Error);
     }
 
     public static void VKLoad(string url, string gameObjName, string callback)
@@ -31,7 +32,7 @@ public class WWWManager
 
     public static void VKLoadParams(string gameObjName, string callback)
     {
-        
+        VK.Page.LoadParams(gameObjName, callback);
     }
 
     public static void VKGetProfile(string gameObjName, string callback, int viewer_id)
@@ -45,7 +46,7 @@ public class WWWManager
     }
     public static void ImageUploaderCaptureClick(string gameObjName, string callback)
     {
-        
+        VK.Page.CaptureImage(gameObjName, callback);
     }
 
     public static void VKStorageSet(string gameObjName, string callback, int viewer_id, string key, string value)

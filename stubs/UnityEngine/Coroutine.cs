@@ -21,7 +21,6 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        internal Action m_OnActivate;
         internal bool m_Done;
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Done ? 1f : (allowSceneActivation ? 0f : 0.9f); } }

@@ -153,6 +153,7 @@ namespace UnityEngine
             Resources.ClearCache();
             SceneManagement.SceneManager.ResetScenes();
             Application.ResetRecords();
+            Networking.NetworkManager.ResetNetwork();
         }
 
         internal static void QueueDestroy(Object obj, float t)

@@ -9,6 +9,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+        public string path { get { return name; } }
     }
 
     public enum LoadSceneMode { Single, Additive }

@@ -1,0 +1,233 @@
+using System.Linq;
+using System.Reflection;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.Networking.Match;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The multiplayer duel, the ads and the social network.</summary>
+public class NetworkTests : SceneTest
+{
+    public NetworkTests()
+    {
+        UnityEngine.Random.InitState(5);
+        GameSettings.IsArcade = false;
+        GameSettings.IsInitVK = false;
+        // The mode the menu chose (ButtonScript) and the loadout it saved.
+        GameSettings.IsNetwork = true;
+        PlayerPrefs.SetString("PlayerAmmunition", "SVD;x7;ZeroMeteo");
+        new PlayerAmmunitionPrefs().Load();
+    }
+
+    static ILocalization Text { get { return LocalizationManager.Instance.LocalizationCollection; } }
+
+    static string ActiveScene { get { return SceneManager.GetActiveScene().name; } }
+
+    static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+    }
+
+    // The Multiplayer scene that the menu opens, with its network manager.
+    static MultiplayerManager Multiplayer()
+    {
+        SceneManager.LoadScene("Multiplayer");
+        var manager = ((GameObject)Object.Instantiate(Resources.Load("Prefabs/Network/MultiplayerManager"))).GetComponent<MultiplayerManager>();
+        EngineHost.Frame();
+        return manager;
+    }
+
+    // The duel button, then the network level's object as its scene holds it: the terrain, with its sound.
+    static void Duel()
+    {
+        Object.FindObjectOfType<OfflineControlsHook>().UIStartDuel();
+        var terrain = new GameObject("Terrain");
+        terrain.AddComponent<Terrain>();
+        terrain.AddComponent<AudioSource>();
+        terrain.AddComponent<LevelRiverNetwork>().LevelExpiredTime = 15f;
+    }
+
+    // A hit as the game's shooter delivers it, to the struck body's CollisionDetectorScript.
+    static void Shoot(GameObject enemy)
+    {
+        var head = enemy.transform.Find("Body/Head");
+        Assert.True(Physics.Raycast(head.position + Vector3.up, Vector3.down, out RaycastHit hit));
+        var info = new CollisionDetectorScript.HitInfo { RaycastHit = hit, Direction = Vector3.down, Eneregy = 3000f };
+        hit.rigidbody.transform.SendMessage("TargetDestroy", info, SendMessageOptions.DontRequireReceiver);
+    }
+
+    [Fact]
+    public void A_duel_joins_the_network_level_shows_the_other_sniper_and_his_death_wins_with_the_result_back_on_the_offline_canvas()
+    {
+        var manager = Multiplayer();
+        var offline = Object.FindObjectOfType<OfflineControlsHook>();
+        Assert.Same(offline.firstButton.gameObject, UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
+
+        // No match is open: the duel button hosts a new one, in the network level.
+        Duel();
+        Assert.Equal("LevelRiverNetwork", ActiveScene);
+        Assert.NotNull(manager.matchMaker);
+
+        // The player adds himself on the match maker's canvas, then the other player joins from his game.
+        Object.FindObjectOfType<LobbyCanvasHook>().UIAddPlayer();
+        var other = new NetworkClient();
+        other.Connect(manager.matchInfo);
+        ClientScene.AddPlayer(other.connection, 0);
+        EngineHost.Frame();
+        Assert.Null(Object.FindObjectOfType<OfflineControlsHook>());
+        var player = NetworkClient.allClients[0].connection.playerControllers.Single().gameObject;
+        var enemy = other.connection.playerControllers.Single().gameObject;
+        Assert.Same(player.GetComponent<SniperNetwork>(), WeaponState.Rifle.NetorkShotinProvider);
+        Assert.Same(player.transform.Find("FPSCommonComponents/Main Camera").GetComponent<Camera>(), Camera.main);
+        Assert.Equal("Player", player.tag);
+        Assert.Equal("EnemySoldier", enemy.tag);
+        Assert.True(enemy.GetComponent<FirstPersonSniper>().IsProxy);
+
+        // He walks, looks up, crouches and fires in his game; his sniper here does the same.
+        var his = enemy.GetComponent<SniperNetwork>();
+        enemy.transform.position = new Vector3(0f, 0f, 300f);
+        enemy.transform.GetChild(0).localEulerAngles = new Vector3(-10f, 0f, 0f);
+        his.ChangeMode(SniperState.Crouch);
+        his.Shot(enemy.transform.position, Vector3.back);
+        EngineHost.Frame();
+        var body = enemy.GetComponent<Animator>();
+        Assert.Equal(1f, body.GetFloat("Speed"));
+        Assert.Equal(10f, body.GetFloat("VerAimAngle"), 3);
+        Assert.True(body.GetBool("IsCroach"));
+        Assert.Same(his.ShotClip, enemy.GetComponent<AudioSource>().lastPlayed);
+        // What the player does goes to the others only: his own copy here stays as it is.
+        WeaponState.Rifle.NetorkShotinProvider.ChangeMode(SniperState.Crouch);
+        Assert.False(player.GetComponent<Animator>().GetBool("IsCroach"));
+
+        // Killed, he is the enemy sniper and the level is won; the player lives.
+        Shoot(enemy);
+        EngineHost.Frames(70, 0.1f);
+        Assert.True(Level.TargetsInfo.Values.Single().IsDead);
+        Assert.True(Level.IsEnemySniperKilled);
+        Assert.False(Level.IsSniperKilled);
+        Assert.False(player.GetComponent<CharacterController>().enabled);
+
+        // The online canvas's exit: back on the offline canvas, which shows the won duel's result once.
+        Object.FindObjectOfType<ConnectionCanvasHook>().UIExit();
+        EngineHost.Frame();
+        Assert.Equal("Multiplayer", ActiveScene);
+        Assert.NotNull(Object.FindObjectOfType<OfflineControlsHook>());
+        Assert.Null(Object.FindObjectOfType<ConnectionCanvasHook>());
+        Assert.Null(Object.FindObjectOfType<LobbyCanvasHook>());
+        var result = Object.FindObjectOfType<MessageWND>();
+        Assert.Equal(Text.String219, result.Capiton.text);
+        manager.offlineCanvas.Hide();
+        manager.offlineCanvas.Show();
+        EngineHost.Frame();
+        Assert.Null(Object.FindObjectOfType<LevelResult>());
+        // The result's OK loads the Multiplayer scene again, and the offline canvas takes the focus back.
+        var events = UnityEngine.EventSystems.EventSystem.current;
+        events.SetSelectedGameObject(null);
+        result.ClickOk();
+        Assert.Same(Object.FindObjectOfType<OfflineControlsHook>().firstButton.gameObject, events.currentSelectedGameObject);
+    }
+
+    [Fact]
+    public void The_exit_button_leaves_a_lost_duel_and_closes_its_match_so_the_next_duel_hosts_a_new_one()
+    {
+        var manager = Multiplayer();
+        Duel();
+        var first = manager.matchInfo;
+        Object.FindObjectOfType<LobbyCanvasHook>().UIAddPlayer();
+        EngineHost.Frame();
+
+        Object.FindObjectOfType<FirstPersonSniper>().ButtonExit();
+        Object.FindObjectOfType<MessageWND>().ClickOk();
+        EngineHost.Frame();
+        Assert.Equal("Multiplayer", ActiveScene);
+        Assert.Equal(Text.String220, Object.FindObjectOfType<MessageWND>().Capiton.text);
+
+        Duel();
+        Assert.NotSame(first, manager.matchInfo);
+        Object.FindObjectOfType<LobbyCanvasHook>().UIAddPlayer();
+        Assert.Single(NetworkClient.allClients[0].connection.playerControllers);
+    }
+
+    [Fact]
+    public void A_duel_joins_a_match_that_has_room_instead_of_hosting_one()
+    {
+        MatchInfo open = null;
+        new GameObject("OtherGame").AddComponent<NetworkMatch>().CreateMatch("duel", 2, true, "", "", "", 0, 0, (ok, info, match) => open = match);
+        var manager = Multiplayer();
+
+        Object.FindObjectOfType<OfflineControlsHook>().UIStartDuel();
+        Assert.Same(open, manager.matchInfo);
+        Assert.Equal("LevelRiverNetwork", ActiveScene);
+    }
+
+    [Fact]
+    public void The_banner_shows_only_on_the_result_purchase_control_and_map_scenes_and_the_interstitial_shows_once_loaded_and_goes_with_the_next_scene()
+    {
+        var banner = new GameObject("Banner").AddComponent<Banner>();
+        var interstitial = new GameObject("Interstitial").AddComponent<Interstitial>();
+        var bannerView = Field<BannerView>(banner, "bannerView");
+        var ad = Field<InterstitialAd>(interstitial, "interstitial");
+        Assert.False(bannerView.IsShown);
+
+        // A scene loaded before the ad is stays with it.
+        SceneManager.LoadScene("Battle");
+        Assert.False(ad.IsShown);
+        EngineHost.Frame();
+        Assert.True(ad.IsShown);
+        Assert.True(interstitial != null);
+
+        foreach (var (scene, shown) in new[] { ("GlobalResult", true), ("LevelRock", false), ("Purchase", true), ("Battle", false), ("SoundControl", true), ("SelectBattle", true) })
+        {
+            SceneManager.LoadScene(scene);
+            EngineHost.Frame();
+            Assert.Equal(shown, bannerView.IsShown);
+        }
+        Assert.True(interstitial == null);
+        Assert.False(ad.IsShown);
+    }
+
+    // The social network's page with its address, and the adapter and the profile photo as the scene holds them.
+    static (VKAdapter, VKInfo) VKPage(string url)
+    {
+        VK.Page.Url = url;
+        VK.Page.PickedFile = "https://photos.example/u123.jpg";
+        var adapter = new GameObject("VKAdapter").AddComponent<VKAdapter>();
+        var info = new GameObject("VKInfo").AddComponent<VKInfo>();
+        info.Photo = new GameObject("Photo").AddComponent<Image>();
+        EngineHost.Frame();
+        return (adapter, info);
+    }
+
+    [Fact]
+    public void Signing_in_on_the_VK_page_takes_the_user_from_the_page_address_and_shows_the_photo_the_user_picks()
+    {
+        var (adapter, info) = VKPage("https://vk.example/app?api_id=7&viewer_id=123&auth_key=abc");
+
+        adapter.Init();
+        Assert.True(GameSettings.IsInitVK);
+        Assert.True(adapter.IsLoaded);
+        // The page hands its address over.
+        adapter.SendMessage("RecvParams", VK.Page.Url);
+        Assert.Equal(("123", "abc", "https"), (adapter.UserId, adapter.AuthKey, adapter.Protocol));
+
+        adapter.GetUserPhoto();
+        Assert.Equal("http://proxy.example/host/proxy.php?url=" + VK.Page.PickedFile, WWW.Requested.Last());
+        Assert.Equal(8, info.Photo.sprite.texture.width);
+    }
+
+    [Fact]
+    public void Outside_the_VK_page_sign_in_fails_and_an_http_page_address_still_gives_the_user()
+    {
+        var (adapter, _) = VKPage(null);
+        adapter.Init();
+        Assert.False(GameSettings.IsInitVK);
+        Assert.False(adapter.IsLoaded);
+
+        adapter.SendMessage("RecvParams", "http://vk.example/app?viewer_id=2&auth_key=a");
+        Assert.Equal(("2", "a", "http"), (adapter.UserId, adapter.AuthKey, adapter.Protocol));
+        Assert.True(adapter.IsLoaded);
+    }
+}
