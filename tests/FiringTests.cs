@@ -1,9 +1,8 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityStandardAssets.CrossPlatformInput;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
+using static Scenes;
 
 /// <summary>Firing: the level's cartridges, the shot to the hit, reload and out of ammo, automatic fire,
 /// the rangefinder, the bullet camera, the muzzle flash and the cartridge case.</summary>
@@ -11,88 +10,16 @@ public class FiringTests : SceneTest, System.IDisposable
 {
     public FiringTests()
     {
-        GameSettings.IsArcade = false;
-        GameSettings.IsNetwork = false;
+        Offline();
         GameSettings.IsShowFlyBullet = false;
-        WeaponState.Binocularis = null;
-        WeaponState.Meteostation = null;
+        // No cartridges in stock.
+        new PlayerPrefsAmmo().Save("СartridgeAmmo", new CartridgeAmmo());
     }
 
     public new void Dispose()
     {
         GameSettings.IsShowFlyBullet = false;
         base.Dispose();
-    }
-
-    static T Ui<T>(string name, Transform parent) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        return go.AddComponent<T>();
-    }
-
-    /// <summary>The player and his HUD as a level's scene holds them (as PlayerTests builds them), with the
-    /// saved loadout and no cartridges in stock.</summary>
-    static FirstPersonSniper StartPlayer(string loadout)
-    {
-        PlayerPrefs.SetString("PlayerAmmunition", loadout);
-        new PlayerAmmunitionPrefs().Load();
-        new PlayerPrefsAmmo().Save("СartridgeAmmo", new CartridgeAmmo());
-
-        var player = new GameObject("Player") { tag = "Player", layer = LayerMask.NameToLayer("Player") };
-        var fps = player.AddComponent<FirstPersonSniper>();
-        fps.SniperCharacter = player.AddComponent<SniperFirstPersonCharacter>();
-        var walk = player.AddComponent<SniperOnWalk>();
-        walk.CharacterController = player.GetComponent<CharacterController>();
-        walk.Trigger = player.AddComponent<BoxCollider>();
-        var common = new GameObject("FPSCommonComponents").transform;
-        common.SetParent(player.transform, false);
-        var camera = Ui<Camera>("Main Camera", common);
-        camera.tag = "MainCamera";
-        fps.Aim = camera.gameObject.AddComponent<OnAim>();
-
-        var hud = new GameObject("HUD").transform;
-        fps.FireInit = Ui<ShotInit>("Fire", Ui<Canvas>("FireCanvas", hud).transform);
-        fps.FireInit.ImageComponent = fps.FireInit.gameObject.AddComponent<Image>();
-        fps.FireComponent = fps.FireInit.gameObject;
-        fps.LeftTouchPad = Ui<SniperTouchPad>("LeftPad", hud);
-        fps.RightTouchPad = Ui<SniperTouchPad>("RightPad", hud);
-        fps.RifleToggle = Ui<Toggle>("RifleToggle", hud);
-        fps.BinocleToggle = Ui<Toggle>("BinocleToggle", hud);
-        fps.MeteoToggle = Ui<Toggle>("MeteoToggle", hud);
-        fps.SkopeButton = Ui<Button>("Scope", hud);
-        fps.SkopeImageComponent = fps.SkopeButton.gameObject.AddComponent<Image>();
-        fps.DropTableImageComponent = Ui<Image>("DropTable", hud);
-        fps.LightImageComponent = Ui<Image>("Light", hud);
-        fps.ModeImageComponent = Ui<Image>("Mode", hud);
-        fps.ZoomTextComponent = Ui<Text>("Text", Ui<Image>("Zoom", hud).transform);
-        fps.ZoomButtonComponent = fps.ZoomTextComponent.transform.parent.gameObject;
-        fps.AutoImageComponent = Ui<Image>("Auto", hud);
-        fps.AutoButtonComponent = fps.AutoImageComponent.gameObject;
-        fps.AutocorrectionImageComponent = Ui<Image>("Autocorrection", hud);
-        fps.AutocorrectionButtonComponent = fps.AutocorrectionImageComponent.gameObject;
-        fps.SpeedTextComponent = Ui<Text>("Speed", hud);
-        fps.RangeTextComponent = Ui<Text>("Range", hud);
-        var correctors = new GameObject("Correctors").transform;
-        correctors.SetParent(hud, false);
-        fps.LeftRamkaTextComponent = Ui<Text>("Text", Ui<Image>("LeftRamka", correctors).transform);
-        fps.RigthRamkaTextComponent = Ui<Text>("Text", Ui<Image>("RigthRamka", correctors).transform);
-        fps.Aim.LeftRamkaComponent = fps.LeftRamkaComponent = fps.LeftRamkaTextComponent.transform.parent.gameObject;
-        fps.Aim.RigthRamkaComponent = fps.RigthRamkaComponent = fps.RigthRamkaTextComponent.transform.parent.gameObject;
-        var vertical = Ui<VarticalCorrect>("CorrectorVer", correctors);
-        vertical.tag = "WheelVerticalPanel";
-        vertical.gameObject.AddComponent<AudioSource>();
-        vertical.TextField = fps.LeftRamkaTextComponent;
-        var horizontal = Ui<HorizontalCorrect>("CorrectorHor", correctors);
-        horizontal.tag = "WheelHorizontalPanel";
-        horizontal.gameObject.AddComponent<AudioSource>();
-        horizontal.TextField = fps.RigthRamkaTextComponent;
-        fps.TargetDirection = Ui<MiniMap>("TargetDirection", hud);
-        fps.TargetDirection.OffScreenSprite = Ui<Image>("Arrow", fps.TargetDirection.transform);
-
-        // The second frame starts what the player's Start instantiated (the rifle, its flash).
-        EngineHost.Frames(2);
-        return fps;
     }
 
     /// <summary>A level's settings object (the rock level's), which hands out its cartridges when it starts.</summary>
@@ -121,20 +48,15 @@ public class FiringTests : SceneTest, System.IDisposable
         return root;
     }
 
-    static Animator Arms() { return GameObject.FindGameObjectWithTag("Rifle").transform.GetChild(0).GetComponent<Animator>(); }
-
-    /// <summary>One press and release of the fire button; when the rifle's animator takes the shot, the
-    /// engine plays the shot clip and calls its events. Then the bullet flies.</summary>
-    static void Fire(FirstPersonSniper fps, int frames = 40)
+    /// <summary>The fire button pressed and held for that many frames of 10 ms, the rifle's shot clip played at each shot.</summary>
+    static void Hold(FirstPersonSniper fps, int frames)
     {
         fps.FireInit.ClickDown();
-        fps.FireInit.ClickUp();
-        if (Arms().GetBool("IsShot"))
+        for (int i = 0; i < frames; i++)
         {
-            Arms().SendMessage("Shot");
-            Arms().SendMessage("ShotEnd");
+            ShotClip();
+            EngineHost.Frame(0.01f);
         }
-        EngineHost.Frames(frames);
     }
 
     static int[] Magazines() { return WeaponState.Ammunition.Ammo.Values.Select(m => m.Count).ToArray(); }
@@ -142,7 +64,7 @@ public class FiringTests : SceneTest, System.IDisposable
     [Fact]
     public void The_level_loads_the_rifle_with_its_cartridges_and_the_owned_stock_in_magazines()
     {
-        StartPlayer("SVD;x7;ZeroMeteo");
+        StartPlayer("SVD;x7;ZeroMeteo", 2);
         new PlayerPrefsAmmo().Save("СartridgeAmmo", new CartridgeAmmo { Ammo762 = 23, Ammo9 = 100, Ammo762_308 = 100 });
         StartLevel(5);
 
@@ -155,7 +77,7 @@ public class FiringTests : SceneTest, System.IDisposable
     [Fact]
     public void The_fire_button_sends_the_bullet_along_the_rifles_path_into_the_soldier_who_goes_limp()
     {
-        var fps = StartPlayer("SVD;x7;ZeroMeteo");
+        var fps = StartPlayer("SVD;x7;ZeroMeteo", 2);
         LevelSettingsBase.DistributeCartridgies(5);
         var soldier = Soldier(50);
 
@@ -172,7 +94,7 @@ public class FiringTests : SceneTest, System.IDisposable
     [Fact]
     public void After_the_magazine_the_rifle_reloads_and_fires_on_and_with_no_rounds_left_the_level_ends()
     {
-        var fps = StartPlayer("SVD;x7;ZeroMeteo");
+        var fps = StartPlayer("SVD;x7;ZeroMeteo", 2);
         StartLevel(11);
         var sound = Arms().GetComponent<AudioSource>();
         for (int i = 0; i < 10; i++) Fire(fps);
@@ -205,21 +127,12 @@ public class FiringTests : SceneTest, System.IDisposable
     [Fact]
     public void Holding_fire_with_the_auto_button_on_shoots_at_the_rifles_rate_until_released()
     {
-        var fps = StartPlayer("VSS;x7;ZeroMeteo");
+        var fps = StartPlayer("VSS;x7;ZeroMeteo", 2);
         LevelSettingsBase.DistributeCartridgies(10);
         fps.ButtonAutolick();
         Assert.True(WeaponState.Rifle.IsEnableAutoShooting);
 
-        fps.FireInit.ClickDown();
-        for (int i = 0; i < 60; i++)
-        {
-            if (Arms().GetBool("IsShot"))
-            {
-                Arms().SendMessage("Shot");
-                Arms().SendMessage("ShotEnd");
-            }
-            EngineHost.Frame(0.01f);
-        }
+        Hold(fps, 60);
         fps.FireInit.ClickUp();
         // 75 ms a round: the first on the press, then one each 0.075 s of the 0.6 s held.
         Assert.InRange(Level.ShotCount, 8, 9);
@@ -230,7 +143,7 @@ public class FiringTests : SceneTest, System.IDisposable
     [Fact]
     public void The_x8_binoculars_fire_button_shows_the_range_and_the_speed_of_the_target()
     {
-        var fps = StartPlayer("SVD;x8_SpeedDetector;ZeroMeteo");
+        var fps = StartPlayer("SVD;x8_SpeedDetector;ZeroMeteo", 2);
         var soldier = Soldier(120);
         Level.SetSpeed(soldier.transform, 3.5f);
 
@@ -247,7 +160,7 @@ public class FiringTests : SceneTest, System.IDisposable
     [Fact]
     public void A_shot_shows_the_muzzle_flash_for_its_time_and_the_bolt_ejects_a_case_from_the_pool()
     {
-        var fps = StartPlayer("SVD;x7;ZeroMeteo");
+        var fps = StartPlayer("SVD;x7;ZeroMeteo", 2);
         LevelSettingsBase.DistributeCartridgies(5);
         var flash = Arms().GetComponentInChildren<ParticleSystem>();
         Assert.False(flash.isPlaying);
@@ -272,7 +185,7 @@ public class FiringTests : SceneTest, System.IDisposable
     public void A_shot_that_will_hit_is_followed_in_slow_motion_then_the_hit_lands_and_time_and_cameras_come_back()
     {
         GameSettings.IsShowFlyBullet = true;
-        var fps = StartPlayer("SVD;x7;ZeroMeteo");
+        var fps = StartPlayer("SVD;x7;ZeroMeteo", 2);
         LevelSettingsBase.DistributeCartridgies(5);
         var mainCamera = Camera.main;
         var fireCanvas = fps.FireInit.transform.parent.GetComponent<Canvas>();
@@ -319,7 +232,7 @@ public class FiringTests : SceneTest, System.IDisposable
     [Fact]
     public void A_single_shot_rifle_fires_on_release_once_per_its_fire_rate_and_not_at_all_without_rounds()
     {
-        var fps = StartPlayer("SVD;x7;ZeroMeteo");
+        var fps = StartPlayer("SVD;x7;ZeroMeteo", 2);
         LevelSettingsBase.DistributeCartridgies(3);
 
         fps.FireInit.ClickDown();
@@ -347,24 +260,26 @@ public class FiringTests : SceneTest, System.IDisposable
     [Fact]
     public void Automatic_fire_stops_at_the_end_of_the_magazine_for_the_reload()
     {
-        var fps = StartPlayer("VSS;x7;ZeroMeteo");
+        var fps = StartPlayer("VSS;x7;ZeroMeteo", 2);
         LevelSettingsBase.DistributeCartridgies(15);
         fps.ButtonAutolick();
 
-        fps.FireInit.ClickDown();
-        for (int i = 0; i < 150; i++)
-        {
-            if (Arms().GetBool("IsShot"))
-            {
-                Arms().SendMessage("Shot");
-                Arms().SendMessage("ShotEnd");
-            }
-            EngineHost.Frame(0.01f);
-        }
+        Hold(fps, 150);
         Assert.Equal(10, Level.ShotCount);
         Assert.Equal(RifleState.ForReload, WeaponState.RifleState);
         Assert.True(Arms().GetBool("IsReload"));
         Assert.False(WeaponState.BeginShoting);
+    }
+
+    /// <summary>A wooden target as a shooting range holds it, standing still till it is hit.</summary>
+    static Rigidbody WoodTarget(Vector3 at, Vector3 size)
+    {
+        var target = new GameObject("WoodTarget") { layer = 24 };
+        target.transform.position = at;
+        target.AddComponent<BoxCollider>().size = size;
+        target.AddComponent<Rigidbody>().isKinematic = true;
+        target.AddComponent<CollisionDetectorScript>().CollisionType = CollisionObjectType.WoodTarget;
+        return target.GetComponent<Rigidbody>();
     }
 
     /// <summary>Two wooden targets on the rifle's line, as a shooting range holds them.</summary>
@@ -373,17 +288,9 @@ public class FiringTests : SceneTest, System.IDisposable
     [InlineData("VSSK", true)]
     public void A_hit_wooden_target_falls_and_only_a_big_caliber_bullet_goes_on_to_the_next(string rifle, bool through)
     {
-        var fps = StartPlayer(rifle + ";x7;ZeroMeteo");
+        var fps = StartPlayer(rifle + ";x7;ZeroMeteo", 2);
         LevelSettingsBase.DistributeCartridgies(5);
-        var targets = new[] { 40f, 45f }.Select(range =>
-        {
-            var target = new GameObject("WoodTarget") { layer = 24 };
-            target.transform.position = Camera.main.transform.position + Camera.main.transform.forward * range;
-            target.AddComponent<BoxCollider>().size = new Vector3(1, 1, 0.1f);
-            target.AddComponent<Rigidbody>().isKinematic = true;
-            target.AddComponent<CollisionDetectorScript>().CollisionType = CollisionObjectType.WoodTarget;
-            return target.GetComponent<Rigidbody>();
-        }).ToArray();
+        var targets = new[] { 40f, 45f }.Select(range => WoodTarget(Camera.main.transform.position + Camera.main.transform.forward * range, new Vector3(1, 1, 0.1f))).ToArray();
 
         Fire(fps);
         Assert.False(targets[0].isKinematic);
@@ -395,18 +302,10 @@ public class FiringTests : SceneTest, System.IDisposable
     [Fact]
     public void Aimed_the_shot_flies_along_the_sight_zeroed_at_the_rifles_range_and_the_turret_clicks_lift_it()
     {
-        var fps = StartPlayer("SV98;x7;ZeroMeteo");
+        var fps = StartPlayer("SV98;x7;ZeroMeteo", 2);
         LevelSettingsBase.DistributeCartridgies(5);
         var camera = Camera.main.transform;
-        var targets = new[] { 0f, 0.6f }.Select(height =>
-        {
-            var target = new GameObject("WoodTarget") { layer = 24 };
-            target.transform.position = camera.position + camera.forward * 300 + Vector3.up * height;
-            target.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.1f);
-            target.AddComponent<Rigidbody>().isKinematic = true;
-            target.AddComponent<CollisionDetectorScript>().CollisionType = CollisionObjectType.WoodTarget;
-            return target.GetComponent<Rigidbody>();
-        }).ToArray();
+        var targets = new[] { 0f, 0.6f }.Select(height => WoodTarget(camera.position + camera.forward * 300 + Vector3.up * height, new Vector3(0.3f, 0.3f, 0.1f))).ToArray();
         fps.ButtonSkopeClick();
 
         Fire(fps, 140);

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Scenes;
 
 /// <summary>The enemies, the levels' rules and the battle result.</summary>
 public class LevelTests : SceneTest
@@ -20,8 +21,6 @@ public class LevelTests : SceneTest
         WeaponState.CurrentRifleType = RiflesEnum.SVD;
         WeaponState.Rifle = new SVDRifle(true);
     }
-
-    static ILocalization Text { get { return LocalizationManager.Instance.LocalizationCollection; } }
 
     // The player as a level's scene holds him: the controller, whose collider takes the enemies'
     // fire, with PlayerDeathCollider, and the camera in FPSCommonComponents; the ground under all.
@@ -41,61 +40,6 @@ public class LevelTests : SceneTest
         return player;
     }
 
-    static GameObject Child(GameObject parent, string name, Vector3 at)
-    {
-        var child = new GameObject(name);
-        child.transform.SetParent(parent.transform, false);
-        child.transform.localPosition = at;
-        return child;
-    }
-
-    // An enemy as a scene holds it: the root tagged EnemySoldier with its script, animation, sound,
-    // body and points, the ragdoll bone "Head" that takes the hits, the gun with its "bullet_trace",
-    // and a route for those who run one.
-    static T Soldier<T>(string name, Vector3 at) where T : Component { return (T)Soldier(typeof(T), name, at); }
-
-    static Component Soldier(Type kind, string name, Vector3 at)
-    {
-        var root = new GameObject(name) { tag = "EnemySoldier" };
-        root.transform.position = at;
-        if (kind == typeof(Soldier2AnimationScript) || kind == typeof(PlayerControlScript))
-            root.AddComponent<Animator>();
-        else
-            root.AddComponent<Animation>();
-        root.AddComponent<AudioSource>();
-        root.AddComponent<Rigidbody>();
-        root.AddComponent<Points>().Point = 40;
-        var head = Child(root, "Head", new Vector3(0f, 1.7f, 0f));
-        head.AddComponent<SphereCollider>().radius = 0.15f;
-        head.AddComponent<Rigidbody>();
-        head.AddComponent<CollisionDetectorScript>().CollisionType = CollisionObjectType.Ragdoll;
-        var gun = Child(root, "Gun", new Vector3(0f, 1.4f, 0.6f));
-        gun.AddComponent<GunShot>();
-        Child(gun, "bullet_trace", Vector3.zero).AddComponent<ParticleSystem>();
-        var script = root.AddComponent(kind);
-        var route = new List<Vector3> { at, at + new Vector3(30f, 0f, 0f) };
-        if (script is RunAnimationScript runner) runner.RunPoints = route;
-        if (script is SniperRunScript sniper) sniper.RunPoints = route;
-        if (script is WalkSoldierAnimation walker) walker.RunPoints = route;
-        return script;
-    }
-
-    // A shot delivered as the game's shooter delivers it: the hit goes by "TargetDestroy" to the
-    // struck body's CollisionDetectorScript.
-    static CollisionDetectorScript.HitInfo Shoot(GameObject enemy)
-    {
-        var head = enemy.transform.Find("Head");
-        Assert.True(Physics.Raycast(head.position + Vector3.up, Vector3.down, out RaycastHit hit));
-        var info = new CollisionDetectorScript.HitInfo { RaycastHit = hit, Direction = Vector3.down, Eneregy = 3000f };
-        hit.rigidbody.transform.SendMessage("TargetDestroy", info, SendMessageOptions.DontRequireReceiver);
-        return info;
-    }
-
-    static bool IsDead(Component enemy)
-    {
-        return Level.TargetsInfo.TryGetValue(enemy.transform.GetInstanceID(), out var info) && info.IsDead;
-    }
-
     // A fresh scene of that name with the player in it.
     static GameObject Scene(string name, Vector3 player)
     {
@@ -104,21 +48,6 @@ public class LevelTests : SceneTest
         SceneManager.LoadScene(name);
         return Player(player);
     }
-
-    // The level's object as its scene holds it: the terrain, with its sound.
-    static T Battle<T>() where T : LevelSettingsBase
-    {
-        var terrain = new GameObject("Terrain");
-        terrain.AddComponent<Terrain>();
-        terrain.AddComponent<AudioSource>();
-        var level = terrain.AddComponent<T>();
-        level.LevelExpiredTime = 15f;
-        return level;
-    }
-
-    static void Seconds(float seconds) { EngineHost.Frames(Mathf.RoundToInt(seconds * 10f), 0.1f); }
-
-    static string ActiveScene { get { return SceneManager.GetActiveScene().name; } }
 
     [Fact]
     public void Enemies_run_their_routes_fire_at_their_point_turn_on_the_noticed_player_and_their_fire_kills_him()
@@ -267,7 +196,7 @@ public class LevelTests : SceneTest
         Shoot(first.gameObject);
         Seconds(1f);
         var range = Level.TargetsInfo[first.transform.GetInstanceID()].Range;
-        Assert.Equal("+" + (int)(40 * (range / 100)) + " " + Text.String100, player.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal("+" + (int)(40 * (range / 100)) + " " + L.String100, player.GetComponentInChildren<UnityEngine.UI.Text>().text);
         Seconds(6f);
         Assert.Equal("LevelRock", ActiveScene);
 
@@ -317,10 +246,7 @@ public class LevelTests : SceneTest
             new GameObject("PlayerSpawn").transform.position = new Vector3(0f, 0f, -2000f);
             for (int i = 0; i < pair.Value.Length; i++)
                 Soldier(pair.Value[i].kind, pair.Value[i].name, new Vector3(i * 20f - 300f, 0f, 300f));
-            var level = (LevelSettingsBase)new GameObject("Terrain").AddComponent(pair.Key);
-            level.LevelExpiredTime = 15f;
-            level.gameObject.AddComponent<Terrain>();
-            level.gameObject.AddComponent<AudioSource>();
+            var level = Battle(pair.Key);
             level.RandomStandingEnemyPositions = Spots(0f);
             level.RandomCroachEnemyPositions = Spots(40f);
             level.RandomSniperSoldierPositions = Spots(80f);
@@ -331,14 +257,13 @@ public class LevelTests : SceneTest
                 ruin2.EnemyBuild = new GameObject("EnemyBuild").transform;
             EngineHost.Frame();
 
-            Func<GameObject[]> alive = () => GameObject.FindGameObjectsWithTag("EnemySoldier").Where(e => !Level.TargetsInfo.ContainsKey(e.transform.GetInstanceID())).ToArray();
-            foreach (var enemy in alive().Skip(1))
+            foreach (var enemy in Alive().Skip(1))
                 Shoot(enemy);
             Seconds(8f);
             Assert.True(pair.Key.Name == ActiveScene, pair.Key.Name + " was won with an enemy alive");
             for (int round = 0; round < 3 && ActiveScene != "BattleResult"; round++)
             {
-                foreach (var enemy in alive())
+                foreach (var enemy in Alive())
                     Shoot(enemy);
                 Seconds(8f);
             }
@@ -365,7 +290,7 @@ public class LevelTests : SceneTest
         WeaponState.RifleState = RifleState.OutOfAmmo;
         Seconds(3.5f);
         WeaponState.RifleState = RifleState.Ready;
-        Assert.Equal(Text.String97, Level.AlternateFailedLevelResult);
+        Assert.Equal(L.String97, Level.AlternateFailedLevelResult);
         Assert.True(Level.IsLevelTimeExpired);
         Assert.Equal("Ruin4", ActiveScene);
         Seconds(1.5f);
@@ -381,7 +306,7 @@ public class LevelTests : SceneTest
         Battle<LevelAttack>();
         Seconds(5.5f);
         Assert.True(runner.StopRun && runner.Fire);
-        Assert.Equal(Text.String96, Level.AlternateFailedLevelResult);
+        Assert.Equal(L.String96, Level.AlternateFailedLevelResult);
         Assert.True(Level.IsLevelTimeExpired && !Level.IsSniperKilled);
         Seconds(2f);
         Assert.Equal("BattleResult", ActiveScene);
@@ -509,13 +434,13 @@ public class LevelTests : SceneTest
         // Kills 100 + 40, the head 50, speed 2 x 90 / 5, the level's 90: 316 (with tracers and the
         // compass, no extra).
         var window = UnityEngine.Object.FindObjectOfType<MessageWND>();
-        Assert.Equal(Text.String68, window.Capiton.text);
-        Assert.Contains(Text.String71 + ": 140 (2)", window.Content.text);
-        Assert.Contains(Text.String72 + ": 50 (1)", window.Content.text);
-        Assert.Contains(Text.String76 + ": 36", window.Content.text);
-        Assert.Contains(Text.String74 + ": 90", window.Content.text);
-        Assert.Contains(Text.String75 + ": 316", window.Content.text);
-        Assert.Contains(Text.String101 + ": 5 ", window.Content.text);
+        Assert.Equal(L.String68, window.Capiton.text);
+        Assert.Contains(L.String71 + ": 140 (2)", window.Content.text);
+        Assert.Contains(L.String72 + ": 50 (1)", window.Content.text);
+        Assert.Contains(L.String76 + ": 36", window.Content.text);
+        Assert.Contains(L.String74 + ": 90", window.Content.text);
+        Assert.Contains(L.String75 + ": 316", window.Content.text);
+        Assert.Contains(L.String101 + ": 5 ", window.Content.text);
         Assert.Equal(316, result.GetClobalExperience());
         var total = new PlayerPrefsGlobalResult().Load();
         Assert.Equal((316, 1, 1, 2, 1, 7), (total.Experience, total.AllBattles, total.WonBattles, total.TargetsDestroed, total.HeadShots, total.AllShots));
@@ -539,16 +464,16 @@ public class LevelTests : SceneTest
         Level.ShotCount = 7;
         Level.CartridgeOnLevel = 5;
         Level.IsLevelTimeExpired = true;
-        Level.AlternateFailedLevelResult = Text.String96;
+        Level.AlternateFailedLevelResult = L.String96;
         Level.TargetsInfo.Add(1, new TargetInfo { IsDead = true, Range = 250f, Name = "Head", Points = 40 });
         new PlayerPrefsAmmo().Save("СartridgeAmmo", new CartridgeAmmo { Ammo762 = 3 });
         new GameObject("LevelResult").AddComponent<LevelResult>();
         EngineHost.Frame();
 
         var window = UnityEngine.Object.FindObjectOfType<MessageWND>();
-        Assert.Equal(Text.String67, window.Capiton.text);
-        Assert.StartsWith(Text.String96 + "\n", window.Content.text);
-        Assert.DoesNotContain(Text.String101, window.Content.text);
+        Assert.Equal(L.String67, window.Capiton.text);
+        Assert.StartsWith(L.String96 + "\n", window.Content.text);
+        Assert.DoesNotContain(L.String101, window.Content.text);
         Assert.Equal(1, new PlayerPrefsAmmo().Load("СartridgeAmmo").Ammo762);
         var levels = new LevelsPrefs();
         levels.Load();

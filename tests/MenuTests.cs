@@ -4,6 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 /// <summary>The menus: loadout, mode and map, settings, help pages, statistics and scene changes.</summary>
 public class MenuTests : SceneTest, IDisposable
@@ -37,27 +38,6 @@ public class MenuTests : SceneTest, IDisposable
         base.Dispose();
     }
 
-    static ILocalization L { get { return LocalizationManager.Instance.LocalizationCollection; } }
-
-    static GameObject Child(GameObject parent, string name, params Type[] components)
-    {
-        var go = new GameObject(name, components);
-        go.transform.SetParent(parent.transform);
-        return go;
-    }
-
-    /// <summary>The component on a new object, its UI fields bound to children named after them, as the scene holds them.</summary>
-    static T Screen<T>() where T : Component
-    {
-        var go = new GameObject(typeof(T).Name);
-        var c = go.AddComponent<T>();
-        for (var t = typeof(T); t != typeof(MonoBehaviour); t = t.BaseType)
-            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (f.FieldType.Namespace == "UnityEngine.UI" && f.GetValue(c) == null)
-                    f.SetValue(c, Child(go, f.Name, f.FieldType).GetComponent(f.FieldType));
-        return c;
-    }
-
     static ButtonScript MainButton()
     {
         var button = new GameObject("MainButton", typeof(Button), typeof(ButtonScript));
@@ -87,24 +67,6 @@ public class MenuTests : SceneTest, IDisposable
         return slot;
     }
 
-    static AmmoPanel Panel(bool devices, CurrentRifle slot, CurrentRifle slot2 = null)
-    {
-        var panel = Screen<AmmoPanel>();
-        panel.IsAmo = devices;
-        foreach (var i in new[] { 1, 2 })
-        {
-            var pan = Child(panel.gameObject, "Pan" + i, typeof(RectTransform)).AddComponent<PanMove>();
-            pan.AmmoPanel = panel;
-            pan.IsAmmo = devices;
-            pan.CurrentRifleScript = slot;
-            pan.CurrentRifleScript2 = slot2;
-            pan.FixedLocalPosition = new Vector2(300f, 0f);
-            pan.FixedLocalPosition2 = new Vector2(300f, -200f);
-            if (i == 1) panel.PanMove1 = pan; else panel.PanMove2 = pan;
-        }
-        return panel;
-    }
-
     static void DropAt(PanMove pan, Vector2 position)
     {
         pan.CachedTransform.anchoredPosition = position;
@@ -112,8 +74,6 @@ public class MenuTests : SceneTest, IDisposable
     }
 
     static string Header(SelectMap map) { return map.transform.parent.GetComponentInChildren<Text>().text; }
-
-    static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
 
     static bool Loading()
     {
@@ -131,8 +91,8 @@ public class MenuTests : SceneTest, IDisposable
         var rifle = Slot(CurrentRifle.TypeWindow.Rifle);
         var binoculars = Slot(CurrentRifle.TypeWindow.Binoculars);
         var meteo = Slot(CurrentRifle.TypeWindow.Meteo);
-        var rifles = Panel(false, rifle);
-        var devices = Panel(true, binoculars, meteo);
+        var rifles = Loadout(false, rifle);
+        var devices = Loadout(true, binoculars, meteo);
         EngineHost.Frame();
 
         Assert.Equal(new[] { RiflesEnum.SVD }, rifles.Weapons.Select(w => w.Rifle));
@@ -144,7 +104,7 @@ public class MenuTests : SceneTest, IDisposable
         Assert.Equal(L.String182, meteo.TextRifle101.text);
         Assert.Equal("60", rifle.TextRifle71.text);
         // The small memory warning, once, and the heavy settings off.
-        Assert.Contains("RAM", UnityEngine.Object.FindObjectsOfType<MessageWND>().Single().Content.text);
+        Assert.Contains("RAM", Dialogs().Single().Content.text);
         Assert.Equal("True", PlayerPrefs.GetString("SpecificVariables"));
         Assert.False(GameSettings.IsDrawInstansing);
 
@@ -171,7 +131,7 @@ public class MenuTests : SceneTest, IDisposable
         foreach (var researched in new[] { "VSS", "SVD", "SVU" }) PlayerPrefs.SetInt(researched, 1);
         var rifle = Slot(CurrentRifle.TypeWindow.Rifle);
         MainButton();
-        var rifles = Panel(false, rifle);
+        var rifles = Loadout(false, rifle);
         var down = new GameObject("Down", typeof(Image)).AddComponent<ScroolTab>();
         down.Panel = rifles;
         down.Direction = ScroolTab.ClickDirection.Down;
@@ -356,13 +316,13 @@ public class MenuTests : SceneTest, IDisposable
 
         info.Click();
         info.Click();
-        var dialog = UnityEngine.Object.FindObjectsOfType<MessageWND>().Single();
+        var dialog = Dialogs().Single();
         Assert.Equal(L.String25, dialog.Capiton.text);
         Assert.Equal(L.String181, dialog.Content.text);
         dialog.ClickOk();
         EngineHost.Frame();
         info.Click();
-        Assert.Single(UnityEngine.Object.FindObjectsOfType<MessageWND>());
+        Assert.Single(Dialogs());
 
         privacy.Click();
         Assert.Single(Application.OpenedUrls);
@@ -430,13 +390,13 @@ public class MenuTests : SceneTest, IDisposable
         EngineHost.Frame();
         Assert.Equal("Ammunition", ActiveScene);
         MainButton();
-        Panel(false, Slot(CurrentRifle.TypeWindow.Rifle));
+        Loadout(false, Slot(CurrentRifle.TypeWindow.Rifle));
         EngineHost.Frame();
 
         // On the loadout Escape asks before it quits.
         Input.PressKey(KeyCode.Escape);
         EngineHost.Frame();
-        var ask = UnityEngine.Object.FindObjectsOfType<MessageWND>().Single();
+        var ask = Dialogs().Single();
         Assert.Equal(L.String2, ask.Content.text);
         Assert.False(Application.QuitRequested);
         ask.ClickOk();

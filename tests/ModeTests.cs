@@ -4,8 +4,8 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
+using static Scenes;
 
 /// <summary>The other modes: the arcade, the shooting range (Tir), the benchrest exercises and the training.</summary>
 public class ModeTests : SceneTest, System.IDisposable
@@ -13,11 +13,10 @@ public class ModeTests : SceneTest, System.IDisposable
     public ModeTests()
     {
         UnityEngine.Random.InitState(7);
-        GameSettings.IsArcade = false;
-        GameSettings.IsNetwork = false;
+        Offline();
         GameSettings.IsShowFlyBullet = false;
-        WeaponState.Binocularis = null;
-        WeaponState.Meteostation = null;
+        // No cartridges in stock.
+        new PlayerPrefsAmmo().Save("СartridgeAmmo", new CartridgeAmmo());
     }
 
     public new void Dispose()
@@ -26,105 +25,20 @@ public class ModeTests : SceneTest, System.IDisposable
         base.Dispose();
     }
 
-    static ILocalization L { get { return LocalizationManager.Instance.LocalizationCollection; } }
-
-    static string ActiveScene { get { return SceneManager.GetActiveScene().name; } }
-
-    static T Ui<T>(string name, Transform parent) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        return go.AddComponent<T>();
-    }
-
-    /// <summary>The player and his HUD as a level's scene holds them (as PlayerTests builds them), with the saved
-    /// loadout and the stock of cartridges he owns of every caliber.</summary>
-    static FirstPersonSniper StartPlayer(string loadout, int stock = 0)
-    {
-        PlayerPrefs.SetString("PlayerAmmunition", loadout);
-        new PlayerAmmunitionPrefs().Load();
-        new PlayerPrefsAmmo().Save("СartridgeAmmo", new CartridgeAmmo { Ammo762 = stock, Ammo762_308 = stock, Ammo762_300WM = stock, Ammo86 = stock, Ammo86_338 = stock, Ammo9 = stock, Ammo127 = stock });
-
-        var player = new GameObject("Player") { tag = "Player", layer = LayerMask.NameToLayer("Player") };
-        var fps = player.AddComponent<FirstPersonSniper>();
-        fps.SniperCharacter = player.AddComponent<SniperFirstPersonCharacter>();
-        var walk = player.AddComponent<SniperOnWalk>();
-        walk.CharacterController = player.GetComponent<CharacterController>();
-        walk.Trigger = player.AddComponent<BoxCollider>();
-        var common = new GameObject("FPSCommonComponents").transform;
-        common.SetParent(player.transform, false);
-        var camera = Ui<Camera>("Main Camera", common);
-        camera.tag = "MainCamera";
-        fps.Aim = camera.gameObject.AddComponent<OnAim>();
-
-        var hud = new GameObject("HUD").transform;
-        fps.FireInit = Ui<ShotInit>("Fire", hud);
-        fps.FireInit.ImageComponent = fps.FireInit.gameObject.AddComponent<Image>();
-        fps.FireComponent = fps.FireInit.gameObject;
-        fps.LeftTouchPad = Ui<SniperTouchPad>("LeftPad", hud);
-        fps.RightTouchPad = Ui<SniperTouchPad>("RightPad", hud);
-        fps.RifleToggle = Ui<Toggle>("RifleToggle", hud);
-        fps.BinocleToggle = Ui<Toggle>("BinocleToggle", hud);
-        fps.MeteoToggle = Ui<Toggle>("MeteoToggle", hud);
-        fps.SkopeButton = Ui<Button>("Scope", hud);
-        fps.SkopeImageComponent = fps.SkopeButton.gameObject.AddComponent<Image>();
-        fps.DropTableImageComponent = Ui<Image>("DropTable", hud);
-        fps.LightImageComponent = Ui<Image>("Light", hud);
-        fps.ModeImageComponent = Ui<Image>("Mode", hud);
-        fps.ZoomTextComponent = Ui<Text>("Text", Ui<Image>("Zoom", hud).transform);
-        fps.ZoomButtonComponent = fps.ZoomTextComponent.transform.parent.gameObject;
-        fps.AutoImageComponent = Ui<Image>("Auto", hud);
-        fps.AutoButtonComponent = fps.AutoImageComponent.gameObject;
-        fps.AutocorrectionImageComponent = Ui<Image>("Autocorrection", hud);
-        fps.AutocorrectionButtonComponent = fps.AutocorrectionImageComponent.gameObject;
-        fps.SpeedTextComponent = Ui<Text>("Speed", hud);
-        fps.RangeTextComponent = Ui<Text>("Range", hud);
-        var correctors = new GameObject("Correctors").transform;
-        correctors.SetParent(hud, false);
-        fps.LeftRamkaTextComponent = Ui<Text>("Text", Ui<Image>("LeftRamka", correctors).transform);
-        fps.RigthRamkaTextComponent = Ui<Text>("Text", Ui<Image>("RigthRamka", correctors).transform);
-        fps.Aim.LeftRamkaComponent = fps.LeftRamkaComponent = fps.LeftRamkaTextComponent.transform.parent.gameObject;
-        fps.Aim.RigthRamkaComponent = fps.RigthRamkaComponent = fps.RigthRamkaTextComponent.transform.parent.gameObject;
-        var vertical = Ui<VarticalCorrect>("CorrectorVer", correctors);
-        vertical.tag = "WheelVerticalPanel";
-        vertical.gameObject.AddComponent<AudioSource>();
-        vertical.TextField = fps.LeftRamkaTextComponent;
-        var horizontal = Ui<HorizontalCorrect>("CorrectorHor", correctors);
-        horizontal.tag = "WheelHorizontalPanel";
-        horizontal.gameObject.AddComponent<AudioSource>();
-        horizontal.TextField = fps.RigthRamkaTextComponent;
-        fps.TargetDirection = Ui<MiniMap>("TargetDirection", hud);
-        fps.TargetDirection.OffScreenSprite = Ui<Image>("Arrow", fps.TargetDirection.transform);
-
-        // The second frame starts what the player's Start instantiated (the rifle, its flash).
-        EngineHost.Frames(2);
-        return fps;
-    }
-
-    static Animator Arms() { return GameObject.FindGameObjectWithTag("Rifle").transform.GetChild(0).GetComponent<Animator>(); }
-
-    /// <summary>One press and release of the fire button; the engine plays the rifle's shot clip and calls
-    /// its events. Then the bullet flies.</summary>
-    static void Fire(FirstPersonSniper fps, int frames = 40)
-    {
-        fps.FireInit.ClickDown();
-        fps.FireInit.ClickUp();
-        if (Arms().GetBool("IsShot"))
-        {
-            Arms().SendMessage("Shot");
-            Arms().SendMessage("ShotEnd");
-        }
-        EngineHost.Frames(frames);
-    }
-
-    static void Seconds(float seconds) { EngineHost.Frames(Mathf.RoundToInt(seconds * 10f), 0.1f); }
-
     static Queue<GameObject> Pool(FirstPersonSniper fps)
     {
         return (Queue<GameObject>)typeof(ShotInit).GetField("_bullets", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fps.FireInit);
     }
 
     static int Cartridges() { return WeaponState.Ammunition.Ammo.Values.Sum(m => m.Count); }
+
+    /// <summary>The range's settings object as its scene holds it, started, and the dialog it opens.</summary>
+    static TirMessage Tir()
+    {
+        new GameObject("TirSettings").AddComponent<TirSettings>();
+        EngineHost.Frame();
+        return Object.FindObjectOfType<TirMessage>();
+    }
 
     [Fact]
     public void Tir_gives_200_cartridges_and_its_dialog_turns_the_wind_off_and_puts_the_player_at_the_chosen_spawn()
@@ -133,15 +47,11 @@ public class ModeTests : SceneTest, System.IDisposable
         var spawns = Enumerable.Range(0, 5).Select(i => new GameObject(i == 0 ? "PlayerSpawn" : "PlayerSpawn" + i)).ToArray();
         for (int i = 0; i < spawns.Length; i++)
             spawns[i].transform.position = new Vector3(0f, 0f, -50f * i);
-        var fps = StartPlayer("SVD;x7;ZeroMeteo");
-        var zone = new GameObject("WindZone");
-        zone.AddComponent<WindZone>();
-        zone.AddComponent<WindInit>();
-        new GameObject("TirSettings").AddComponent<TirSettings>();
-        EngineHost.Frame();
+        var fps = StartPlayer("SVD;x7;ZeroMeteo", 2);
+        var zone = Wind().gameObject;
+        var dialog = Tir();
 
         Assert.Equal(200, Cartridges());
-        var dialog = Object.FindObjectOfType<TirMessage>();
         Assert.Equal(L.String6, dialog.Capiton.text);
         Assert.Equal(L.String19, dialog.Content1.text);
         Assert.Equal(L.String202, dialog.Content6.text);
@@ -170,16 +80,12 @@ public class ModeTests : SceneTest, System.IDisposable
         SceneManager.LoadScene("Tir");
         new GameObject("PlayerSpawn").transform.position = new Vector3(0f, 0f, -10f);
         new GameObject("PlayerSpawn4").transform.position = new Vector3(0f, 0f, -300f);
-        var fps = StartPlayer("SVD;x7;ZeroMeteo");
-        var zone = new GameObject("EGWindZone");
-        zone.AddComponent<WindZone>();
-        zone.AddComponent<WindInit>();
-        new GameObject("TirSettings").AddComponent<TirSettings>();
-        EngineHost.Frame();
+        var fps = StartPlayer("SVD;x7;ZeroMeteo", 2);
+        var zone = Wind("EGWindZone").gameObject;
+        var dialog = Tir();
         var wind = WeaponState.Environment.SpeedWindVector;
         Assert.NotEqual(Vector3.zero, wind);
 
-        var dialog = Object.FindObjectOfType<TirMessage>();
         dialog.Toggle2.isOn = false;
         dialog.Click2();
         dialog.ClickOk();
@@ -189,11 +95,9 @@ public class ModeTests : SceneTest, System.IDisposable
 
         // The wind turned off here finds the zone under its other name.
         SceneManager.LoadScene("Tir");
-        StartPlayer("SVD;x7;ZeroMeteo");
+        StartPlayer("SVD;x7;ZeroMeteo", 2);
         zone = new GameObject("EGWindZone");
-        new GameObject("TirSettings").AddComponent<TirSettings>();
-        EngineHost.Frame();
-        dialog = Object.FindObjectOfType<TirMessage>();
+        dialog = Tir();
         dialog.Toggle1.isOn = false;
         dialog.Click1();
         dialog.ClickOk();
@@ -204,7 +108,7 @@ public class ModeTests : SceneTest, System.IDisposable
     public void Training_uses_the_SVD_whatever_is_equipped_and_shows_its_instructions()
     {
         SceneManager.LoadScene("Training1");
-        var fps = StartPlayer("VSK94;x7;ZeroMeteo");
+        var fps = StartPlayer("VSK94;x7;ZeroMeteo", 2);
         new GameObject("Training").AddComponent<Training1>();
         EngineHost.Frame();
 
@@ -230,7 +134,7 @@ public class ModeTests : SceneTest, System.IDisposable
     {
         SceneManager.LoadScene("Benchrest");
         new GameObject("PlayerSpawn");
-        var fps = StartPlayer(rifle + ";x7;ZeroMeteo");
+        var fps = StartPlayer(rifle + ";x7;ZeroMeteo", 2);
         fps.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
         target = new GameObject("Target").transform;
         target.position = new Vector3(-20f, Camera.main.transform.position.y, 0f);
@@ -265,6 +169,15 @@ public class ModeTests : SceneTest, System.IDisposable
     }
 
     static string InfoText { get { return GameObject.Find("InfoText").GetComponentInChildren<Text>().text; } }
+
+    /// <summary>3 s on the exercise says it is over with no bonus, 3 s later the maps are back.</summary>
+    static void EndsWithoutBonus()
+    {
+        Seconds(3f);
+        Assert.Equal(L.String212, InfoText);
+        Seconds(3f);
+        Assert.Equal("SelectBattle", ActiveScene);
+    }
 
     [Fact]
     public void Benchrest_moves_the_figure_through_its_five_ranges_scores_the_ring_hits_and_pays_a_bonus_then_goes_back_to_the_maps()
@@ -307,10 +220,7 @@ public class ModeTests : SceneTest, System.IDisposable
         Fire(fps);
         Assert.NotNull(GameObject.Find("SoftBodyShotEffect(Clone)"));
         Assert.Equal(0, Object.FindObjectOfType<Benchrest>().GlobalPoints);
-        Seconds(3f);
-        Assert.Equal(L.String212, InfoText);
-        Seconds(3f);
-        Assert.Equal("SelectBattle", ActiveScene);
+        EndsWithoutBonus();
         Assert.Equal(0, new PlayerPrefsAmmo().Load("СartridgeAmmo").Ammo762);
 
         // 10 + 8 + 7 passes the first range; 9 + 8 + 7 doesn't pass the second.
@@ -318,10 +228,7 @@ public class ModeTests : SceneTest, System.IDisposable
         foreach (var ring in new[] { 0f, 0.12f, 0.17f, 0.07f, 0.12f, 0.17f })
             Hit(target, ring);
         Assert.Equal(-100f, target.position.x);
-        Seconds(3f);
-        Assert.Equal(L.String212, InfoText);
-        Seconds(3f);
-        Assert.Equal("SelectBattle", ActiveScene);
+        EndsWithoutBonus();
     }
 
     [Fact]
@@ -337,68 +244,29 @@ public class ModeTests : SceneTest, System.IDisposable
         Assert.Equal("Benchrest", ActiveScene);
     }
 
-    /// <summary>An enemy as the arcade's scene holds it (as LevelTests builds them): the root tagged EnemySoldier
-    /// with its script, animator, sound, body and points, the ragdoll bone "Head" that takes the hits and the
-    /// gun with its "bullet_trace".</summary>
-    static GameObject Soldier(string name)
-    {
-        var root = new GameObject(name) { tag = "EnemySoldier" };
-        root.AddComponent<Animator>();
-        root.AddComponent<AudioSource>();
-        root.AddComponent<Rigidbody>();
-        root.AddComponent<Points>().Point = 40;
-        var head = new GameObject("Head") { layer = 25 };
-        head.transform.SetParent(root.transform, false);
-        head.transform.localPosition = new Vector3(0f, 1.7f, 0f);
-        head.AddComponent<SphereCollider>().radius = 0.15f;
-        head.AddComponent<Rigidbody>();
-        head.AddComponent<CollisionDetectorScript>().CollisionType = CollisionObjectType.Ragdoll;
-        var gun = new GameObject("Gun");
-        gun.transform.SetParent(root.transform, false);
-        gun.AddComponent<GunShot>();
-        new GameObject("bullet_trace").AddComponent<ParticleSystem>().transform.SetParent(gun.transform, false);
-        root.AddComponent<Soldier2AnimationScript>();
-        return root;
-    }
-
-    /// <summary>A hit on the head delivered as the shooter delivers it: "TargetDestroy" to the struck body.</summary>
-    static void Kill(GameObject enemy)
-    {
-        var head = enemy.transform.Find("Head");
-        Assert.True(Physics.Raycast(head.position + Vector3.up, Vector3.down, out RaycastHit hit));
-        hit.rigidbody.transform.SendMessage("TargetDestroy", new CollisionDetectorScript.HitInfo { RaycastHit = hit, Direction = Vector3.down, Eneregy = 3000f });
-    }
-
     static bool IsDead(GameObject enemy)
     {
         return Level.TargetsInfo.TryGetValue(enemy.transform.GetInstanceID(), out var info) && info.IsDead;
-    }
-
-    static GameObject[] Alive()
-    {
-        return GameObject.FindGameObjectsWithTag("EnemySoldier").Where(e => !Level.TargetsInfo.ContainsKey(e.transform.GetInstanceID())).ToArray();
     }
 
     /// <summary>Where the soldiers stand: their heads at the player's eye level.</summary>
     static float Feet { get { return Camera.main.transform.position.y - 1.7f; } }
 
     /// <summary>The arcade level as its scene holds it, in arcade mode: the player, the crouching soldier, the
-    /// first attacker and the terrain, its ground at the soldiers' feet, with ArcadeScript.</summary>
+    /// first attacker (Scenes.Soldier) and the terrain, its ground at the soldiers' feet, with ArcadeScript.</summary>
     static ArcadeScript StartArcade(out FirstPersonSniper fps, out GameObject croach, out GameObject attack)
     {
         GameSettings.IsArcade = true;
         SceneManager.LoadScene("LevelArcada");
-        fps = StartPlayer("SVD;x7;ZeroMeteo");
-        croach = Soldier("SoldierCroach");
-        attack = Soldier("AttackSoldier");
-        var terrain = new GameObject("Terrain");
-        terrain.AddComponent<Terrain>();
-        terrain.AddComponent<AudioSource>();
-        var ground = terrain.AddComponent<BoxCollider>();
+        fps = StartPlayer("SVD;x7;ZeroMeteo", 2);
+        croach = Soldier<Soldier2AnimationScript>("SoldierCroach", Vector3.zero).gameObject;
+        attack = Soldier<Soldier2AnimationScript>("AttackSoldier", Vector3.zero).gameObject;
+        // Their heads on the ragdoll layer, where the player's bullets hit.
+        croach.transform.Find("Head").gameObject.layer = attack.transform.Find("Head").gameObject.layer = 25;
+        var arcade = Battle<ArcadeScript>();
+        var ground = arcade.gameObject.AddComponent<BoxCollider>();
         ground.center = new Vector3(0f, Feet - 0.5f, 0f);
         ground.size = new Vector3(10000f, 1f, 10000f);
-        var arcade = terrain.AddComponent<ArcadeScript>();
-        arcade.LevelExpiredTime = 15f;
         return arcade;
     }
 
@@ -424,7 +292,7 @@ public class ModeTests : SceneTest, System.IDisposable
         Fire(fps);
         Assert.True(IsDead(attack));
         fps.ButtonSkopeClick();
-        Kill(croach);
+        Shoot(croach);
 
         // Once a wave is dead the next comes, one soldier more; the check that counts 20 dead wins.
         int dead = 2;
@@ -435,7 +303,7 @@ public class ModeTests : SceneTest, System.IDisposable
             Assert.Equal(wave, alive.Length);
             foreach (var enemy in alive.Take(20 - dead))
             {
-                Kill(enemy);
+                Shoot(enemy);
                 dead++;
             }
         }
@@ -469,7 +337,7 @@ public class ModeTests : SceneTest, System.IDisposable
         // A check with him alive leaves him; the next after his death brings a copy to a crouching spot.
         Seconds(5.5f);
         Assert.Same(croach.transform, arcade._shotingCroach);
-        Kill(croach);
+        Shoot(croach);
         Seconds(6f);
         var second = arcade._shotingCroach.gameObject;
         Assert.NotSame(croach, second);
@@ -477,7 +345,7 @@ public class ModeTests : SceneTest, System.IDisposable
         Assert.Equal(-croach.transform.position.x, second.transform.position.x);
         Assert.Equal(100f, Mathf.Abs(second.transform.position.x));
 
-        Kill(second);
+        Shoot(second);
         Seconds(6f);
         Assert.Same(second.transform, arcade._shotingCroach);
     }

@@ -7,6 +7,7 @@ using UnityEngine.Networking.Match;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 /// <summary>The multiplayer duel, the ads and the social network.</summary>
 public class NetworkTests : SceneTest
@@ -21,10 +22,6 @@ public class NetworkTests : SceneTest
         PlayerPrefs.SetString("PlayerAmmunition", "SVD;x7;ZeroMeteo");
         new PlayerAmmunitionPrefs().Load();
     }
-
-    static ILocalization Text { get { return LocalizationManager.Instance.LocalizationCollection; } }
-
-    static string ActiveScene { get { return SceneManager.GetActiveScene().name; } }
 
     static T Field<T>(object owner, string name)
     {
@@ -44,19 +41,7 @@ public class NetworkTests : SceneTest
     static void Duel()
     {
         Object.FindObjectOfType<OfflineControlsHook>().UIStartDuel();
-        var terrain = new GameObject("Terrain");
-        terrain.AddComponent<Terrain>();
-        terrain.AddComponent<AudioSource>();
-        terrain.AddComponent<LevelRiverNetwork>().LevelExpiredTime = 15f;
-    }
-
-    // A hit as the game's shooter delivers it, to the struck body's CollisionDetectorScript.
-    static void Shoot(GameObject enemy)
-    {
-        var head = enemy.transform.Find("Body/Head");
-        Assert.True(Physics.Raycast(head.position + Vector3.up, Vector3.down, out RaycastHit hit));
-        var info = new CollisionDetectorScript.HitInfo { RaycastHit = hit, Direction = Vector3.down, Eneregy = 3000f };
-        hit.rigidbody.transform.SendMessage("TargetDestroy", info, SendMessageOptions.DontRequireReceiver);
+        Battle<LevelRiverNetwork>();
     }
 
     [Fact]
@@ -103,7 +88,7 @@ public class NetworkTests : SceneTest
         Assert.False(player.GetComponent<Animator>().GetBool("IsCroach"));
 
         // Killed, he is the enemy sniper and the level is won; the player lives.
-        Shoot(enemy);
+        Shoot(enemy, "Body/Head");
         EngineHost.Frames(70, 0.1f);
         Assert.True(Level.TargetsInfo.Values.Single().IsDead);
         Assert.True(Level.IsEnemySniperKilled);
@@ -118,7 +103,7 @@ public class NetworkTests : SceneTest
         Assert.Null(Object.FindObjectOfType<ConnectionCanvasHook>());
         Assert.Null(Object.FindObjectOfType<LobbyCanvasHook>());
         var result = Object.FindObjectOfType<MessageWND>();
-        Assert.Equal(Text.String219, result.Capiton.text);
+        Assert.Equal(L.String219, result.Capiton.text);
         manager.offlineCanvas.Hide();
         manager.offlineCanvas.Show();
         EngineHost.Frame();
@@ -143,7 +128,7 @@ public class NetworkTests : SceneTest
         Object.FindObjectOfType<MessageWND>().ClickOk();
         EngineHost.Frame();
         Assert.Equal("Multiplayer", ActiveScene);
-        Assert.Equal(Text.String220, Object.FindObjectOfType<MessageWND>().Capiton.text);
+        Assert.Equal(L.String220, Object.FindObjectOfType<MessageWND>().Capiton.text);
 
         Duel();
         Assert.NotSame(first, manager.matchInfo);

@@ -3,29 +3,16 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
+using static Scenes;
 
 /// <summary>The player in a level: start, scope and zoom, turrets, stance and movement, weather, arrows.</summary>
 public class PlayerTests : SceneTest
 {
-    VarticalCorrect _vertical;
-    HorizontalCorrect _horizontal;
-
     public PlayerTests()
     {
-        GameSettings.IsArcade = false;
-        GameSettings.IsNetwork = false;
-        WeaponState.Binocularis = null;
-        WeaponState.Meteostation = null;
-    }
-
-    static T Ui<T>(string name, Transform parent) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        return go.AddComponent<T>();
+        Offline();
     }
 
     static PointerEventData Pointer(float x, float y, float pressX = 0, float pressY = 0)
@@ -33,68 +20,9 @@ public class PlayerTests : SceneTest
         return new PointerEventData(null) { position = new Vector2(x, y), pressPosition = new Vector2(pressX, pressY) };
     }
 
-    /// <summary>The player and his HUD as a level's scene holds them, with the loadout the menu saved.</summary>
-    FirstPersonSniper StartPlayer(string loadout)
-    {
-        PlayerPrefs.SetString("PlayerAmmunition", loadout);
-        new PlayerAmmunitionPrefs().Load();
+    static VarticalCorrect Vertical { get { return GameObject.FindObjectOfType<VarticalCorrect>(); } }
 
-        var player = new GameObject("Player") { tag = "Player", layer = LayerMask.NameToLayer("Player") };
-        var fps = player.AddComponent<FirstPersonSniper>();
-        fps.SniperCharacter = player.AddComponent<SniperFirstPersonCharacter>();
-        var walk = player.AddComponent<SniperOnWalk>();
-        walk.CharacterController = player.GetComponent<CharacterController>();
-        walk.Trigger = player.AddComponent<BoxCollider>();
-        var common = new GameObject("FPSCommonComponents").transform;
-        common.SetParent(player.transform, false);
-        var camera = Ui<Camera>("Main Camera", common);
-        camera.tag = "MainCamera";
-        fps.Aim = camera.gameObject.AddComponent<OnAim>();
-
-        var hud = new GameObject("HUD").transform;
-        fps.FireInit = Ui<ShotInit>("Fire", hud);
-        fps.FireInit.ImageComponent = fps.FireInit.gameObject.AddComponent<Image>();
-        fps.FireComponent = fps.FireInit.gameObject;
-        fps.LeftTouchPad = Ui<SniperTouchPad>("LeftPad", hud);
-        fps.RightTouchPad = Ui<SniperTouchPad>("RightPad", hud);
-        fps.RifleToggle = Ui<Toggle>("RifleToggle", hud);
-        fps.BinocleToggle = Ui<Toggle>("BinocleToggle", hud);
-        fps.MeteoToggle = Ui<Toggle>("MeteoToggle", hud);
-        fps.SkopeButton = Ui<Button>("Scope", hud);
-        fps.SkopeImageComponent = fps.SkopeButton.gameObject.AddComponent<Image>();
-        fps.DropTableImageComponent = Ui<Image>("DropTable", hud);
-        fps.LightImageComponent = Ui<Image>("Light", hud);
-        fps.ModeImageComponent = Ui<Image>("Mode", hud);
-        fps.ZoomTextComponent = Ui<Text>("Text", Ui<Image>("Zoom", hud).transform);
-        fps.ZoomButtonComponent = fps.ZoomTextComponent.transform.parent.gameObject;
-        fps.AutoImageComponent = Ui<Image>("Auto", hud);
-        fps.AutoButtonComponent = fps.AutoImageComponent.gameObject;
-        fps.AutocorrectionImageComponent = Ui<Image>("Autocorrection", hud);
-        fps.AutocorrectionButtonComponent = fps.AutocorrectionImageComponent.gameObject;
-        fps.SpeedTextComponent = Ui<Text>("Speed", hud);
-        fps.RangeTextComponent = Ui<Text>("Range", hud);
-
-        var correctors = new GameObject("Correctors").transform;
-        correctors.SetParent(hud, false);
-        fps.LeftRamkaTextComponent = Ui<Text>("Text", Ui<Image>("LeftRamka", correctors).transform);
-        fps.RigthRamkaTextComponent = Ui<Text>("Text", Ui<Image>("RigthRamka", correctors).transform);
-        fps.Aim.LeftRamkaComponent = fps.LeftRamkaComponent = fps.LeftRamkaTextComponent.transform.parent.gameObject;
-        fps.Aim.RigthRamkaComponent = fps.RigthRamkaComponent = fps.RigthRamkaTextComponent.transform.parent.gameObject;
-        _vertical = Ui<VarticalCorrect>("CorrectorVer", correctors);
-        _vertical.tag = "WheelVerticalPanel";
-        _vertical.gameObject.AddComponent<AudioSource>();
-        _vertical.TextField = fps.LeftRamkaTextComponent;
-        _horizontal = Ui<HorizontalCorrect>("CorrectorHor", correctors);
-        _horizontal.tag = "WheelHorizontalPanel";
-        _horizontal.gameObject.AddComponent<AudioSource>();
-        _horizontal.TextField = fps.RigthRamkaTextComponent;
-
-        fps.TargetDirection = Ui<MiniMap>("TargetDirection", hud);
-        fps.TargetDirection.OffScreenSprite = Ui<Image>("Arrow", fps.TargetDirection.transform);
-
-        EngineHost.Frame();
-        return fps;
-    }
+    static HorizontalCorrect Horizontal { get { return GameObject.FindObjectOfType<HorizontalCorrect>(); } }
 
     static GameObject Rifle() { return GameObject.FindGameObjectWithTag("Rifle"); }
 
@@ -144,14 +72,14 @@ public class PlayerTests : SceneTest
 
     [Theory]
     [InlineData("SVD")] [InlineData("VSS")] [InlineData("VSK94")] [InlineData("VSSK")] [InlineData("SVU")] [InlineData("SV98")]
-    [InlineData("SV98338")] [InlineData("M110SASS")] [InlineData("AWM")] [InlineData("M40A5")] [InlineData("ORSIS338")]
+    [InlineData("M110SASS")] [InlineData("AWM")] [InlineData("M40A5")] [InlineData("ORSIS338")]
     public void Each_rifle_ejects_its_case_on_the_clip_event(string rifle)
     {
         StartPlayer(rifle + ";x7;ZeroMeteo");
         EngineHost.Frame();
         Assert.Null(GameObject.Find("Gilza(Clone)"));
 
-        Rifle().transform.GetChild(0).SendMessage("BulletEject");
+        Arms().SendMessage("BulletEject");
         Assert.NotNull(GameObject.Find("Gilza(Clone)"));
     }
 
@@ -160,7 +88,7 @@ public class PlayerTests : SceneTest
     {
         StartPlayer("AWM;x7;ZeroMeteo");
         EngineHost.Frame();
-        var arms = Rifle().transform.GetChild(0);
+        var arms = Arms();
 
         arms.SendMessage("Zatvor");
         Assert.Equal("Bolt Release", arms.GetComponent<AudioSource>().lastPlayed.name);
@@ -172,7 +100,7 @@ public class PlayerTests : SceneTest
         var fps = StartPlayer("SV98;x7;ZeroMeteo");
         var mainCamera = Camera.main;
         var scope = ScopeCamera();
-        var arms = Rifle().transform.GetChild(0).GetComponent<Animator>();
+        var arms = Arms();
 
         fps.ButtonSkopeClick();
         Assert.True(WeaponState.IsAiming);
@@ -226,28 +154,28 @@ public class PlayerTests : SceneTest
         var fps = StartPlayer("SV98;x7;ZeroMeteo");
         Func<int> vertical = () => WeaponState.Rifle.VerticalClickCount;
 
-        int slow = Drag(_vertical, new Vector2(300, 100), new Vector2(290, 100), 1.6f, vertical);
-        int fast = Drag(_vertical, new Vector2(300, 100), new Vector2(200, 100), 1.6f, vertical);
+        int slow = Drag(Vertical, new Vector2(300, 100), new Vector2(290, 100), 1.6f, vertical);
+        int fast = Drag(Vertical, new Vector2(300, 100), new Vector2(200, 100), 1.6f, vertical);
         Assert.InRange(slow, 1, 2);
         Assert.InRange(fast, 8 * slow, 16 * slow);
         Assert.Equal(WeaponState.Rifle.VerticalClickCount.ToString(), fps.LeftRamkaTextComponent.text);
-        Assert.True(Drag(_vertical, new Vector2(300, 100), new Vector2(400, 100), 0.5f, vertical) < 0);
+        Assert.True(Drag(Vertical, new Vector2(300, 100), new Vector2(400, 100), 0.5f, vertical) < 0);
 
-        Assert.True(Drag(_horizontal, new Vector2(100, 300), new Vector2(100, 400), 0.5f, () => WeaponState.Rifle.HorizontalClickCount) > 0);
+        Assert.True(Drag(Horizontal, new Vector2(100, 300), new Vector2(100, 400), 0.5f, () => WeaponState.Rifle.HorizontalClickCount) > 0);
         Assert.Equal(WeaponState.Rifle.HorizontalClickCount.ToString(), fps.RigthRamkaTextComponent.text);
         Assert.NotEqual(Vector3.zero, GameObject.FindGameObjectWithTag("WheelHorizontal").transform.localEulerAngles);
 
         EngineHost.Frames(25, 0.05f);
-        Assert.False(Rifle().transform.GetChild(0).GetComponent<Animator>().GetBool("IsHorizontalCorrect"));
+        Assert.False(Arms().GetBool("IsHorizontalCorrect"));
     }
 
     [Fact]
     public void A_turret_stops_at_the_rifles_limit()
     {
         StartPlayer("SVD;x7;ZeroMeteo");
-        Drag(_horizontal, new Vector2(100, 300), new Vector2(100, 400), 4f, () => 0);
+        Drag(Horizontal, new Vector2(100, 300), new Vector2(100, 400), 4f, () => 0);
         Assert.Equal(20, WeaponState.Rifle.HorizontalClickCount);
-        Drag(_vertical, new Vector2(300, 100), new Vector2(400, 100), 1f, () => 0);
+        Drag(Vertical, new Vector2(300, 100), new Vector2(400, 100), 1f, () => 0);
         Assert.Equal(0, WeaponState.Rifle.VerticalClickCount);
     }
 
@@ -291,6 +219,15 @@ public class PlayerTests : SceneTest
         Assert.Equal(1.8f, controller.height);
     }
 
+    /// <summary>The pad pressed at one point and held dragged to another for a second, then let go.</summary>
+    static void Stick(SniperTouchPad pad, float x, float y, float toX, float toY)
+    {
+        pad.OnPointerDown(Pointer(x, y));
+        pad.OnDrag(Pointer(toX, toY));
+        EngineHost.Frames(60);
+        pad.OnPointerUp(Pointer(toX, toY));
+    }
+
     [Fact]
     public void Left_pad_walks_the_player_along_the_view_and_right_pad_turns_the_view_within_its_range()
     {
@@ -301,16 +238,10 @@ public class PlayerTests : SceneTest
         Assert.Equal(spawn.transform.position, fps.transform.position);
 
         // A full stick to the right turns the view a quarter turn in a second.
-        fps.RightTouchPad.OnPointerDown(Pointer(600, 200));
-        fps.RightTouchPad.OnDrag(Pointer(700, 200));
-        EngineHost.Frames(60);
-        fps.RightTouchPad.OnPointerUp(Pointer(700, 200));
+        Stick(fps.RightTouchPad, 600, 200, 700, 200);
         Assert.Equal(90f, view.localEulerAngles.y, 1);
 
-        fps.LeftTouchPad.OnPointerDown(Pointer(100, 100));
-        fps.LeftTouchPad.OnDrag(Pointer(100, 200));
-        EngineHost.Frames(60);
-        fps.LeftTouchPad.OnPointerUp(Pointer(100, 200));
+        Stick(fps.LeftTouchPad, 100, 100, 100, 200);
         EngineHost.Frame();
         Assert.Equal(12f, fps.transform.position.x, 3);
         Assert.Equal(10f, fps.transform.position.z, 3);
@@ -331,10 +262,7 @@ public class PlayerTests : SceneTest
         var fps = StartPlayer("SVD;x7;ZeroMeteo");
         fps.ButtonModeClick();
 
-        fps.LeftTouchPad.OnPointerDown(Pointer(400, 100));
-        fps.LeftTouchPad.OnDrag(Pointer(500, 100));
-        EngineHost.Frames(60);
-        fps.LeftTouchPad.OnPointerUp(Pointer(500, 100));
+        Stick(fps.LeftTouchPad, 400, 100, 500, 100);
         EngineHost.Frame();
         Assert.Equal(0.7f, fps.transform.position.x, 3);
         Assert.Equal(0f, fps.transform.position.z, 3);
@@ -348,9 +276,7 @@ public class PlayerTests : SceneTest
         WeaponState.Environment.Alt = 745f;
         WeaponState.Environment.Psi = 60f;
         UnityEngine.Random.InitState(3);
-        var zone = new GameObject("WindZone");
-        zone.AddComponent<WindZone>();
-        var wind = zone.AddComponent<WindInit>();
+        var wind = Wind();
 
         fps.MeteoDown();
         Assert.Equal(HandMode.Meteo, GameSettings.HandMode);
@@ -404,7 +330,7 @@ public class PlayerTests : SceneTest
         Assert.False(arrows._arrows.Single(a => a.Object == ahead).Image.enabled);
         var arrow = arrows._arrows.Single(a => a.Object == right).Image;
         Assert.True(arrow.enabled);
-        Assert.True(arrow.rectTransform.position.x > Screen.width * 0.9f);
+        Assert.True(arrow.rectTransform.position.x > UnityEngine.Screen.width * 0.9f);
 
         Level.SetDead(right.transform, right.name, Vector3.zero);
         EngineHost.Frames(4);

@@ -5,6 +5,7 @@ using Billing;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 /// <summary>Research with experience, the in-app store and rating the game.</summary>
 public class StoreTests : SceneTest, IDisposable
@@ -35,17 +36,6 @@ public class StoreTests : SceneTest, IDisposable
         FreshStart();
         base.Dispose();
     }
-
-    static ILocalization L { get { return LocalizationManager.Instance.LocalizationCollection; } }
-
-    static GameObject Child(GameObject parent, string name, params Type[] components)
-    {
-        var go = new GameObject(name, components);
-        go.transform.SetParent(parent.transform);
-        return go;
-    }
-
-    static MessageWND[] Dialogs() { return UnityEngine.Object.FindObjectsOfType<MessageWND>(); }
 
     static int Pref(string key) { return PlayerPrefs.GetInt(key); }
 
@@ -93,21 +83,6 @@ public class StoreTests : SceneTest, IDisposable
         Assert.Equal(L.String37, ask.Content.text);
         ask.ClickOk();
         EngineHost.Frames(2);
-    }
-
-    /// <summary>The loadout's list of rifles (or of devices) as the Ammunition scene holds it.</summary>
-    static AmmoPanel Loadout(bool devices)
-    {
-        var go = new GameObject("AmmoPanel");
-        var panel = go.AddComponent<AmmoPanel>();
-        panel.IsAmo = devices;
-        panel.Text1 = Child(go, "Text1", typeof(Text)).GetComponent<Text>();
-        panel.Text2 = Child(go, "Text2", typeof(Text)).GetComponent<Text>();
-        panel.Image1 = Child(go, "Image1", typeof(Image)).GetComponent<Image>();
-        panel.Image2 = Child(go, "Image2", typeof(Image)).GetComponent<Image>();
-        panel.PanMove1 = Child(go, "Pan1", typeof(RectTransform), typeof(PanMove)).GetComponent<PanMove>();
-        panel.PanMove2 = Child(go, "Pan2", typeof(RectTransform), typeof(PanMove)).GetComponent<PanMove>();
-        return panel;
     }
 
     static void LeaveScene(string next)

@@ -7,40 +7,22 @@ namespace UnityEngine
     public sealed class Animator : Behaviour
     {
         readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
-        string m_State = "";
 
         public float speed { get; set; } = 1f;
-        readonly Dictionary<int, float> m_LayerWeights = new Dictionary<int, float>();
         public int layerCount { get { return 1; } }
-        public void SetLayerWeight(int layerIndex, float weight) { m_LayerWeights[layerIndex] = weight; }
+        public void SetLayerWeight(int layerIndex, float weight) { }
 
         public void SetBool(string name, bool value) { m_Parameters[name] = value; }
         public bool GetBool(string name) { return m_Parameters.TryGetValue(name, out var v) && v is bool b && b; }
         public void SetFloat(string name, float value) { m_Parameters[name] = value; }
         public float GetFloat(string name) { return m_Parameters.TryGetValue(name, out var v) && v is float f ? f : 0f; }
-        public void SetInteger(string name, int value) { m_Parameters[name] = value; }
-        public int GetInteger(string name) { return m_Parameters.TryGetValue(name, out var v) && v is int i ? i : 0; }
-        public void SetTrigger(string name) { m_Parameters[name] = true; }
-        public void ResetTrigger(string name) { m_Parameters.Remove(name); }
-        public void Play(string stateName) { m_State = stateName; }
-        public void Play(string stateName, int layer) { m_State = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { m_State = stateName; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_Name = m_State }; }
     }
 
-    public struct AnimatorStateInfo
-    {
-        internal string m_Name;
-        public bool IsName(string name) { return m_Name == name; }
-        public float normalizedTime { get; internal set; }
-        public float length { get; internal set; }
-    }
+    public struct AnimatorStateInfo { }
 
     public sealed class Animation : Behaviour
     {
         string m_Playing;
-        public bool isPlaying { get { return m_Playing != null; } }
-        public bool Play() { return true; }
         public bool Play(string animation) { m_Playing = animation; return true; }
         public void CrossFade(string animation) { m_Playing = animation; }
         public void Stop() { m_Playing = null; }

@@ -18,7 +18,7 @@ namespace UnityEngine
         public void ReadPixels(Rect source, int destX, int destY) { }
     }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, DXT1 = 10 }
+    public enum TextureFormat { DXT1 = 10 }
 
     public sealed class Sprite : Object
     {
@@ -27,23 +27,14 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return new Sprite { texture = texture }; }
     }
 
-    public sealed class AudioClip : Object
-    {
-        public float length { get; set; }
-    }
+    public sealed class AudioClip : Object { }
 
-    public class TextAsset : Object
-    {
-        public string text { get; set; } = "";
-    }
+    public class TextAsset : Object { }
 
     public class Material : Object
     {
-        public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }
-        readonly System.Collections.Generic.Dictionary<string, Color> m_Colors = new System.Collections.Generic.Dictionary<string, Color>();
-        public void SetColor(string name, Color value) { m_Colors[name] = value; }
-        public Color GetColor(string name) { Color c; return m_Colors.TryGetValue(name, out c) ? c : Color.black; }
+        public void SetColor(string name, Color value) { }
         public bool SetPass(int pass) { return true; }
     }
 }

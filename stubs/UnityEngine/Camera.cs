@@ -82,6 +82,6 @@ namespace UnityEngine
         }
     }
 
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-    public enum RenderingPath { UsePlayerSettings = -1, VertexLit = 0, Forward = 1, DeferredLighting = 2, DeferredShading = 3 }
+    public enum CameraClearFlags { Skybox = 1, Depth = 3, Nothing = 4 }
+    public enum RenderingPath { UsePlayerSettings = -1, Forward = 1, DeferredShading = 3 }
 }

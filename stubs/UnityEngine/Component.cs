@@ -14,8 +14,6 @@ namespace UnityEngine
         internal override string GetName() { return m_GameObject.name; }
         internal override void SetName(string value) { m_GameObject.name = value; }
 
-        public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
-
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }

@@ -218,7 +218,7 @@ namespace UnityEngine
         // IEnumerator (a WWW among them) runs as a nested one.
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { m_Owner = owner, m_Root = routine };
+            var co = new Coroutine { m_Owner = owner };
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Step(co);

@@ -16,5 +16,5 @@ namespace UnityEngine
         internal static void ResetAll() { s_Down.Clear(); }
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 }

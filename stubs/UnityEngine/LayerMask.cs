@@ -19,10 +19,5 @@ namespace UnityEngine
             }
             return layer;
         }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < s_Names.Count ? s_Names[layer] ?? "" : "";
-        }
     }
 }

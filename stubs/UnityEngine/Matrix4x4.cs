@@ -57,9 +57,6 @@ namespace UnityEngine
         public static Matrix4x4 identity => new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f };
 
         public Vector4 GetColumn(int index) => new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
-        public Vector4 GetRow(int index) => new Vector4(this[index, 0], this[index, 1], this[index, 2], this[index, 3]);
-        public void SetColumn(int index, Vector4 c) { this[0, index] = c.x; this[1, index] = c.y; this[2, index] = c.z; this[3, index] = c.w; }
-        public void SetRow(int index, Vector4 r) { this[index, 0] = r.x; this[index, 1] = r.y; this[index, 2] = r.z; this[index, 3] = r.w; }
 
         // Scale first, then rotate, then translate.
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
@@ -70,7 +67,6 @@ namespace UnityEngine
         }
 
         public static Matrix4x4 Translate(Vector3 v) => TRS(v, Quaternion.identity, Vector3.one);
-        public static Matrix4x4 Rotate(Quaternion q) => TRS(Vector3.zero, q, Vector3.one);
         public static Matrix4x4 Scale(Vector3 v) => new Matrix4x4 { m00 = v.x, m11 = v.y, m22 = v.z, m33 = 1f };
 
         public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
@@ -120,8 +116,8 @@ namespace UnityEngine
             }
         }
 
-        // Gauss-Jordan elimination with partial pivoting, in double; gives the determinant and the inverse.
-        double Eliminate(out Matrix4x4 inv)
+        // Gauss-Jordan elimination with partial pivoting, in double; gives the inverse.
+        void Eliminate(out Matrix4x4 inv)
         {
             double[,] a = new double[4, 8];
             for (int i = 0; i < 4; i++)
@@ -129,19 +125,14 @@ namespace UnityEngine
                 for (int j = 0; j < 4; j++) a[i, j] = this[i, j];
                 a[i, 4 + i] = 1.0;
             }
-            double det = 1.0;
             for (int col = 0; col < 4; col++)
             {
                 int p = col;
                 for (int i = col + 1; i < 4; i++) if (Math.Abs(a[i, col]) > Math.Abs(a[p, col])) p = i;
-                if (a[p, col] == 0.0) { inv = zero; return 0.0; }
+                if (a[p, col] == 0.0) { inv = zero; return; }
                 if (p != col)
-                {
-                    det = -det;
                     for (int j = 0; j < 8; j++) { double t = a[p, j]; a[p, j] = a[col, j]; a[col, j] = t; }
-                }
                 double pivot = a[col, col];
-                det *= pivot;
                 for (int j = 0; j < 8; j++) a[col, j] /= pivot;
                 for (int i = 0; i < 4; i++)
                 {
@@ -154,22 +145,10 @@ namespace UnityEngine
             for (int i = 0; i < 4; i++)
                 for (int j = 0; j < 4; j++)
                     inv[i, j] = (float)a[i, 4 + j];
-            return det;
         }
-
-        public float determinant => (float)Eliminate(out _);
 
         // General inverse; a singular matrix gives zero, as Unity.
         public Matrix4x4 inverse { get { Eliminate(out Matrix4x4 inv); return inv; } }
-
-        public bool isIdentity => this == identity;
-
-        // Lengths of the first three columns (sign and shear are not recovered).
-        public Vector3 lossyScale => new Vector3(
-            new Vector3(m00, m10, m20).magnitude, new Vector3(m01, m11, m21).magnitude, new Vector3(m02, m12, m22).magnitude);
-
-        // Rotation part, from the forward (column 2) and up (column 1) axes.
-        public Quaternion rotation => Quaternion.LookRotation(new Vector3(m02, m12, m22), new Vector3(m01, m11, m21));
 
         // OpenGL-style projection as Unity's: camera looks down -Z, clip z from -w (near) to +w (far).
         public static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
@@ -182,18 +161,6 @@ namespace UnityEngine
                 m22 = (zFar + zNear) * nf, m23 = 2f * zFar * zNear * nf,
                 m32 = -1f
             };
-        }
-
-        public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
-        {
-            Matrix4x4 m = identity;
-            m.m00 = 2f / (right - left);
-            m.m11 = 2f / (top - bottom);
-            m.m22 = -2f / (zFar - zNear);
-            m.m03 = -(right + left) / (right - left);
-            m.m13 = -(top + bottom) / (top - bottom);
-            m.m23 = -(zFar + zNear) / (zFar - zNear);
-            return m;
         }
 
         public static bool operator ==(Matrix4x4 a, Matrix4x4 b) =>

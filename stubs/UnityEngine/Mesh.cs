@@ -32,10 +32,6 @@ namespace UnityEngine
             bounds = b;
         }
 
-        public void SetVertices(List<Vector3> inVertices) { vertices = inVertices.ToArray(); }
-        public void SetNormals(List<Vector3> inNormals) { normals = inNormals.ToArray(); }
-        public void SetTriangles(List<int> inTriangles, int submesh) { triangles = inTriangles.ToArray(); }
-
         /// <summary>One mesh of all the instances' vertices (moved by their transforms), triangles and uvs.</summary>
         public void CombineMeshes(CombineInstance[] combine)
         {
@@ -60,7 +56,7 @@ namespace UnityEngine
 
     public struct BoneWeight
     {
-        public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
-        public float weight0, weight1, weight2, weight3;
+        public int boneIndex0;
+        public float weight0;
     }
 }

@@ -3,11 +3,6 @@ namespace UnityEngine
 {
     public sealed class RectTransform : Transform
     {
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 sizeDelta = new Vector2(100f, 100f);
-
         public Vector2 anchoredPosition
         {
             get { return localPosition; }
@@ -19,8 +14,5 @@ namespace UnityEngine
             get { return localPosition; }
             set { localPosition = value; }
         }
-
-        // The rect in local space, from the size and pivot (anchors taken as together).
-        public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
         public Material sharedMaterial;
         public Material[] sharedMaterials = new Material[0];
         public Material material { get { return sharedMaterial ?? (sharedMaterial = new Material()); } set { sharedMaterial = value; } }
-        public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
         public Rendering.ShadowCastingMode shadowCastingMode = Rendering.ShadowCastingMode.On;
         public bool receiveShadows = true;
     }
@@ -25,23 +24,20 @@ namespace UnityEngine
     {
         public Mesh sharedMesh;
         public Transform[] bones = new Transform[0];
-        public Transform rootBone;
         public SkinQuality quality;
     }
 
-    public enum SkinQuality { Auto = 0, Bone1 = 1, Bone2 = 2, Bone4 = 4 }
+    public enum SkinQuality { }
 
     public sealed class Light : Behaviour
     {
         public LightType type = LightType.Point;
-        public float intensity = 1f;
-        public Color color = Color.white;
         public LightShadows shadows;
     }
 
     public enum LightShadows { None, Hard, Soft }
 
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
+    public enum LightType { Directional = 1, Point = 2 }
 
     public sealed class ParticleSystem : Component
     {

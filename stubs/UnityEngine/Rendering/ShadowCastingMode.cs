@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Rendering.ShadowCastingMode (Unity engine, not available here).
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum ShadowCastingMode { Off, On }
 }

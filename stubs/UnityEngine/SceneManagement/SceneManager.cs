@@ -12,7 +12,7 @@ namespace UnityEngine.SceneManagement
         public string path { get { return name; } }
     }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {

@@ -19,18 +19,12 @@ namespace UnityEngine.UI
     {
         public string text = "";
         public int fontSize = 14;
-        public TextAnchor alignment;
     }
 
     public class Image : MaskableGraphic
     {
         public Sprite sprite;
         public float fillAmount = 1f;
-    }
-
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture;
     }
 
     public class Selectable : UIBehaviour
@@ -73,5 +67,5 @@ namespace UnityEngine
 {
     public sealed class Canvas : Behaviour { }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { MiddleCenter = 4 }
 }

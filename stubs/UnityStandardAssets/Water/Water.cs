@@ -5,7 +5,7 @@ namespace UnityStandardAssets.Water
 {
     public class Water : MonoBehaviour
     {
-        public enum WaterMode { Simple = 0, Reflective = 1, Refractive = 2 }
+        public enum WaterMode { Simple = 0, Refractive = 2 }
 
         public WaterMode waterMode = WaterMode.Refractive;
     }
