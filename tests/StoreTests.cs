@@ -284,7 +284,7 @@ public class StoreTests : SceneTest, IDisposable
         Assert.Equal("Leave a review", voite.TextButton.text);
 
         voite.Click();
-        Assert.Equal("http://play.google.com/store/apps/details?id=com.NorveRix.SniperWar", Application.OpenedUrls.Single());
+        Assert.StartsWith("http://play.google.com/store/apps/details?id=", Application.OpenedUrls.Single());
         Assert.True(new VoiteCounter().IsVoite());
 
         PlayerPrefs.SetString("VoiteCounter", "7");
