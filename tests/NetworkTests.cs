@@ -37,11 +37,13 @@ public class NetworkTests : SceneTest
         return manager;
     }
 
-    // The duel button, then the network level's object as its scene holds it: the terrain, with its sound.
+    // The duel button, then the network level's object as its scene holds it: the terrain, with its sound
+    // and 10 cartridges; its first frame runs before anyone joins.
     static void Duel()
     {
         Object.FindObjectOfType<OfflineControlsHook>().UIStartDuel();
-        Battle<LevelRiverNetwork>();
+        Battle<LevelRiverNetwork>().CartridgeOnLevel = 10;
+        EngineHost.Frame();
     }
 
     [Fact]
@@ -87,8 +89,11 @@ public class NetworkTests : SceneTest
         WeaponState.Rifle.NetorkShotinProvider.ChangeMode(SniperState.Crouch);
         Assert.False(player.GetComponent<Animator>().GetBool("IsCroach"));
 
-        // Killed, he is the enemy sniper and the level is won; the player lives.
-        Shoot(enemy, "Body/Head");
+        // From a fresh start the player has the level's 10 cartridges and the first stock of his caliber; his bullet kills the other sniper, who is
+        // the enemy sniper, and the level is won; the player lives.
+        Assert.Equal(10 + 30, WeaponState.Ammunition.Ammo.Values.Sum(m => m.Count));
+        enemy.transform.position = new Vector3(0f, 0f, 50f);
+        Fire(player.GetComponent<FirstPersonSniper>());
         EngineHost.Frames(70, 0.1f);
         Assert.True(Level.TargetsInfo.Values.Single().IsDead);
         Assert.True(Level.IsEnemySniperKilled);

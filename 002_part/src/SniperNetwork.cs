@@ -27,7 +27,7 @@ public class SniperNetwork : NetworkBehaviour, IGetShotting
 
     /// <summary>
     /// This client's own sniper: his view and controls come on, his body goes, and the sniper is
-    /// set up as in a single player level.
+    /// set up as in a single player level, his rifle loaded with the level's cartridges.
     /// </summary>
     public override void OnStartLocalPlayer()
     {
@@ -38,6 +38,7 @@ public class SniperNetwork : NetworkBehaviour, IGetShotting
         transform.Find("HUD").gameObject.SetActive(true);
         transform.Find("Body").gameObject.SetActive(false);
         sniper.StartAwake();
+        LevelSettingsBase.DistributeCartridgies(Level.CartridgeOnLevel);
     }
 
     /// <summary>
