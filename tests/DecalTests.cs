@@ -147,8 +147,9 @@ public class DecalTests : SceneTest
         Assert.Equal(0.0009f / Mathf.Abs(Vector3.Dot(direction.normalized, hit.normal)), Area(mesh), 5);
     }
 
-    /// <summary>A soldier as the level holds him: a skinned body on its spine bone and a ragdoll piece over it.</summary>
-    static SkinnedMeshRenderer Soldier(out GameObject piece)
+    /// <summary>A soldier as the level holds him: a skinned body on its spine bone, posed 20 cm aside of its bind pose,
+    /// and on that bone the ragdoll's collider and rigidbody over the body.</summary>
+    static SkinnedMeshRenderer Soldier()
     {
         var root = new GameObject("Soldier") { tag = "EnemySoldier" };
         var body = new GameObject("Body").AddComponent<SkinnedMeshRenderer>();
@@ -157,20 +158,21 @@ public class DecalTests : SceneTest
         mesh.bindposes = new[] { Matrix4x4.identity, Matrix4x4.Translate(Vector3.down) };
         body.sharedMesh = mesh;
         body.bones = new[] { new GameObject("Hips").transform, new GameObject("Spine").transform };
-        piece = new GameObject("Chest");
-        piece.AddComponent<Rigidbody>().isKinematic = true;
-        var box = piece.AddComponent<BoxCollider>();
-        box.center = new Vector3(0f, 1.1f, 0.1f);
+        foreach (var t in new[] { body.transform }.Concat(body.bones)) t.SetParent(root.transform, false);
+        var spine = body.bones[1].gameObject;
+        spine.transform.localPosition = new Vector3(0.2f, 1f, 0f);
+        spine.AddComponent<Rigidbody>().isKinematic = true;
+        var box = spine.AddComponent<BoxCollider>();
+        box.center = new Vector3(0f, 0.1f, 0.1f);
         box.size = new Vector3(0.6f, 1.2f, 0.2f);
-        piece.AddComponent<CollisionDetectorScript>().CollisionType = CollisionObjectType.Ragdoll;
-        foreach (var t in new[] { body.transform, piece.transform }.Concat(body.bones)) t.SetParent(root.transform, false);
+        spine.AddComponent<CollisionDetectorScript>().CollisionType = CollisionObjectType.Ragdoll;
         return body;
     }
 
     [Fact]
     public void Blood_on_a_ragdoll_hit_is_a_skinned_decal_on_the_bodys_bones_and_bind_poses()
     {
-        var body = Soldier(out _);
+        var body = Soldier();
         EngineHost.Frame();
         var hit = Shoot(Eye, Vector3.forward + Vector3.up * 0.03f);
 
@@ -178,7 +180,10 @@ public class DecalTests : SceneTest
         var mesh = renderer.sharedMesh;
         Assert.Equal(body.bones, renderer.bones);
         Assert.Equal(body.sharedMesh.bindposes, mesh.bindposes);
-        AssertDecal(mesh.vertices, mesh.uv, hit.point, Vector3.forward, 0.03f, _decals.m_DecalsInstance.CurrentUvRectangles[_decals.m_UVRectangleIndex]);
+        // Placed by the spine and its bind pose, the vertices lie on the body's surface around the hit.
+        var placed = mesh.vertices.Select(v => (renderer.bones[1].localToWorldMatrix * mesh.bindposes[1]).MultiplyPoint3x4(v)).ToArray();
+        Assert.All(placed, v => Assert.Equal(0f, v.z, 4));
+        AssertDecal(placed, mesh.uv, hit.point, Vector3.forward, 0.03f, _decals.m_DecalsInstance.CurrentUvRectangles[_decals.m_UVRectangleIndex]);
         Assert.Equal(0.0009f, Area(mesh), 5);
         // Each vertex keeps the body's bone weights.
         Assert.Equal(mesh.vertices.Length, mesh.boneWeights.Length);
@@ -189,7 +194,7 @@ public class DecalTests : SceneTest
     [Fact]
     public void A_blood_drop_thrown_by_the_splat_leaves_one_decal_where_it_lands()
     {
-        Soldier(out _);
+        Soldier();
         Target("Ground", Quad(new Vector3(-50f, 0f, -50f), Vector3.forward * 100f, Vector3.right * 100f), CollisionObjectType.Terrain);
         EngineHost.Frame();
         Shoot(Eye, Vector3.forward + Vector3.up * 0.03f, "TargetBloodStart");
@@ -212,7 +217,7 @@ public class DecalTests : SceneTest
     public void Past_the_caps_the_oldest_projector_leaves_its_mesh_and_the_mesh_shrinks()
     {
         Wall(CollisionObjectType.Metall);
-        Soldier(out _).transform.root.position = new Vector3(0f, 0f, -1f);
+        Soldier().transform.root.position = new Vector3(0f, 0f, -1f);
         _decals.m_MaximumNumberOfProjectors = 1;
         _decals.m_MaximumNumberOfProjectors2 = 2;
         EngineHost.Frame();

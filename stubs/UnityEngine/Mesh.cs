@@ -56,7 +56,7 @@ namespace UnityEngine
 
     public struct BoneWeight
     {
-        public int boneIndex0;
-        public float weight0;
+        public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
+        public float weight0, weight1, weight2, weight3;
     }
 }

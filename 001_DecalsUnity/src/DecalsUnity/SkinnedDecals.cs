@@ -6,7 +6,8 @@ namespace DecalsUnity
 {
     /// <summary>
     /// Draws a SkinnedDecalsMesh: the projectors on one skin (the same bones) share the mesh of one
-    /// child object, skinned by those bones with the bind poses of the mesh they were cut from.
+    /// child object, its vertices brought back into the space of the mesh they were cut from and
+    /// skinned by those bones with that mesh's bind poses.
     /// </summary>
     public class SkinnedDecals : GenericDecals
     {
@@ -48,8 +49,11 @@ namespace DecalsUnity
                     {
                         triangles.Add(a_DecalsMesh.Triangles[t] - lower + vertices.Count);
                     }
-                    vertices.AddRange(a_DecalsMesh.Vertices.GetRange(lower, count));
-                    normals.AddRange(a_DecalsMesh.Normals.GetRange(lower, count));
+                    for (int v = lower; v < lower + count; v++)
+                    {
+                        vertices.Add(a_DecalsMesh.WorldToMeshMatrices[v].MultiplyPoint3x4(a_DecalsMesh.Vertices[v]));
+                        normals.Add(a_DecalsMesh.WorldToMeshMatrices[v].MultiplyVector(a_DecalsMesh.Normals[v]).normalized);
+                    }
                     uvs.AddRange(a_DecalsMesh.UVs.GetRange(lower, count));
                     boneWeights.AddRange(a_DecalsMesh.BoneWeights.GetRange(lower, count));
                 }
