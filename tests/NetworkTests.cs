@@ -38,11 +38,12 @@ public class NetworkTests : SceneTest
     }
 
     // The duel button, then the network level's object as its scene holds it: the terrain, with its sound
-    // and 10 cartridges; its first frame runs before anyone joins.
+    // and 10 cartridges, and the ground; its first frame runs before anyone joins.
     static void Duel()
     {
         Object.FindObjectOfType<OfflineControlsHook>().UIStartDuel();
         Battle<LevelRiverNetwork>().CartridgeOnLevel = 10;
+        Ground();
         EngineHost.Frame();
     }
 
@@ -58,11 +59,12 @@ public class NetworkTests : SceneTest
         Assert.Equal("LevelRiverNetwork", ActiveScene);
         Assert.NotNull(manager.matchMaker);
 
-        // The player adds himself on the match maker's canvas, then the other player joins from his game.
+        // The player adds himself on the match maker's canvas, then the other player joins from his game, at his spawn point 60 m ahead.
         Object.FindObjectOfType<LobbyCanvasHook>().UIAddPlayer();
         var other = new NetworkClient();
         other.Connect(manager.matchInfo);
         ClientScene.AddPlayer(other.connection, 0);
+        other.connection.playerControllers.Single().gameObject.transform.position = new Vector3(0f, 0f, 60f);
         EngineHost.Frame();
         Assert.Null(Object.FindObjectOfType<OfflineControlsHook>());
         var player = NetworkClient.allClients[0].connection.playerControllers.Single().gameObject;
@@ -75,7 +77,7 @@ public class NetworkTests : SceneTest
 
         // He walks, looks up, crouches and fires in his game; his sniper here does the same.
         var his = enemy.GetComponent<SniperNetwork>();
-        enemy.transform.position = new Vector3(0f, 0f, 300f);
+        enemy.transform.position = new Vector3(0f, 0f, 50f);
         enemy.transform.GetChild(0).localEulerAngles = new Vector3(-10f, 0f, 0f);
         his.ChangeMode(SniperState.Crouch);
         his.Shot(enemy.transform.position, Vector3.back);
@@ -92,7 +94,6 @@ public class NetworkTests : SceneTest
         // From a fresh start the player has the level's 10 cartridges and the first stock of his caliber; his bullet kills the other sniper, who is
         // the enemy sniper, and the level is won; the player lives.
         Assert.Equal(10 + 30, WeaponState.Ammunition.Ammo.Values.Sum(m => m.Count));
-        enemy.transform.position = new Vector3(0f, 0f, 50f);
         Fire(player.GetComponent<FirstPersonSniper>());
         EngineHost.Frames(70, 0.1f);
         Assert.True(Level.TargetsInfo.Values.Single().IsDead);

@@ -203,20 +203,24 @@ public class PlayerTests : SceneTest
     {
         var fps = StartPlayer("SVD;x7;ZeroMeteo");
         var controller = fps.GetComponent<CharacterController>();
+        var eye = Camera.main.transform.position.y;
         Assert.Equal(SniperState.Walk, WeaponState.WalkMode);
 
         fps.ButtonModeClick();
         Assert.Equal(SniperState.Crouch, WeaponState.WalkMode);
         Assert.False(fps.SniperCharacter.IsWalkingSniper);
         Assert.Equal("Sniper1", fps.ModeImageComponent.sprite.name);
-        EngineHost.Frames(15);
+        EngineHost.Frames(60);
         Assert.Equal(0.8f, controller.height);
         Assert.Equal(1f, fps.GetComponent<BoxCollider>().size.y);
+        // The body has settled on the ground: the view is lower by the half height the capsule lost.
+        Assert.Equal(eye - 0.5f, Camera.main.transform.position.y, 2);
 
         fps.ButtonModeClick();
         EngineHost.Frames(15);
         Assert.Equal(SniperState.Walk, WeaponState.WalkMode);
         Assert.Equal(1.8f, controller.height);
+        Assert.Equal(eye, Camera.main.transform.position.y, 2);
     }
 
     /// <summary>The pad pressed at one point and held dragged to another for a second, then let go.</summary>

@@ -93,6 +93,8 @@ static class Scenes
         fps.SniperCharacter = player.AddComponent<SniperFirstPersonCharacter>();
         var walk = player.AddComponent<SniperOnWalk>();
         walk.CharacterController = player.GetComponent<CharacterController>();
+        walk.CharacterController.height = 1.8f;
+        Ground();
         walk.Trigger = player.AddComponent<BoxCollider>();
         var common = new GameObject("FPSCommonComponents").transform;
         common.SetParent(player.transform, false);
@@ -143,6 +145,14 @@ static class Scenes
 
         EngineHost.Frames(frames);
         return fps;
+    }
+
+    /// <summary>The level's ground, at the feet of a player standing at height 0, 1.8 m tall.</summary>
+    public static void Ground()
+    {
+        var ground = new GameObject("Ground").AddComponent<BoxCollider>();
+        ground.center = new Vector3(0f, -5.9f, 0f);
+        ground.size = new Vector3(4000f, 10f, 4000f);
     }
 
     public static Animator Arms() { return GameObject.FindGameObjectWithTag("Rifle").transform.GetChild(0).GetComponent<Animator>(); }

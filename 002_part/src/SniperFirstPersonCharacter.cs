@@ -40,22 +40,28 @@ public class SniperFirstPersonCharacter : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Moves the body every frame, with no speed while the pad is at rest, so that it settles on
+    /// the ground and stays on it.
+    /// </summary>
     private void Update()
     {
-        if (MoveInput == Vector2.zero)
-        {
-            return;
-        }
-
         if (_characterController == null)
         {
             _characterController = GetComponent<CharacterController>();
-            _view = GetComponentInChildren<SniperSimpleMoseRotator>();
         }
 
-        Vector3 forward = Vector3.ProjectOnPlane(_view.transform.forward, Vector3.up).normalized;
-        Vector3 right = Vector3.ProjectOnPlane(_view.transform.right, Vector3.up).normalized;
-        Vector3 direction = Vector3.ClampMagnitude(forward * MoveInput.y + right * MoveInput.x, 1f);
+        Vector3 direction = Vector3.zero;
+        if (MoveInput != Vector2.zero)
+        {
+            if (_view == null)
+            {
+                _view = GetComponentInChildren<SniperSimpleMoseRotator>();
+            }
+            Vector3 forward = Vector3.ProjectOnPlane(_view.transform.forward, Vector3.up).normalized;
+            Vector3 right = Vector3.ProjectOnPlane(_view.transform.right, Vector3.up).normalized;
+            direction = Vector3.ClampMagnitude(forward * MoveInput.y + right * MoveInput.x, 1f);
+        }
         _characterController.SimpleMove(direction * (IsWalkingSniper ? _walkSpeed : _crouchSpeed));
     }
 }

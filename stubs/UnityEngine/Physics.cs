@@ -58,7 +58,7 @@ namespace UnityEngine
             return found;
         }
 
-        static readonly Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
+        internal static readonly Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
 
         // One physics step: each non-kinematic body falls under gravity and moves by its velocity; the
         // first collider in its way stops it, and a new contact sends it OnCollisionEnter.
@@ -255,11 +255,36 @@ namespace UnityEngine
         public float radius = 0.5f;
         public Vector3 center;
 
-        /// <summary>Moves along the ground at speed (per second) for this frame; no ground is modelled, so y stays.</summary>
+        float m_FallSpeed;
+
+        /// <summary>
+        /// Moves across at speed (per second) for this frame while gravity pulls it down: the capsule's bottom comes
+        /// to rest on the first collider or terrain below its centre, never through it (a capsule grown into the
+        /// ground is lifted out). Triggers and the colliders of its own body are passed. True when grounded.
+        /// </summary>
         public bool SimpleMove(Vector3 speed)
         {
+            if (!enabled) return false;
             transform.position += new Vector3(speed.x, 0f, speed.z) * Time.deltaTime;
-            return true;
+            m_FallSpeed -= Physics.s_Gravity.y * Time.deltaTime;
+            float fall = m_FallSpeed * Time.deltaTime, gap = float.PositiveInfinity;
+            var ray = new Ray(transform.TransformPoint(center), Vector3.down);
+            foreach (var c in Physics.Colliders())
+                if (!c.isTrigger && !Own(c.transform) && c.Cast(ray, 0f, Mathf.Infinity, out var hit))
+                    gap = Mathf.Min(gap, hit.distance - height * 0.5f * WorldScale);
+            bool grounded = fall >= gap;
+            float drop = grounded ? gap : fall;
+            // As Unity's minMoveDistance, a move under a millimetre is not made.
+            if (Mathf.Abs(drop) >= 0.001f) transform.position += Vector3.down * drop;
+            if (grounded) m_FallSpeed = 0f;
+            return grounded;
+        }
+
+        bool Own(Transform t)
+        {
+            for (; t != null; t = t.parent)
+                if (t == transform) return true;
+            return false;
         }
 
         internal override bool Cast(Ray ray, float castRadius, float maxDistance, out RaycastHit hit)
