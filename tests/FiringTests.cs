@@ -154,6 +154,7 @@ public class FiringTests : SceneTest, System.IDisposable
         fps.FireInit.ClickUp();
         Assert.Equal("Range: 120.0 m", fps.RangeTextComponent.text);
         Assert.StartsWith("Speed: 3.5", fps.SpeedTextComponent.text);
+        Assert.EndsWith(" km/h", fps.SpeedTextComponent.text);
         Assert.Equal(0, Level.ShotCount);
     }
 

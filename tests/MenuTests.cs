@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Billing;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -12,9 +13,11 @@ public class MenuTests : SceneTest, IDisposable
     static readonly PropertyInfo[] SettingProps = typeof(GameSettings).GetProperties(BindingFlags.Public | BindingFlags.Static).Where(p => p.CanWrite).ToArray();
     readonly object[] _settings = SettingProps.Select(p => p.GetValue(null)).ToArray();
 
-    /// <summary>The statics a start of the program begins with: the memory read, the warning and the loadout not yet shown or read.</summary>
+    /// <summary>The statics a start of the program begins with: the memory read, the warning and the loadout not yet shown or read,
+    /// nothing bought in the store.</summary>
     static void FreshStart()
     {
+        BillingService.Owned.Clear();
         typeof(MemoryHelper).GetField("RAMSize", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
         typeof(CurrentRifle).GetField("_initLowMemoryMessage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         typeof(AmmoPanel).GetField("_isInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
@@ -86,7 +89,7 @@ public class MenuTests : SceneTest, IDisposable
     {
         SystemInfo.systemMemorySize = 512;
         PlayerPrefs.SetInt("SVD", 1);
-        PlayerPrefs.SetInt("binoculars_rangefinder", 1);
+        BillingService.Owned.Add(PurchasesName.binoculars_rangefinder.ToString());
         MainButton();
         var rifle = Slot(CurrentRifle.TypeWindow.Rifle);
         var binoculars = Slot(CurrentRifle.TypeWindow.Binoculars);
@@ -120,6 +123,9 @@ public class MenuTests : SceneTest, IDisposable
 
         DropAt(devices.PanMove1, new Vector2(300f, 0f));
         Assert.Equal(L.String157, binoculars.TextRifle91.text);
+        // The binoculars taken off, dropped on the weather station's slot, leave the station on.
+        Assert.Equal(BinocularisEnum.x7, devices.PanMove1.CurrentWeapon.Binocularis);
+        DropAt(devices.PanMove1, new Vector2(300f, -200f));
         Assert.Equal("SVD;x8_RangeDetector;ZeroMeteo", PlayerPrefs.GetString("PlayerAmmunition"));
     }
 
@@ -192,7 +198,7 @@ public class MenuTests : SceneTest, IDisposable
 
         // The arcade keeps its own progress: nothing won there yet.
         var arcade = MainButton();
-        arcade.Mode = SelectGameHelp.SelType.Arcade;
+        Serialized(arcade, "_mode", SelectGameHelp.SelType.Arcade);
         arcade.Click();
         EngineHost.Frames(2);
         Assert.True(GameSettings.IsArcade);
@@ -399,8 +405,12 @@ public class MenuTests : SceneTest, IDisposable
         var ask = Dialogs().Single();
         Assert.Equal(L.String2, ask.Content.text);
         Assert.False(Application.QuitRequested);
+        // A loadout changed since the data were last written is written as the game quits.
+        WeaponState.CurrentRifleType = RiflesEnum.SVD;
+        new PlayerAmmunitionPrefs().Save();
         ask.ClickOk();
         Assert.True(Application.QuitRequested);
+        Assert.Contains("SVD;x7;ZeroMeteo", System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.json")));
 
         new GameObject("Cartridges").AddComponent<ClicCartridges>().Click();
         Assert.True(Loading());

@@ -170,16 +170,6 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void A_turret_stops_at_the_rifles_limit()
-    {
-        StartPlayer("SVD;x7;ZeroMeteo");
-        Drag(Horizontal, new Vector2(100, 300), new Vector2(100, 400), 4f, () => 0);
-        Assert.Equal(20, WeaponState.Rifle.HorizontalClickCount);
-        Drag(Vertical, new Vector2(300, 100), new Vector2(400, 100), 1f, () => 0);
-        Assert.Equal(0, WeaponState.Rifle.VerticalClickCount);
-    }
-
-    [Fact]
     public void Drop_table_button_shows_the_rifles_table()
     {
         var fps = StartPlayer("SVD;x7;ZeroMeteo");

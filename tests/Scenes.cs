@@ -81,6 +81,14 @@ static class Scenes
         return panel;
     }
 
+    /// <summary>A serialized field of the component (or of its base class) set as the scene holds it.</summary>
+    public static void Serialized(Component c, string field, object value)
+    {
+        var t = c.GetType();
+        while (t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic) == null) t = t.BaseType;
+        t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, value);
+    }
+
     /// <summary>The player and his HUD as a level's scene holds them, with the loadout the menu saved, after his first
     /// frames (the second starts what his Start instantiated: the rifle, its flash).</summary>
     public static FirstPersonSniper StartPlayer(string loadout, int frames = 1)

@@ -64,9 +64,9 @@ public class StoreTests : SceneTest, IDisposable
     static PurchaseWeaponPanel Product(PurchasesName product, bool consumable)
     {
         var panel = ListPanel<PurchaseWeaponPanel>(product.ToString());
-        panel.ProfuctName = product;
-        panel.IsConsumable = consumable;
-        panel.PriceText = Child(panel.gameObject, "Price", typeof(Text)).GetComponent<Text>();
+        Serialized(panel, "_profuctName", product);
+        Serialized(panel, "_isConsumable", consumable);
+        Serialized(panel, "_priceText", Child(panel.gameObject, "Price", typeof(Text)).GetComponent<Text>());
         return panel;
     }
 

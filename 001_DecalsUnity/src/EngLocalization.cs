@@ -280,7 +280,7 @@ public class EngLocalization : ILocalization
     public string String192 => "Range: ";
     public string String193 => "Speed: ";
     public string String194 => " m";
-    public string String195 => " m/s";
+    public string String195 => " km/h";
     public string String196 => "Automatic vertically aligned when moving";
     public string String197 => "Forest hunt";
     public string String198 => "The enemy soldiers hiding in the woods. It is necessary to find and destroy enemy patrols.";

@@ -1057,7 +1057,7 @@ public class RuLocalization: ILocalization
   }
   public string String195 {
     get { 
-      return " м/с";
+      return " км/ч";
     }
   }
   public string String196 {

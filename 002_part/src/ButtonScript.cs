@@ -12,7 +12,6 @@ public class ButtonScript : MonoBehaviour
     public SelectGameHelp.SelType Mode
     {
         get { return _mode; }
-        set { _mode = value; }
     }
 
     public void Click()

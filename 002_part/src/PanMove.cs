@@ -261,7 +261,7 @@ public class PanMove : MonoBehaviour
 				WeaponState.CurrentBinocularisType = CurrentWeapon.Binocularis;
 				CurrentRifleScript.Reload();
 				this.AmmoPanel.Reload();
-			} else if (CurrentWeapon != null && IsValid2()) {
+			} else if (CurrentWeapon != null && CurrentWeapon.Meteo != MeteoEnum.None && IsValid2()) {
 				WeaponState.CurrentMeteoType = CurrentWeapon.Meteo;
 				CurrentRifleScript2.Reload();
                 this.AmmoPanel.Reload();

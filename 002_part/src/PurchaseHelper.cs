@@ -28,7 +28,6 @@ public class PurchaseHelper : PreferenceHelper
     public PurchasesName ProfuctName
     {
         get { return _profuctName; }
-        set { _profuctName = value; }
     }
 
     /// <summary>
@@ -38,13 +37,11 @@ public class PurchaseHelper : PreferenceHelper
     public bool IsConsumable
     {
         get { return _isConsumable; }
-        set { _isConsumable = value; }
     }
 
     public Text PriceText
     {
         get { return _priceText; }
-        set { _priceText = value; }
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Application (Unity engine, not available here): OpenURL and Quit are recorded and printed.
+// Stand-in for UnityEngine.Application (Unity engine, not available here): OpenURL and Quit are recorded and printed;
+// Quit writes PlayerPrefs first, as Unity does when the application quits.
 using System;
 using System.Collections.Generic;
 
@@ -26,7 +27,7 @@ namespace UnityEngine
         }
 
         public static void OpenURL(string url) { OpenedUrls.Add(url); Console.WriteLine("OpenURL " + url); }
-        public static void Quit() { QuitRequested = true; Console.WriteLine("Quit"); }
+        public static void Quit() { PlayerPrefs.Save(); QuitRequested = true; Console.WriteLine("Quit"); }
 
         internal static void ResetRecords() { OpenedUrls.Clear(); QuitRequested = false; }
     }

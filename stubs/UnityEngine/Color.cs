@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Color and UnityEngine.Color32 (Unity engine, not available here).
+// Stand-in for UnityEngine.Color (Unity engine, not available here).
 using System;
 using System.Globalization;
 
@@ -45,25 +45,5 @@ namespace UnityEngine
             var c = CultureInfo.InvariantCulture;
             return "RGBA(" + r.ToString(format, c) + ", " + g.ToString(format, c) + ", " + b.ToString(format, c) + ", " + a.ToString(format, c) + ")";
         }
-    }
-
-    // Components are bytes 0..255.
-    public struct Color32 : IEquatable<Color32>
-    {
-        public byte r, g, b, a;
-
-        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-
-        // Clamped to 0..1, then scaled to 0..255 and rounded.
-        public static implicit operator Color32(Color c) => new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-        public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-
-        static byte ToByte(float f) => (byte)Math.Round(Mathf.Clamp01(f) * 255f);
-
-        public bool Equals(Color32 other) => r == other.r && g == other.g && b == other.b && a == other.a;
-        public override bool Equals(object other) => other is Color32 c && Equals(c);
-        public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-
-        public override string ToString() => "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
     }
 }

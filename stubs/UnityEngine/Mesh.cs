@@ -9,8 +9,6 @@ namespace UnityEngine
         public Vector3[] normals = new Vector3[0];
         public Vector4[] tangents = new Vector4[0];
         public Vector2[] uv = new Vector2[0];
-        public Vector2[] uv2 = new Vector2[0];
-        public Color[] colors = new Color[0];
         public int[] triangles = new int[0];
         public BoneWeight[] boneWeights = new BoneWeight[0];
         public Matrix4x4[] bindposes = new Matrix4x4[0];
@@ -21,7 +19,7 @@ namespace UnityEngine
         public void Clear()
         {
             vertices = new Vector3[0]; normals = new Vector3[0]; tangents = new Vector4[0]; uv = new Vector2[0];
-            uv2 = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; boneWeights = new BoneWeight[0];
+            triangles = new int[0]; boneWeights = new BoneWeight[0];
         }
 
         public void RecalculateBounds()

@@ -117,11 +117,6 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 TransformVector(Vector3 v)
-        {
-            var r = m_LocalRotation * Vector3.Scale(m_LocalScale, v);
-            return m_Parent == null ? r : m_Parent.TransformVector(r);
-        }
         public Vector3 InverseTransformVector(Vector3 v)
         {
             var r = m_Parent == null ? v : m_Parent.InverseTransformVector(v);

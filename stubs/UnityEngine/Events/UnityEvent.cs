@@ -10,14 +10,12 @@ namespace UnityEngine.Events
     public class UnityEvent
     {
         readonly List<UnityAction> m_Calls = new List<UnityAction>();
-        public void AddListener(UnityAction call) { m_Calls.Add(call); }
         public void Invoke() { foreach (var c in m_Calls.ToArray()) c(); }
     }
 
     public class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
         public void Invoke(T0 arg0) { foreach (var c in m_Calls.ToArray()) c(arg0); }
     }
 }
