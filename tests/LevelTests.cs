@@ -142,7 +142,7 @@ public class LevelTests : SceneTest
         panicking.IsAllowPanic = true;
         var charging = Soldier<WalkSoldierAnimation>("WalkEnemySoldier3", new Vector3(50f, 0f, 60f));
         charging.IsRunToShot = true;
-        charging.FinalRunPosition = new Vector3(50f, 0f, 50f);
+        Serialized(charging, "_finalRunPosition", new Vector3(50f, 0f, 50f));
 
         Seconds(3f);
         Assert.False(waiting.Fire);

@@ -17,13 +17,11 @@ public class WaitingCroachSoldier : ShotingCroachSoldier
     public List<Vector3> DetectPositions
     {
         get { return _detectPositions; }
-        set { _detectPositions = value; }
     }
 
     public float RangeDetect
     {
         get { return _rangeDetect; }
-        set { _rangeDetect = value; }
     }
 
     protected override void SendFire(bool isFire)

@@ -29,7 +29,6 @@ public class WalkSoldierAnimation : SoldierShotAnimation
     public Vector3 FinalRunPosition
     {
         get { return _finalRunPosition; }
-        set { _finalRunPosition = value; }
     }
 
     public override bool Fire

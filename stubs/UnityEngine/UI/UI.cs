@@ -45,7 +45,7 @@ namespace UnityEngine.UI
         public bool isOn
         {
             get { return m_IsOn; }
-            set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); }
+            set { m_IsOn = value; }
         }
     }
 
@@ -58,7 +58,7 @@ namespace UnityEngine.UI
         public float value
         {
             get { return m_Value; }
-            set { var v = Mathf.Clamp(value, minValue, maxValue); if (m_Value == v) return; m_Value = v; onValueChanged.Invoke(v); }
+            set { m_Value = Mathf.Clamp(value, minValue, maxValue); }
         }
     }
 }
