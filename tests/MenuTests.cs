@@ -145,20 +145,18 @@ public class MenuTests : SceneTest, IDisposable
 
         Assert.Equal(RiflesEnum.VSK94, WeaponState.CurrentRifleType);
         Assert.StartsWith("VSK94;", PlayerPrefs.GetString("PlayerAmmunition"));
-        Assert.Equal(new[] { RiflesEnum.VSK94, RiflesEnum.VSS, RiflesEnum.SVD, RiflesEnum.SVU }, rifles.Weapons.Select(w => w.Rifle));
+        Assert.Equal(new[] { RiflesEnum.VSS, RiflesEnum.SVD, RiflesEnum.SVU }, rifles.Weapons.Select(w => w.Rifle));
 
         down.Click();
         EngineHost.Frames(10);
-        Assert.Equal(L.String32, rifles.Text1.text);
-        Assert.Equal(L.String27, rifles.Text2.text);
-        rifles.Down();
+        Assert.Equal(L.String27, rifles.Text1.text);
+        Assert.Equal(L.String28, rifles.Text2.text);
         rifles.Down();
         Assert.Equal(L.String27, rifles.Text1.text);
         Assert.Equal(L.String28, rifles.Text2.text);
         rifles.UP();
         rifles.UP();
-        rifles.UP();
-        Assert.Equal(L.String26, rifles.Text1.text);
+        Assert.Equal(L.String32, rifles.Text1.text);
 
         DropAt(rifles.PanMove2, new Vector2(460f, 0f));
         Assert.Equal(RiflesEnum.VSK94, WeaponState.CurrentRifleType);
@@ -174,6 +172,7 @@ public class MenuTests : SceneTest, IDisposable
         won.Save();
 
         MainButton().Click();
+        EngineHost.Frames(2);
         Assert.False(GameSettings.IsArcade);
         Assert.Equal("Battle", ActiveScene);
 

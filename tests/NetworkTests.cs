@@ -118,6 +118,7 @@ public class NetworkTests : SceneTest
         var events = UnityEngine.EventSystems.EventSystem.current;
         events.SetSelectedGameObject(null);
         result.ClickOk();
+        EngineHost.Frames(2);
         Assert.Same(Object.FindObjectOfType<OfflineControlsHook>().firstButton.gameObject, events.currentSelectedGameObject);
     }
 

@@ -664,9 +664,14 @@ public class AmmoPanel : PurchaseHelper
             }
         }
 
-        // Saves only when a fallback replaced an unowned item.
+        // Saves only when a fallback replaced an unowned item. That default was listed above as an
+        // alternative, so it leaves the list now that it is the equipped one.
         if (flag)
         {
+            Weapons.RemoveAll(w => IsAmo
+                ? w.Binocularis != BinocularisEnum.None && w.Binocularis == WeaponState.CurrentBinocularisType ||
+                  w.Meteo != MeteoEnum.None && w.Meteo == WeaponState.CurrentMeteoType
+                : w.Rifle == WeaponState.CurrentRifleType);
             PlayerAmmunitionPrefs playerAmmunitionPrefs = new PlayerAmmunitionPrefs();
             playerAmmunitionPrefs.Save();
         }

@@ -43,9 +43,9 @@ public static class ComponentHelper
         System.Reflection.PropertyInfo[] properties = type.GetProperties();
         foreach (System.Reflection.PropertyInfo prop in properties)
         {
-            // Read-only properties are skipped. "name" is skipped so that the destination
-            // GameObject keeps its own name.
-            if (!prop.CanWrite || !prop.CanWrite || prop.Name == "name")
+            // Read-only and write-only properties are skipped. "name" is skipped so that the
+            // destination GameObject keeps its own name.
+            if (!prop.CanWrite || !prop.CanRead || prop.Name == "name")
             {
                 continue;
             }

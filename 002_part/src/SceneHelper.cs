@@ -12,6 +12,7 @@ public class SceneHelper : MonoBehaviour {
         // The helper survives scene loads so that it can draw the loading screen and run the load
         // coroutine across the switch.
         DontDestroyOnLoad(gameObject);
+        _instanceSceneHelper = this;
     }
 
     static Rect _position;
@@ -21,9 +22,6 @@ public class SceneHelper : MonoBehaviour {
     [SerializeField]
     private Texture2D _loadImg;
     void Start() {
-        // The instance is set in Start, not Awake. Because of that, StartScene called right after
-        // Init still finds it null and loads the scene synchronously.
-        _instanceSceneHelper = this;
         _loadImg = Resources.Load<Texture2D>("Load");
     }
 

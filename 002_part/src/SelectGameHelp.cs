@@ -55,7 +55,7 @@ public class SelectGameHelp : MonoBehaviour
 				}
 				else
 				{
-					Help.text = "The target figure with circles (10, 9, 8, 7, 6 - points on the circle) sequentially located at distances of 50, 100, 300, 700, 1200 meters. There are three cartridges to the shooting at each position that you need to get 50 points. Upon successful shooting in the last position is given a prize - cartridges (at least 50 pieces).";
+					Help.text = "The target figure with circles (10, 9, 8, 7, 6 - points on the circle) sequentially located at distances of 50, 100, 300, 700, 1200 meters. There are three cartridges to the shooting at each position that you need to get at least 25 points. Upon successful shooting in the last position is given a prize - cartridges (at least 50 pieces).";
 				}
 			break;
 			case SelType.Multiplayer:

@@ -148,13 +148,13 @@ public class Settings : MonoBehaviour {
         TextTreeRange.text = LocalizationManager.Instance.LocalizationCollection.String216 + " " + GameSettings.TreeRange + LocalizationManager.Instance.LocalizationCollection.String194;
 
 		// Joystick speed runs from -4 to 4; the sign is shown as a direction and the magnitude as
-		// a multiplier.
+		// a multiplier. The header is chosen by language code rather than by localization type,
+		// unlike the other labels.
 		SliderSpeedJoyRange.minValue =-4.0f;
 		SliderSpeedJoyRange.maxValue = 4.0f;
 		SliderSpeedJoyRange.value = GameSettings.SpeedJoy;
-	    // This header is chosen by language code rather than by localization type, unlike the
-	    // other labels.
-	    TextSpeedJoy.text = LocalizationManager.Instance.LanguageCode == "Ru" ? "Скорость джойстика вращения" : "Joystick speed";
+	    // The label shows the speed as the other sliders' labels do.
+	    SliderSpeedJoyChange();
 	}
 
 	public void SliderQualityChange()

@@ -130,7 +130,9 @@ public class VKAdapter : MonoBehaviour {
       }
     }
 
-    GetUserInfo(UserId);
+    if (UserId != null) {
+      GetUserInfo(UserId);
+    }
     IsLoaded = true;
     return;
   }

@@ -71,9 +71,11 @@ public class WWWManager
         form.AddField("user_id", "100000001");
         form.AddField("fields", "city, online, photo");
         form.AddField("v", "5.8");
-        WWW w = new WWW("https://api.vk.com/method/users.get", form);
-        // Yields until the request finishes. The response is not read.
-        while (!w.isDone) { yield return w; }
+        using (WWW w = new WWW("https://api.vk.com/method/users.get", form))
+        {
+            // Yields until the request finishes. The response is not read.
+            while (!w.isDone) { yield return w; }
+        }
     }
 
     /// <summary>
@@ -89,8 +91,9 @@ public class WWWManager
         form.AddField("response_type", "code");
         form.AddField("v", "5.62");
 
-        WWW w = new WWW("https://oauth.vk.com/authorize", form);
-
-        yield return w;
+        using (WWW w = new WWW("https://oauth.vk.com/authorize", form))
+        {
+            yield return w;
+        }
     }
 }
