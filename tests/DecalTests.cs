@@ -239,6 +239,20 @@ public class DecalTests : SceneTest
     }
 
     [Fact]
+    public void After_the_marks_are_cleared_a_new_mark_sits_just_above_its_new_neighbour()
+    {
+        GameObject Mark(float x) { var go = new GameObject("Mark"); go.transform.position = new Vector3(x, 0f, 0f); BulletMarkManager.Add(go); return go; }
+        Mark(0f);
+        Mark(0.25f);
+        BulletMarkManager.ClearMarks();
+        Mark(10f);
+        Mark(20f);
+        Mark(20.25f);
+        Assert.Equal(3, BulletMarkManager.instance.pushDistances.Count);
+        Assert.Equal(0.0011f, BulletMarkManager.instance.pushDistances[2], 5);
+    }
+
+    [Fact]
     public void Holes_take_the_frames_of_their_surfaces_style()
     {
         var wall = Wall(CollisionObjectType.Stone).GetComponent<CollisionDetectorScript>();

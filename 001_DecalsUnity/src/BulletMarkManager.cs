@@ -75,8 +75,7 @@ public class BulletMarkManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Throws if no manager exists yet. pushDistances is not cleared here, so it can fall out of
-    /// step with marks.
+    /// Throws if no manager exists yet. Clears pushDistances with marks, so both stay in step.
     /// </summary>
     public static void ClearMarks() {
         if (instance.marks.Count > 0) {
@@ -84,6 +83,7 @@ public class BulletMarkManager : MonoBehaviour {
                 Destroy(instance.marks[i]);
             }
             instance.marks.Clear();
+            instance.pushDistances.Clear();
         }       
     }
 }
