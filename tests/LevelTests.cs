@@ -251,7 +251,7 @@ public class LevelTests : SceneTest
             level.RandomCroachEnemyPositions = Spots(40f);
             level.RandomSniperSoldierPositions = Spots(80f);
             level.DetectedSniperPositions = new List<Vector3> { new Vector3(0f, 0f, -2000f) };
-            if (level is Ruin1LevelSettings)
+            if (level is Ruin1LevelSettings || level is Ruin3LevelScene)
                 level.ResurrectionStandingCount = level.ResurrectionCroachCount = 2;
             if (level is Ruin2LevelSettings ruin2)
                 ruin2.EnemyBuild = new GameObject("EnemyBuild").transform;

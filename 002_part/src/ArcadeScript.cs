@@ -51,8 +51,8 @@ public class ArcadeScript : LevelSettingsBase
                75,
                9,
                21);
-        // The level is won when exactly 20 entries in TargetsInfo are dead; this is an equality
-        // test, not "at least 20".
+        // The level is won once 20 entries in TargetsInfo are dead; kills between two checks may
+        // take the count past 20.
         _targetCount = 20;
         var targets = GameObject.FindGameObjectsWithTag("EnemySoldier");
         foreach (var obj in targets)
@@ -193,7 +193,7 @@ public class ArcadeScript : LevelSettingsBase
                     }
                     // Finishing stops the sniper and starts the result countdown; _isHappend
                     // blocks any further checks.
-                    if (death == _targetCount)
+                    if (death >= _targetCount)
                     {
                         _isHappend = true;
                         Level.StopSniper(false);

@@ -177,7 +177,7 @@ public class LevelRockEasySettings : LevelSettingsBase {
                     }
                 }
                 // The win needs all target soldiers dead: three with the sniper, two without.
-                if (deadCount == _targetCount)
+                if (deadCount >= _targetCount)
                 {
                     _isHappend = true;
                     Level.StopSniper(false);

@@ -131,9 +131,8 @@ public class Ruin1LevelSettings : LevelSettingsBase {
 					}
 				}
 
-				// Exact match: if more than four targets are dead by one check, the mission never
-				// ends here.
-				if(count == 4) {
+				// Four dead end the mission; kills between two checks may take the count past four.
+				if(count >= 4) {
 					_isHappend = true;
 					Level.Points = Points;
 					Level.StopSniper(false);

@@ -136,8 +136,8 @@ public class Ruin3LevelScene : LevelSettingsBase {
 					}
 				}
 
-				// Needs exactly three dead; a higher count skips the ending.
-				if(count == 3) {
+				// Needs three dead; a revived soldier may take the count past three.
+				if(count >= 3) {
 					_isHappend = true;
 					Level.StopSniper(false);
 					_delayBeforeShowResult = 2.0f;

@@ -54,8 +54,8 @@ public class Ruin4LevelSetting : LevelSettingsBase {
 					}
 				}
 
-				// Needs exactly five dead.
-				if(count == 5) {
+				// Needs five dead; kills between two checks may take the count past five.
+				if(count >= 5) {
 					_isHappend = true;
 					Level.StopSniper(false);
 					_delayBeforeShowResult = 2.0f;
