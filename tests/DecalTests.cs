@@ -120,8 +120,8 @@ public class DecalTests : SceneTest
         Assert.True((world[0] + Vector3.up - decals.transform.TransformPoint(mesh.vertices[0])).magnitude < 1e-4f);
     }
 
-    [Fact]
-    public void Bullet_hole_on_terrain_follows_the_heights_under_the_box()
+    // A 20x20 m terrain around the wall, a little under it and rising slowly along x.
+    static GameObject Ground()
     {
         var data = new TerrainData { size = new Vector3(20f, 10f, 20f) };
         var heights = new float[33, 33];
@@ -133,6 +133,13 @@ public class DecalTests : SceneTest
         ground.AddComponent<Terrain>().terrainData = data;
         ground.AddComponent<TerrainCollider>().terrainData = data;
         ground.AddComponent<CollisionDetectorScript>().CollisionType = CollisionObjectType.Terrain;
+        return ground;
+    }
+
+    [Fact]
+    public void Bullet_hole_on_terrain_follows_the_heights_under_the_box()
+    {
+        var ground = Ground();
         EngineHost.Frame();
         var direction = new Vector3(0.2f, -1f, 2f);
         var hit = Shoot(Eye, direction);
@@ -236,6 +243,21 @@ public class DecalTests : SceneTest
         var blood = MeshOf(_decals.m_DecalsInstance);
         Assert.Equal(0.0009f, Area(blood), 5);
         Assert.All(blood.vertices, v => Assert.True(v.y > 1.5f));
+    }
+
+    [Fact]
+    public void Past_the_cap_a_hole_on_one_surface_kind_evicts_the_oldest_hole_from_the_other_kinds_mesh()
+    {
+        Wall(CollisionObjectType.Metall);
+        Ground();
+        _decals.m_MaximumNumberOfProjectors2 = 1;
+        EngineHost.Frame();
+        Shoot(Eye, Vector3.forward);
+        Shoot(Eye, new Vector3(0.2f, -1f, 2f));
+        Assert.Empty(MeshOf(_decals.m_DecalsInstanceLithmap).triangles);
+        Shoot(Eye, Vector3.forward);
+        Assert.Empty(MeshOf(_decals.m_DecalsInstanceTerrain).triangles);
+        Assert.Equal(0.0009f, Area(MeshOf(_decals.m_DecalsInstanceLithmap)), 5);
     }
 
     [Fact]

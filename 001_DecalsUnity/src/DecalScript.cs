@@ -36,8 +36,8 @@ public class DecalScript : MonoBehaviour
     public float m_DecalProjectorOffset2 = 0.2f;
     public List<SkinnedDecalProjector> m_DecalProjectors = new List<SkinnedDecalProjector>();
     /// <summary>
-    /// One list serves both terrain and mesh bullet holes. Which decal mesh an eviction removes
-    /// from depends on what the new hit struck, not on where the oldest entry was added.
+    /// One list serves both terrain and mesh bullet holes. An eviction removes the oldest entry
+    /// from the decal mesh that holds it, whatever the new hit struck.
     /// </summary>
     public List<DecalProjector> m_DecalProjectors2 = new List<DecalProjector>();
     public DS_Decals m_DecalsInstanceTerrain;
@@ -295,7 +295,13 @@ public class DecalScript : MonoBehaviour
                 if (hit2 != null)
                 {
                     m_DecalProjectors2.Remove(hit2);
-                    m_DecalsMeshTerrain.RemoveProjector(hit2);
+                    if (m_DecalsMeshTerrain.Projectors.Contains(hit2))
+                        m_DecalsMeshTerrain.RemoveProjector(hit2);
+                    else
+                    {
+                        m_DecalsMeshLithmap.RemoveProjector(hit2);
+                        m_DecalsInstanceLithmap.UpdateDecalsMeshes(m_DecalsMeshLithmap);
+                    }
                 }
 
             }
@@ -334,7 +340,13 @@ public class DecalScript : MonoBehaviour
                 if (h != null)
                 {
                     m_DecalProjectors2.Remove(h);
-                    m_DecalsMeshLithmap.RemoveProjector(h);
+                    if (m_DecalsMeshTerrain != null && m_DecalsMeshTerrain.Projectors.Contains(h))
+                    {
+                        m_DecalsMeshTerrain.RemoveProjector(h);
+                        m_DecalsInstanceTerrain.UpdateDecalsMeshes(m_DecalsMeshTerrain);
+                    }
+                    else
+                        m_DecalsMeshLithmap.RemoveProjector(h);
                 }
 
             }
