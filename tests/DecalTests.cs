@@ -96,6 +96,16 @@ public class DecalTests : SceneTest
     }
 
     [Fact]
+    public void A_bullet_hole_on_a_mesh_collider_without_a_renderer_is_cut_from_the_colliders_mesh()
+    {
+        var wall = Wall(CollisionObjectType.Wood);
+        Object.DestroyImmediate(wall.GetComponent<MeshRenderer>());
+        EngineHost.Frame();
+        Shoot(Eye, Vector3.forward);
+        Assert.Equal(0.0009f, Area(MeshOf(_decals.m_DecalsInstanceLithmap)), 5);
+    }
+
+    [Fact]
     public void Dynamic_decals_of_a_target_sit_under_it_and_move_with_it()
     {
         var board = Wall(CollisionObjectType.WoodWithMessage);

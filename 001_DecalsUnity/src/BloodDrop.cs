@@ -193,9 +193,8 @@ public class BloodDrop : MonoBehaviour {
                     );
                     _mDecalProjectors.Add(projector);
                     _mDecalsMesh.AddProjector(projector);
-                    // Requires a Renderer on the collider's object, else this throws.
-                    Matrix4x4 worldToObjectMatrix = col.collider.GetComponent<Renderer>().transform.worldToLocalMatrix;
-                    Matrix4x4 objectToWorldMatrix = col.collider.GetComponent<Renderer>().transform.localToWorldMatrix;
+                    Matrix4x4 worldToObjectMatrix = col.collider.transform.worldToLocalMatrix;
+                    Matrix4x4 objectToWorldMatrix = col.collider.transform.localToWorldMatrix;
                     
                     _mDecalsMesh.Add(mesh, worldToObjectMatrix, objectToWorldMatrix);
                     _mDecalsMeshCutter.CutDecalsPlanes(_mDecalsMesh);

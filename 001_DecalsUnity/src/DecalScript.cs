@@ -382,8 +382,8 @@ public class DecalScript : MonoBehaviour
                    
                     // Calculate local to world and world to local transform.
                    
-                    Matrix4x4 worldToMeshMatrix = hit.collider.GetComponent<Renderer>().transform.worldToLocalMatrix; ;
-                    Matrix4x4 meshToWorldMatrix = hit.collider.GetComponent<Renderer>().transform.localToWorldMatrix;
+                    Matrix4x4 worldToMeshMatrix = hit.collider.transform.worldToLocalMatrix; ;
+                    Matrix4x4 meshToWorldMatrix = hit.collider.transform.localToWorldMatrix;
 
                     // Add the mesh to the logical representation of the decals. Notice the order of the parameters.
                     m_DecalsMeshLithmap.Add(hitMesh, worldToMeshMatrix, meshToWorldMatrix);
