@@ -92,6 +92,30 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
+    public void A_runner_or_sniper_at_the_end_of_his_route_crouches_for_his_pause_then_runs_it_again()
+    {
+        Player(new Vector3(0f, 0f, -500f));
+        var runner = Soldier<RunAnimationScript>("RunSoldier1", Vector3.zero);
+        var sniper = Soldier<SniperRunScript>("SniperSoldier1", new Vector3(0f, 0f, 20f));
+        var unpaused = Soldier<RunAnimationScript>("RunSoldier2", new Vector3(0f, 0f, 40f));
+        runner.RunMode = unpaused.RunMode = RunAnimationScript.RunType.StopAndRerunAfterPause;
+        sniper.RunMode = SniperRunScript.RunType.StopAndRerunAfterPause;
+        runner.meshMoveSpeed = sniper.meshMoveSpeed = unpaused.meshMoveSpeed = 10f;
+        runner.RunPause = sniper.RunPause = 2f;
+
+        // At the end of the route, 30 m on, the two with a pause crouch there; the one without
+        // starts again at once.
+        Seconds(4f);
+        Assert.Equal(30f, runner.transform.position.x, 1);
+        Assert.Equal(30f, sniper.transform.position.x, 1);
+        Assert.InRange(unpaused.transform.position.x, 0f, 5f);
+        // Their 2 s pause over, they run the route again from its start.
+        Seconds(3f);
+        Assert.InRange(runner.transform.position.x, 0f, 10f);
+        Assert.InRange(sniper.transform.position.x, 0f, 10f);
+    }
+
+    [Fact]
     public void A_hit_on_any_kind_of_enemy_makes_it_a_ragdoll_and_counts_it_dead_once_and_a_dead_sniper_is_the_enemy_sniper()
     {
         Player(new Vector3(0f, 0f, -100f));

@@ -389,7 +389,7 @@ public partial class RunAnimationScript : MonoBehaviour {
 	            }
 	            // Within 3 units of the last waypoint, the soldier crouches for RunPause seconds
 	            // and then teleports to the first point to run the route again. It holds the
-	            // crouch while the pause counts down.
+	            // crouch while the pause counts down, by this update's 0.4 s interval.
 	            if(RunMode == RunType.StopAndRerunAfterPause) {
 					path = RunPoints[RunPoints.Count-1] - _currentTransform.position;
 					if ((path).magnitude <= 3)
@@ -399,8 +399,8 @@ public partial class RunAnimationScript : MonoBehaviour {
 	                        GetComponent<Animation>().CrossFade("CrouchAim");
 						}
 						_isFinishRun = true;
-						if(_currentRunPause > 0) {
-							_currentRunPause -= Time.deltaTime;
+						if(_currentRunPause >= 0) {
+							_currentRunPause -= 0.4f;
 							if(_currentRunPause <= 0) {
 		                        num = 0;
 								_currentTransform.position = RunPoints[num];

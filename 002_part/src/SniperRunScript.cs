@@ -568,25 +568,25 @@ public partial class SniperRunScript : MonoBehaviour
                 {
                     var mag = (RunPoints[RunPoints.Count - 1] - _currentTransform.position).magnitude;
 
-                    // Within 3 units of the last point the sniper crouches, counts down RunPause,
-                    // then teleports back to the first point.
+                    // Within 3 units of the last point the sniper crouches, counts down RunPause by
+                    // this update's 0.4 s interval, then teleports back to the first point.
                     if (mag <= 3.0f)
                     {
                         isFinishPoint = true;
 
                         if (_isFinishRun == false)
                         {
-                            // The pause is loaded only on arrival; with RunPause zero or less the
-                            // countdown never runs and the sniper stays at the end.
+                            // The pause is loaded only on arrival; with RunPause zero the sniper
+                            // restarts at once.
                             _currentRunPause = RunPause;
                             GetComponent<Animation>().CrossFade("CrouchAim");
                         }
 
                         _isFinishRun = true;
 
-                        if (_currentRunPause > 0)
+                        if (_currentRunPause >= 0)
                         {
-                            _currentRunPause -= Time.deltaTime;
+                            _currentRunPause -= 0.4f;
 
                             if (_currentRunPause <= 0)
                             {
