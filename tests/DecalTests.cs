@@ -231,6 +231,22 @@ public class DecalTests : SceneTest
     }
 
     [Fact]
+    public void A_blood_drop_that_lands_nowhere_leaves_no_decals_object_behind()
+    {
+        Soldier();
+        EngineHost.Frame();
+        Shoot(Eye, Vector3.forward + Vector3.up * 0.03f, "TargetBloodStart");
+        var drop = Object.FindObjectOfType<BloodDrop>();
+        Assert.NotNull(drop);
+        Random.InitState(1);
+        for (int i = 0; i < 150 && drop != null; i++) EngineHost.Frame();
+
+        Assert.True(drop == null);
+        EngineHost.Frame();
+        Assert.DoesNotContain(Object.FindObjectsOfType<DS_Decals>(), d => d.CurrentUvRectangles.Length == 2);
+    }
+
+    [Fact]
     public void Past_the_caps_the_oldest_projector_leaves_its_mesh_and_the_mesh_shrinks()
     {
         Wall(CollisionObjectType.Metall);

@@ -48,6 +48,13 @@ public class BloodDrop : MonoBehaviour {
 
     }
 
+    // A drop that ends without leaving a decal takes its empty decals instance with it.
+    private void OnDestroy () {
+        if (_mDecalsInstance != null && _mDecalProjectors.Count == 0) {
+            Destroy(_mDecalsInstance.gameObject);
+        }
+    }
+
 
     private Matrix4x4 _mWorldToDecalsMatrix;
     [SerializeField] string[] AllowedTags;
