@@ -123,6 +123,7 @@ public class LevelTests : SceneTest
             typeof(WalkSoldierAnimation), typeof(RunAnimationScript), typeof(Soldier2AnimationScript), typeof(PlayerControlScript),
             typeof(SniperAnimation), typeof(SniperRandomPosition), typeof(SniperRunScript) };
         var enemies = kinds.Select((kind, i) => Soldier(kind, "EnemySoldier" + i, new Vector3(i * 10f, 0f, 0f))).ToArray();
+        ((SniperRandomPosition)enemies[8]).IsAutoDestroyAfterKill = true;
         EngineHost.Frame();
         var ranges = enemies.Select(e => (e.transform.position - Camera.main.transform.position).magnitude).ToArray();
 
@@ -150,6 +151,9 @@ public class LevelTests : SceneTest
         first.RaycastHit.transform.SendMessage("TargetDestroy", first);
         Assert.False(Level.IsOneSoldierIsDead);
         Assert.Equal(kinds.Length, Level.TargetsInfo.Count);
+        // One set to go after his death is gone 10 s later.
+        Seconds(10.5f);
+        Assert.True(enemies[8] == null);
     }
 
     [Fact]

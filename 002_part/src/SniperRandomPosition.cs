@@ -125,14 +125,14 @@ public class SniperRandomPosition : SniperAnimation
 
     protected override void Update()
     {
-        // A dead sniper skips the base update too, so no animation or firing logic runs after the
-        // ragdoll starts.
+        base.Update();
+
+        // A dead sniper's base update only counts down to its removal; detection stops with the
+        // ragdoll.
         if (StopAnimation == true)
         {
             return;
         }
-
-        base.Update();
 
         // Detection runs only until Fire is set; the setter starts the first burst, so it must not
         // be set again every frame.
