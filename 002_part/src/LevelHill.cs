@@ -98,8 +98,9 @@ public class LevelHill : LevelSettingsBase
         {
             if (_delayVerify > 0)
             {
-                // Play is called each frame while the check timer runs.
-                _audioSource.Play();
+                // The level's sound is started again only once it has stopped, not every frame.
+                if (!_audioSource.isPlaying)
+                    _audioSource.Play();
 
                 _delayVerify -= Time.deltaTime;
 
