@@ -162,7 +162,7 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 				}
 				if (IsRun)
 				{
-					_animator.SetBool("IsSprint", true);
+					_animator.SetBool("IsSprint", false);
 				}
 			}
 			else if (!StopAnimation)
