@@ -317,4 +317,15 @@ public class FiringTests : SceneTest, System.IDisposable
         Fire(fps);
         Assert.False(targets[1].isKinematic);
     }
+
+    [Fact]
+    public void A_shot_aimed_30_degrees_up_takes_30_degrees_as_the_targets_angle()
+    {
+        StartPlayer("SVD;x7;ZeroMeteo", 2);
+        LevelSettingsBase.DistributeCartridgies(5);
+        Camera.main.transform.rotation = Quaternion.Euler(-30f, 0f, 0f);
+
+        WeaponState.Rifle.Shot();
+        Assert.Equal(30.0, WeaponState.Environment.TargetAngle, 2);
+    }
 }

@@ -196,9 +196,9 @@ public abstract class RifleBase : IConcreteRifle, IWeapon
 
         var plain = new Vector3(dir.x,0,dir.z);
 
-        // For a unit dir, the dot with its horizontal projection equals cos of the elevation. It
-        // is clamped to 1 so Acos never gets a value above 1 from float error.
-        float vectorsUgol = Mathf.Abs(Vector3.Dot(dir, plain));
+        // For a unit dir, the dot with its normalized horizontal projection equals cos of the
+        // elevation. It is clamped to 1 so Acos never gets a value above 1 from float error.
+        float vectorsUgol = Mathf.Abs(Vector3.Dot(dir, plain.normalized));
 
         if (vectorsUgol > 1.0f) vectorsUgol = 1.0f;      
 
