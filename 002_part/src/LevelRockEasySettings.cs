@@ -145,8 +145,6 @@ public class LevelRockEasySettings : LevelSettingsBase {
                 {
                     if (Level.IsBigShot || Level.IsSilencerShot)
                     {
-                        // The silencer flag is consumed only when the sniper is enabled; otherwise
-                        // it stays set and keeps triggering the retarget above.
                         Level.IsSilencerShot = false;
 
                         if (!GameSettings.IsArcade && _sniperSoldier != null)
@@ -161,12 +159,13 @@ public class LevelRockEasySettings : LevelSettingsBase {
                     }
                 }
 
-                // Cleared after both reactions have read it, so one loud shot triggers them in the
-                // same check.
+                // Cleared after both reactions have read them, so one loud or silenced shot
+                // triggers them in the same check, with the sniper or without.
                 if (Level.IsBigShot)
                 {
                     Level.IsBigShot = false;
                 }
+                Level.IsSilencerShot = false;
 
                 int deadCount = 0;
                 foreach (var item in Level.TargetsInfo)
