@@ -90,6 +90,7 @@ public class LevelMonino : LevelSettingsBase
 						if(!IsNearDetectedSniperPosition())
 						{
 							_bombDelay = UnityEngine.Random.Range(5, 8);
+							_isFlyBomb = true;
 							if(!_scriptSniper1.StopAnimation && !_scriptSniper1.Fire)
                             {
                                 _scriptSniper1.Fire = true;
@@ -145,7 +146,7 @@ public class LevelMonino : LevelSettingsBase
 				{
 					_bombDelay -= Time.deltaTime;
 					// The shell sound starts in the last two seconds before impact; _isFlyBomb is
-					// re-armed on impact.
+					// re-armed on impact and when a check schedules the shell.
 					if(_isFlyBomb && _bombDelay >= 0.0f && _bombDelay <= 2.0f)
 					{
 						_isFlyBomb = false;

@@ -190,7 +190,8 @@ public class LevelsSettings : LevelSettingsBase
     }
 
     /// <summary>
-    /// Allows the incoming whistle to play once per bomb. It is re-armed when the bomb lands.
+    /// Allows the incoming whistle to play once per bomb. It is re-armed when the bomb lands or a
+    /// new countdown starts.
     /// </summary>
     bool _isFlyBomb = true;
 
@@ -405,7 +406,10 @@ public class LevelsSettings : LevelSettingsBase
                         // Starting fire also starts the bomb countdown. Stopping fire leaves any
                         // pending countdown to run out without a strike.
                         if (isFireState)
+                        {
                             _bombDelay = Random.Range(4, 10);
+                            _isFlyBomb = true;
+                        }
                     }
                 }
             }
