@@ -89,7 +89,7 @@ public class RotateFanScript : MonoBehaviour
         if((_animtion)!=null)
         {
             // The clip is started and then frozen at speed 0, so Update can set the speed without
-            // starting it again.
+            // starting it again, unless a check without wind stopped it.
             _animtion.Play(_fanAnimName);
             _animtion[_fanAnimName].speed = 0f;
        }
@@ -147,6 +147,8 @@ public class RotateFanScript : MonoBehaviour
                         _anim_speed -= _windspogrFact;
                     }
                 }
+                if (!_animtion.IsPlaying(_fanAnimName))
+                    _animtion.Play(_fanAnimName);
                 _animtion[_fanAnimName].speed = _correctSpeed;
                 WindsTextMesh.text = _anim_speed.ToString("0.0");
                 nextVerify = 2f;
