@@ -89,11 +89,10 @@ public class ArcadeScript : LevelSettingsBase
         var pos=new Vector3(center.x + x, center.y,center.z + z);
         soldier.localPosition = pos;
 
-        // Both components are non-negative, so the facing direction is always within the +X/+Z
-        // quadrant.
+        // A random facing in the horizontal plane.
         var dir =
-            new Vector3(UnityEngine.Random.Range(0, 800), 0, 
-                UnityEngine.Random.Range(0, 800));
+            new Vector3(UnityEngine.Random.Range(-800, 800), 0, 
+                UnityEngine.Random.Range(-800, 800));
 
         soldier.rotation  = Quaternion.FromToRotation(Vector3.forward,dir);
     }

@@ -99,7 +99,7 @@ public class LevelRiver : LevelSettingsBase
         {
             // Random direction in the horizontal plane; the y component is zero so the soldier
             // only turns about the vertical axis.
-            var rotateVector = new Vector3(Random.Range(0, 800), 0f, Random.Range(0, 800));
+            var rotateVector = new Vector3(Random.Range(-800, 800), 0f, Random.Range(-800, 800));
             soldier.rotation = Quaternion.FromToRotation(Vector3.forward, rotateVector);
         }
     }
