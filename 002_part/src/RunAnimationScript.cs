@@ -193,9 +193,9 @@ public partial class RunAnimationScript : MonoBehaviour {
 			{
 			    RunPoints.Add(Road.GetChild(b).position);
 			}
-			// The int overload of Random.Range excludes its upper bound, so the last waypoint is
-			// never picked. A Road with no children leaves RunPoints empty and this index throws.
-			var vector3 = RunPoints[UnityEngine.Random.Range(0, RunPoints.Count -1)];
+			// The int overload of Random.Range excludes its upper bound, so any waypoint may be
+			// picked. A Road with no children leaves RunPoints empty and this index throws.
+			var vector3 = RunPoints[UnityEngine.Random.Range(0, RunPoints.Count)];
 			transform.position = vector3 + Vector3.up;
 			_curretRunPoint = vector3;
 		} else {

@@ -292,10 +292,9 @@ public partial class Soldier2AnimationScript : MonoBehaviour
             {
                 RunPoints[i] = Road.GetChild(i).position;
             }
-            // Random.Range with ints excludes the upper bound, so the last waypoint is never
-            // chosen as the start point. With a single child the range is (0, 0) and index 0 is
-            // used.
-            Vector3 vector = RunPoints[UnityEngine.Random.Range(0, Road.childCount - 1)];
+            // Random.Range with ints excludes the upper bound, so any waypoint, the last too, may
+            // be chosen as the start point.
+            Vector3 vector = RunPoints[UnityEngine.Random.Range(0, Road.childCount)];
             base.transform.position = vector + Vector3.up;
             _curretRunPoint = vector;
         }
