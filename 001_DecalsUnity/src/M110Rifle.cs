@@ -110,7 +110,7 @@ public class M110Rifle : RifleBase
 	}
 
 	/// <summary>
-	/// Clamps only toward the side being moved, to ±MaxVerticalClick. MinVerticalClick is not used.
+	/// Clamps only toward the side being moved, down to MinVerticalClick and up to MaxVerticalClick.
 	/// A zero click returns currentClick unchanged.
 	/// </summary>
 	public override int GetVerticalClick(int currentClick, int click)
@@ -118,11 +118,11 @@ public class M110Rifle : RifleBase
 		int num = currentClick + click;
 		if (click < 0)
 		{
-			if (num >= -MaxVerticalClick)
+			if (num >= MinVerticalClick)
 			{
 				return num;
 			}
-			return -MaxVerticalClick;
+			return MinVerticalClick;
 		}
 		if (click > 0)
 		{
