@@ -226,7 +226,7 @@ public abstract class RifleBase : IConcreteRifle, IWeapon
         {
             var phantom = GameObject.FindGameObjectWithTag("Rifle");
             //расчет начальной точки для прицела
-            startPoint = phantom.transform.TransformPoint(phantom.transform.localPosition);
+            startPoint = phantom.transform.position;
 
             var bodys = GameObject.FindGameObjectsWithTag("AimControl");
 
