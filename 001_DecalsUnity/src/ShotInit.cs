@@ -670,8 +670,8 @@ public class ShotInit : MonoBehaviour {
                             item.PhysicObject = null;
                             item.IsBulletDraw = false;
                         }
-                        // Stops the layer loop once this bullet has ended.
-                        break;
+                        // This bullet has ended; the other bullets in flight still move this frame.
+                        continue;
                     }
                 }
 
