@@ -74,8 +74,5 @@ public class pab9Bullet : IBullet
             return _name;
         }
     }
-    /// <summary>
-    /// Same display name as sp5Bullet, so the name alone does not tell the two apart.
-    /// </summary>
-    protected string _name = "СП-5";
+    protected string _name = "ПАБ-9";
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Read-only cartridge data. It shares its name with pab9Bullet, so compare by type, not by Name.
+/// Read-only cartridge data.
 /// </summary>
 public class sp5Bullet : IBullet
 {
