@@ -304,8 +304,8 @@ public class BulletCamera : MonoBehaviour {
         Vector3 positionBefore = _beginPos;
         Vector3 positionAfter = _endPos;
 
-        GL.Begin(GL.LINES);
         lineMat.SetPass(0);
+        GL.Begin(GL.LINES);
         GL.Color(Color.white);
         GL.Vertex3(positionBefore.x, positionBefore.y, positionBefore.z);
         GL.Vertex3(positionAfter.x, positionAfter.y, positionAfter.z);
