@@ -217,11 +217,11 @@ public class DecalScript : MonoBehaviour
                         var bone = meshRend.bones[i];
                         Matrix4x4 boneMatrix = meshRend.sharedMesh.bindposes[i];
                         // name is this DecalScript's object name. A bone with that name uses its
-                        // bind pose for both matrices.
+                        // bind pose one way and its inverse the other.
                         if (bone.name == name)
                         {
                             worldToMeshMatrix = boneMatrix;
-                            meshToWorldMatrix = boneMatrix;
+                            meshToWorldMatrix = boneMatrix.inverse;
                         }
                     }
 
