@@ -144,7 +144,7 @@ public class LevelResult : PreferenceHelper
         GlobalResult globalResult = null;
         PlayerPrefsGlobalResult globalResultSaver = null;
         // globalResult and its saver exist only outside arcade; every later use of them sits under
-        // the same non-arcade condition except the network kill count below.
+        // the same non-arcade condition.
         if (!GameSettings.IsArcade)
         {
             globalResultSaver = new PlayerPrefsGlobalResult();
@@ -284,10 +284,9 @@ public class LevelResult : PreferenceHelper
         // regardless of other targets or time.
         if (GameSettings.IsNetwork)
         {
-            if (Level.IsEnemySniperKilled)
+            // globalResult exists only outside arcade, like the other counts it keeps.
+            if (Level.IsEnemySniperKilled && !GameSettings.IsArcade)
             {
-                // Reached in network mode whether or not the mode is arcade, and globalResult is
-                // null in arcade.
                 globalResult.HumanTargetsDestroed += 1;
             }
             _isHappyEnd = !Level.IsSniperKilled && Level.IsEnemySniperKilled;
