@@ -390,9 +390,8 @@ public class LevelResult : PreferenceHelper
 
             if (!isFailLevelOnSniperMiss && _isHappyEnd)
             {
-                // Uses only the Minutes component, so a battle over an hour long with 0-3 minutes
-                // in that component also qualifies.
-                if (Level.LevelTime.Minutes <= 3)
+                // Whole minutes of the battle, so up to 3:59 qualifies.
+                if ((int)Level.LevelTime.TotalMinutes <= 3)
                 {
                     // Multiplication before division, so 5 targets on a 90-point level give 450 /
                     // 5 = 90.
