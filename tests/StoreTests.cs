@@ -163,6 +163,22 @@ public class StoreTests : SceneTest, IDisposable
     }
 
     [Fact]
+    public void Research_of_a_rifle_with_experience_already_in_it_takes_only_what_is_left_from_the_pool()
+    {
+        // 1000 went into the SVD before another rifle's research returned 2500 to the pool.
+        PlayerPrefs.SetInt("experience", 2500);
+        PlayerPrefs.SetInt("SVDexperienceforresearchweapon", 1000);
+        Research(RiflesEnum.VSK94, RiflesEnum.None, 0);
+        var svd = Research(RiflesEnum.SVD, RiflesEnum.VSK94, 1500);
+        EngineHost.Frame();
+
+        svd.MessageClick();
+        Dialogs().Single().ClickOk();
+        EngineHost.Frame();
+        Assert.Equal((1, 2000, 1500), (Pref("SVD"), Pref("experience"), Pref("SVDexperienceforresearchweapon")));
+    }
+
+    [Fact]
     public void Store_unpaid_refuses_the_purchase_grants_nothing_and_keeps_the_panel_locked()
     {
         var awm = Product(PurchasesName.awm_rifle, false);

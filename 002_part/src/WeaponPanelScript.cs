@@ -626,7 +626,8 @@ public class WeaponPanelScript : PreferenceHelper
 
                 if (exp >= ExperienceForResearch)
                 {
-                    exp -= ExperienceForResearch;
+                    // Only what the rifle still lacks is taken; experience already put in counts.
+                    exp -= ExperienceForResearch - GetGlobalVariableAsInt(Rifle + ExperienceForResearchWeapon);
                     SaveGlobalVariableInt(Experience, exp);
                     SaveGlobalVariableInt(Rifle + ExperienceForResearchWeapon, ExperienceForResearch);
                     SaveGlobalVariableInt(Rifle.ToString(), 1);
