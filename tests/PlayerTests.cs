@@ -330,5 +330,11 @@ public class PlayerTests : SceneTest
         EngineHost.Frames(4);
         Assert.Equal(ahead, arrows._arrows.Single().Object);
         Assert.True(arrow == null);
+
+        // A soldier's body removed rebuilds the arrows; the old arrows go, leaving only the template.
+        GameObject.Destroy(ahead);
+        EngineHost.Frames(10);
+        Assert.Empty(arrows._arrows);
+        Assert.Equal(1, arrows.transform.childCount);
     }
 }

@@ -57,8 +57,7 @@ public partial class MiniMap : MonoBehaviour {
     void Clear() {
         for (int i = 0; i < _arrows.Count; i++) {
             try {
-                // This destroys only the Image component, not the arrow's GameObject.
-                Destroy(this._arrows[i].Image);
+                Destroy(this._arrows[i].Image.gameObject);
             } catch (System.Exception) {
             }
         }
@@ -127,7 +126,7 @@ public partial class MiniMap : MonoBehaviour {
                 for (int i = 0; i < forDeleted.Count; i++) {
                     var info = forDeleted[i];
                     _arrows.RemoveAll(x => x.Object == info.Object);
-                    Destroy(info.Image);
+                    Destroy(info.Image.gameObject);
                 }
             } catch (System.Exception) {
                 isError = true;
