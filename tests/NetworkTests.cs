@@ -179,6 +179,9 @@ public class NetworkTests : SceneTest
         }
         Assert.True(interstitial == null);
         Assert.False(ad.IsShown);
+        // Gone, it no longer answers the scene loads that follow.
+        var loaded = (System.Delegate)typeof(SceneManager).GetField("sceneLoaded", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Assert.DoesNotContain(loaded.GetInvocationList(), handler => handler.Target is Interstitial);
     }
 
     // The social network's page with its address, and the adapter and the profile photo as the scene holds them.

@@ -54,6 +54,7 @@ public class Interstitial : MonoBehaviour
 
 	private void OnDestroy () 
 	{
+		SceneManager.sceneLoaded -= SceneLoaded;
 		if (interstitial != null) 
 		{
 			interstitial.Destroy ();
