@@ -123,6 +123,19 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
+    public void The_scope_view_starting_before_the_player_sets_the_scope_and_main_cameras_up_for_the_world_camera()
+    {
+        GameSettings.IsRealNature = false;
+        var main = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        var scope = new GameObject("AimCamera") { tag = "pCam" }.AddComponent<Camera>();
+        main.gameObject.AddComponent<OnAim>();
+        EngineHost.Frame();
+
+        Assert.Equal((CameraClearFlags.Depth, RenderingPath.Forward, true), (scope.clearFlags, scope.renderingPath, scope.allowHDR));
+        Assert.Equal((CameraClearFlags.Depth, RenderingPath.Forward), (main.clearFlags, main.renderingPath));
+    }
+
+    [Fact]
     public void Zoom_buttons_wrap_at_the_ends_of_the_rifles_rates()
     {
         var fps = StartPlayer("SV98;x7;ZeroMeteo");

@@ -81,7 +81,12 @@ public class OnAim : MonoBehaviour
         // Saved before any aiming so that OnOffMainCamerCullingMask can put the main camera's mask
         // back after aiming has set it to 0.
         _oldMask = Camera.main.cullingMask;
-        if (_camera == null || !_camera.isActiveAndEnabled)
+        if (_cameraObject == null || !_cameraObject.activeInHierarchy)
+        {
+            _cameraObject = GameObject.FindGameObjectWithTag("pCam");
+        }
+
+        if ((_camera == null || !_camera.isActiveAndEnabled) && _cameraObject != null)
         {
             _camera = _cameraObject.GetComponent<Camera>();
         }
