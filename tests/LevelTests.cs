@@ -508,4 +508,26 @@ public class LevelTests : SceneTest
         Assert.Equal(0, levels.Levels["LevelRock"]);
         Assert.Equal(0, new PlayerPrefsGlobalResult().Load().WonBattles);
     }
+
+    [Fact]
+    public void A_levels_combined_scenery_keeps_each_submesh_under_its_own_material()
+    {
+        var scenery = new GameObject("Scenery").AddComponent<CombineScript>();
+        var house = Child(scenery.gameObject, "House", typeof(MeshFilter), typeof(MeshRenderer));
+        var mesh = house.GetComponent<MeshFilter>().mesh;
+        mesh.vertices = new[] { Vector3.zero, Vector3.up, Vector3.one, Vector3.right };
+        mesh.subMeshCount = 2;
+        mesh.SetTriangles(new[] { 0, 1, 2 }, 0);
+        mesh.SetTriangles(new[] { 0, 2, 3 }, 1);
+        Material wall = new Material(), roof = new Material();
+        var renderer = house.GetComponent<MeshRenderer>();
+        renderer.sharedMaterial = wall;
+        renderer.sharedMaterials = new[] { wall, roof };
+        EngineHost.Frame();
+
+        Assert.False(renderer.enabled);
+        var combined = scenery.GetComponentsInChildren<MeshRenderer>().Where(r => r.enabled).ToDictionary(r => r.sharedMaterial, r => r.GetComponent<MeshFilter>().sharedMesh.triangles);
+        Assert.Equal(new[] { 0, 1, 2 }, combined[wall]);
+        Assert.Equal(new[] { 0, 2, 3 }, combined[roof]);
+    }
 }

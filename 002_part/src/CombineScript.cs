@@ -37,15 +37,20 @@ public class CombineScript : MonoBehaviour
 				continue;
 			}
 
-			var instance = new CombineInstance();
+			// Each submesh is merged under the material that draws it; a filter without a Renderer
+			// throws here.
+			Material[] materials = filter.GetComponent<Renderer>().sharedMaterials;
+			for (int subMesh = 0; subMesh < filter.sharedMesh.subMeshCount && subMesh < materials.Length; subMesh++)
+			{
+				var instance = new CombineInstance();
 
-			instance.mesh = filter.sharedMesh;
-			// World-to-local times local-to-world gives each child's pose relative to this object.
-			instance.transform = meshWorldToLocalMatrix * filter.transform.localToWorldMatrix;
+				instance.mesh = filter.sharedMesh;
+				instance.subMeshIndex = subMesh;
+				// World-to-local times local-to-world gives each child's pose relative to this object.
+				instance.transform = meshWorldToLocalMatrix * filter.transform.localToWorldMatrix;
 
-			// Only the first material counts, so a multi-material mesh is merged whole under it; a
-			// filter without a Renderer throws here.
-			combineInstances[filter.GetComponent<Renderer>().sharedMaterial].Add(instance);
+				combineInstances[materials[subMesh]].Add(instance);
+			}
 			filter.GetComponent<Renderer>().enabled = false;
 		}
 
