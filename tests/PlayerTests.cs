@@ -135,6 +135,22 @@ public class PlayerTests : SceneTest
         Assert.Equal((CameraClearFlags.Depth, RenderingPath.Forward), (main.clearFlags, main.renderingPath));
     }
 
+    [Theory]
+    [InlineData(800, 600)] [InlineData(2400, 1080)]
+    public void The_corner_camera_shows_a_16_9_view_in_the_top_right_corner_a_little_over_a_third_of_the_screen(int width, int height)
+    {
+        UnityEngine.Screen.SetResolution(width, height, true);
+        var camera = new GameObject("CornerCamera").AddComponent<Camera>();
+        camera.gameObject.AddComponent<AspectCameraScript>();
+        EngineHost.Frame();
+
+        var rect = camera.rect;
+        Assert.Equal(1f, rect.x + rect.width, 3);
+        Assert.Equal(1f, rect.y + rect.height, 3);
+        Assert.Equal(16f / 9f, rect.width * width / (rect.height * height), 3);
+        Assert.Equal(0.36f, Mathf.Max(rect.width, rect.height), 3);
+    }
+
     [Fact]
     public void Zoom_buttons_wrap_at_the_ends_of_the_rifles_rates()
     {

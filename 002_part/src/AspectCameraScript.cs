@@ -28,9 +28,9 @@ public class AspectCameraScript : MonoBehaviour
         {
             var rect = camera.rect;
             rect.width = 0.36f;
-            rect.height = scale;
+            rect.height = 0.36f * scale;
             rect.x = 0.64f;
-            rect.y = 1f - scale / 2;
+            rect.y = 1f - 0.36f * scale;
             camera.rect = rect;
         }
         else
@@ -39,7 +39,7 @@ public class AspectCameraScript : MonoBehaviour
             var rect = camera.rect;
             rect.width = height;
             rect.height = 0.36f;
-            rect.x = 1f - height / 2;
+            rect.x = 1f - height;
             rect.y = 0.64f;
             camera.rect = rect;
         }
