@@ -942,13 +942,11 @@ public class FirstPersonSniper : MonoBehaviour
     }
 
     /// <summary>
-    /// This first opens the exit confirmation, then refreshes the corrector wheels, their cameras,
-    /// both scopes and the subclass hook. The wheels are looked up lazily and kept once found.
+    /// Refreshes the corrector wheels, their cameras, both scopes and the subclass hook. The wheels
+    /// are looked up lazily and kept once found.
     /// </summary>
     private void AppWindowSizeChanged()
     {
-        ButtonExit();
-
         if (_verticalCorrector == null)
         {
             _verticalCorrector = GetScriptBytTag<VarticalCorrect>("WheelVerticalPanel");
