@@ -1528,7 +1528,7 @@ public class FirstPersonSniper : MonoBehaviour
             }
         }
 
-        // autoZeroVerticalOnMobile is turned off on entering aim but is not turned back on here on
+        // autoZeroVerticalOnMobile is turned off on entering aim and back to the user's setting on
         // leaving it.
         if (WeaponState.IsAiming)
         {
@@ -1537,6 +1537,7 @@ public class FirstPersonSniper : MonoBehaviour
         }
         else
         {
+            SniperMouseRotator.autoZeroVerticalOnMobile = GameSettings.IsEnableAutoZeroVertical;
             SkopeImageComponent.color = Color.white;
         }
 
