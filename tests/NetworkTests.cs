@@ -184,6 +184,16 @@ public class NetworkTests : SceneTest
         Assert.DoesNotContain(loaded.GetInvocationList(), handler => handler.Target is Interstitial);
     }
 
+    [Fact]
+    public void A_request_run_as_a_coroutine_hands_the_callback_the_finished_request()
+    {
+        var request = new WWW("https://photos.example/u123.jpg", null, null);
+        WWW answered = null;
+        new GameObject("Loader").AddComponent<MonoBehaviour>().StartCoroutine(request.WWWContinueWith(w => answered = w));
+        EngineHost.Frame();
+        Assert.Same(request, answered);
+    }
+
     // The social network's page with its address, and the adapter and the profile photo as the scene holds them.
     static (VKAdapter, VKInfo) VKPage(string url)
     {

@@ -6,12 +6,15 @@ public static class WWWExt
 {
     public static IEnumerator WWWContinueWith(this IEnumerator request, Action<WWW> resp)
     {
+        // Each step's yield is waited on here; the callback gets the request itself, or the last
+        // request it yielded.
+        WWW w = request as WWW;
         while (request.MoveNext())
         {
-            yield return request;
+            w = request.Current as WWW ?? w;
+            yield return request.Current;
         }
 
-        WWW w = request.Current as WWW;
         resp(w);
         yield return w;
     }
