@@ -218,9 +218,22 @@ public class NetworkTests : SceneTest
         adapter.SendMessage("RecvParams", VK.Page.Url);
         Assert.Equal(("123", "abc", "https"), (adapter.UserId, adapter.AuthKey, adapter.Protocol));
 
+        var photo = "http://proxy.example/host/proxy.php?url=https%3A%2F%2Fphotos.example%2Fu123.jpg";
+        WWW.Served.Add(photo);
         adapter.GetUserPhoto();
-        Assert.Equal("http://proxy.example/host/proxy.php?url=" + VK.Page.PickedFile, WWW.Requested.Last());
-        Assert.Equal(8, info.Photo.sprite.texture.width);
+        Assert.Equal(photo, WWW.Requested.Last());
+        Assert.Equal(64, info.Photo.sprite.texture.width);
+    }
+
+    [Fact]
+    public void A_picked_photo_address_with_its_own_query_reaches_the_proxy_whole_and_a_failed_download_shows_no_photo()
+    {
+        var (adapter, info) = VKPage("https://vk.example/app?api_id=7&viewer_id=123&auth_key=abc");
+
+        adapter.FileSelected("https://photos.example/u123.jpg?size=200&crop=1");
+        var asked = new System.Uri(WWW.Requested.Last());
+        Assert.Equal("https://photos.example/u123.jpg?size=200&crop=1", System.Web.HttpUtility.ParseQueryString(asked.Query)["url"]);
+        Assert.Null(info.Photo.sprite);
     }
 
     [Fact]

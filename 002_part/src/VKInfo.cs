@@ -37,11 +37,17 @@ public class VKInfo : MonoBehaviour
         headers.Add("Access-Control-Allow-Origin", "*");
         headers.Add("Origin", "*");
 
-        // Fetched through a proxy that takes the photo address as the url query parameter; the
-        // address is appended unescaped.
-        var www =  new WWW("http://proxy.example/host/proxy.php?url=" + url, null, headers);
+        // Fetched through a proxy that takes the photo address as the url query parameter, escaped
+        // so that its own query stays in it.
+        var www =  new WWW("http://proxy.example/host/proxy.php?url=" + System.Uri.EscapeDataString(url), null, headers);
         yield return www;
         VKAdapter.Instance.Write("LoadImage " + www.error);
+        // A failed download leaves the photo as it was.
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            www.Dispose();
+            yield break;
+        }
         // The texture is created at the downloaded size, then filled by LoadImageIntoTexture.
         var texture2 = new Texture2D(www.texture.width, www.texture.height, TextureFormat.DXT1, false);
         www.LoadImageIntoTexture(texture2);

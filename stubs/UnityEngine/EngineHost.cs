@@ -139,7 +139,7 @@ namespace UnityEngine
                 if (Live(mb) && mb.m_Started) Call(mb, name);
         }
 
-        /// <summary>Drops every object, coroutine, scene and in-memory pref, and sets the screen back to 800x480; the next pref read loads the saved file.</summary>
+        /// <summary>Drops every object, coroutine, scene and in-memory pref, sets the screen back to 800x480 and serves no address; the next pref read loads the saved file.</summary>
         public static void Reset()
         {
             foreach (var go in s_Objects) { go.m_Destroyed = true; foreach (var c in go.m_Components) c.m_Destroyed = true; }
@@ -150,6 +150,7 @@ namespace UnityEngine
             Time.ResetClock();
             Input.ResetAll();
             Screen.SetResolution(800, 480, true);
+            WWW.Served.Clear();
             PlayerPrefs.Unload();
             Resources.ClearCache();
             SceneManagement.SceneManager.ResetScenes();
