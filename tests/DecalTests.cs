@@ -208,11 +208,9 @@ public class DecalTests : SceneTest
         Assert.NotNull(GameObject.Find("BloodSplat(Clone)"));
     }
 
-    [Fact]
-    public void A_blood_drop_thrown_by_the_splat_leaves_one_decal_where_it_lands()
+    // A blood splat throws one drop, which flies until it is gone.
+    void ThrowDrop()
     {
-        Soldier();
-        Target("Ground", Quad(new Vector3(-50f, 0f, -50f), Vector3.forward * 100f, Vector3.right * 100f), CollisionObjectType.Terrain);
         EngineHost.Frame();
         Shoot(Eye, Vector3.forward + Vector3.up * 0.03f, "TargetBloodStart");
         var drop = Object.FindObjectOfType<BloodDrop>();
@@ -220,9 +218,17 @@ public class DecalTests : SceneTest
         // The seed throws the drop out of the body (one thrown into the body is spent on it, leaving no mark).
         Random.InitState(1);
         for (int i = 0; i < 150 && drop != null; i++) EngineHost.Frame();
+        Assert.True(drop == null);
+    }
+
+    [Fact]
+    public void A_blood_drop_thrown_by_the_splat_leaves_one_decal_where_it_lands()
+    {
+        Soldier();
+        Target("Ground", Quad(new Vector3(-50f, 0f, -50f), Vector3.forward * 100f, Vector3.right * 100f), CollisionObjectType.Terrain);
+        ThrowDrop();
 
         // The drop is gone and its own set holds one decal: the box's 30 cm section laid flat on the ground.
-        Assert.True(drop == null);
         var decals = Object.FindObjectsOfType<DS_Decals>().Single(d => d.CurrentUvRectangles.Length == 2);
         var mesh = MeshOf(decals);
         Assert.Equal(0.09f, Area(mesh), 4);
@@ -234,14 +240,7 @@ public class DecalTests : SceneTest
     public void A_blood_drop_that_lands_nowhere_leaves_no_decals_object_behind()
     {
         Soldier();
-        EngineHost.Frame();
-        Shoot(Eye, Vector3.forward + Vector3.up * 0.03f, "TargetBloodStart");
-        var drop = Object.FindObjectOfType<BloodDrop>();
-        Assert.NotNull(drop);
-        Random.InitState(1);
-        for (int i = 0; i < 150 && drop != null; i++) EngineHost.Frame();
-
-        Assert.True(drop == null);
+        ThrowDrop();
         EngineHost.Frame();
         Assert.DoesNotContain(Object.FindObjectsOfType<DS_Decals>(), d => d.CurrentUvRectangles.Length == 2);
     }
