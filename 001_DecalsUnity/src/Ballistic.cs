@@ -50,8 +50,7 @@ public static class Ballistic {
             double distanceShot = waepon.RifleDistanceShot;
             // Converts the drop at the zero distance into a launch angle in degrees. Example: 0.1
             // m of drop at 100 m gives atan2(0.1, 100), about 0.0573 degrees.
-            double hightShot = Math.Atan2(Math.Abs(ballisticCalculator.PoiskUgol(distanceShot)), distanceShot) / Math.PI * 180.0;
-            ballisticCalculator.BulletUgol = hightShot;
+            ballisticCalculator.BulletUgol = Math.Atan2(Math.Abs(ballisticCalculator.PoiskUgol(distanceShot)), distanceShot) / Math.PI * 180.0;
         }
         if (isDerivation) {
             ballisticCalculator.Tvist = waepon.RifleTvist;

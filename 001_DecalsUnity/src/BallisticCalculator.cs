@@ -84,7 +84,7 @@ internal class BallisticCalculator {
     /// flight time passes 10 s.
     /// </summary>
     public BulletSegementPath[] Calc() {
-        List<BulletSegementPath> ballisticPath = new System.Collections.Generic.List<BulletSegementPath>();
+        List<BulletSegementPath> ballisticPath = new List<BulletSegementPath>();
         Speed = new double[Distance];
         Time = new double[Distance];
         Energy = new double[Distance];
@@ -144,9 +144,9 @@ internal class BallisticCalculator {
         Bc.AirMass();
 
         // Step of one metre; Xx and the other arrays are indexed by whole metres travelled.
-        int num = 1;
+        int step = 1;
         Bc.Energy();
-        for (int j = num; j < Distance; j += num) {
+        for (int j = step; j < Distance; j += step) {
             {
                 Xx[j] = Bc.X;
                 // Y is flipped so that Drop and Yy are positive downward, which is what
@@ -187,8 +187,7 @@ internal class BallisticCalculator {
                     }
 
                     //Вычисление отклонения ветром
-                    double timeMili = Time[j] * 138.88888549804688;
-                    double horizontalDeflection = timeMili;
+                    double horizontalDeflection = Time[j] * 138.88888549804688;
                     double horizontalDeflectionMill = 0.0;
                     if (Xx[j] > 0.0) {
                         horizontalDeflectionMill = (horizontalDeflection * 10.0) / Xx[j];

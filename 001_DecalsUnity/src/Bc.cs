@@ -92,8 +92,8 @@ internal class Bc {
         if (barNull.Equals(0.0)) {
             barNull = 1013.2472;
         }
-        double var6 = 0.28401072 * altitude / (8.3143 * (Temper + 273.15));
-        Bar = barNull / Math.Exp(var6);
+        double exponent = 0.28401072 * altitude / (8.3143 * (Temper + 273.15));
+        Bar = barNull / Math.Exp(exponent);
     }
 
     /// <summary>
@@ -101,9 +101,7 @@ internal class Bc {
     /// hPa, for a temperature given in Celsius.
     /// </summary>
     public double bar_to_ait(double bl, double temp) {
-        double result = Math.Log(1013.2472 / bl) * (8.3143 * (temp + 273.15)) / 0.02896 / 9.807;
-
-        return result;
+        return Math.Log(1013.2472 / bl) * (8.3143 * (temp + 273.15)) / 0.02896 / 9.807;
     }
 
     public void Energy() {
@@ -161,8 +159,7 @@ internal class Bc {
     private double G7_funktion(double speed) {
         double A = 1.34504843776525E-05;
         double B = 2.08702306738884;
-        double C = 0.0;
-        C = speed * 1120.4068;
+        double C = speed * 1120.4068;
 
         if (C > 540.0) {
             A = 1.31766281225189E-05;
@@ -213,18 +210,17 @@ internal class Bc {
     /// </summary>
     private double GS_funktion(double speed) {
         InitGs();
-        int num = 0;
+        int row = 1;
         double A = 0.0005648;
         double B = 1.2090211742994856;
-        num = 1;
 
         // Linear interpolation between the table rows around speed. It stops at row 80, so above
         // Mach 4 the last segment is extrapolated.
-        while (num < 80 && GG[num].speed < speed) {
-            num++;
+        while (row < 80 && GG[row].speed < speed) {
+            row++;
         }
 
-        return (GG[num - 1].drag + (GG[num].drag - GG[num - 1].drag) * ((speed - GG[num - 1].speed) / (GG[num].speed - GG[num - 1].speed))) * (speed * 341.5 * speed * 341.5) * B * A;
+        return (GG[row - 1].drag + (GG[row].drag - GG[row - 1].drag) * ((speed - GG[row - 1].speed) / (GG[row].speed - GG[row - 1].speed))) * (speed * 341.5 * speed * 341.5) * B * A;
     }
 
     /// <summary>
@@ -746,7 +742,7 @@ internal class Bc {
     public void Integral() {
         // The spin rate w is fixed once, from the muzzle velocity and Tvist, on the first step
         // only.
-        if (Object.Equals(T, 0.0)) {
+        if (T.Equals(0.0)) {
             w = vX / Tvist;
         }
         double oldX = vpX;
@@ -776,7 +772,7 @@ internal class Bc {
         // The sign is flipped so that a positive TargetAngle leans gravity along +X.
         V_X += 9.81 * Math.Sin(shootAngle * (float)Math.PI / 180.0);
         V_Y -= 9.81 * Math.Cos(shootAngle * (float)Math.PI / 180.0);
-        if (!Object.Equals(Tvist, 0.0)) {
+        if (!Tvist.Equals(0.0)) {
             // The cross product of this step's and last step's relative velocity, scaled by K*w
             // over their magnitudes, makes a small turn that builds up drift.
             vdX = vpY * oldZ - vpZ * oldY;
@@ -829,15 +825,14 @@ internal class Bc {
     /// </summary>
     private double RA4_funktion(double speed) {
         InitRa4();
-        int num = 0;
+        int row = 1;
         double A = 0.0005648;
         double B = 1.209019861942227;
-        num = 1;
-        while (num < 86 && GG[num].speed < speed) {
-            num++;
+        while (row < 86 && GG[row].speed < speed) {
+            row++;
         }
 
-        return (GG[num - 1].drag + (GG[num].drag - GG[num - 1].drag) * ((speed - GG[num - 1].speed) / (GG[num].speed - GG[num - 1].speed))) * (speed * 341.5 * speed * 341.5) * B * A;
+        return (GG[row - 1].drag + (GG[row].drag - GG[row - 1].drag) * ((speed - GG[row - 1].speed) / (GG[row].speed - GG[row - 1].speed))) * (speed * 341.5 * speed * 341.5) * B * A;
     }
 
     /// <summary>

@@ -129,8 +129,7 @@ public class BloodDrop : MonoBehaviour {
         Vector3 projectorPosition = contact.point - m_DecalProjectorOffset * cameraPointNormalize;
         Quaternion projectorRotation = Quaternion.identity;
         // Random spin about Y only, so decals vary without tilting.
-        Quaternion projectorRotationOffset = Quaternion.Euler(0, Random.Range(0f, 360f), 0);
-        projectorRotation *= projectorRotationOffset;
+        projectorRotation *= Quaternion.Euler(0, Random.Range(0f, 360f), 0);
 
         // now test to see if we have hit the terrain or a mesh
 
@@ -154,8 +153,8 @@ public class BloodDrop : MonoBehaviour {
                 _mDecalsMesh.AddProjector(projector);
                 // Terrain geometry is placed by position only; any terrain rotation or scale is
                 // ignored.
-                Matrix4x4 materToWorldMatrix = _mWorldToDecalsMatrix * Matrix4x4.TRS(terrain.transform.position, Quaternion.identity, Vector3.one);
-                _mDecalsMesh.Add(terrain, materToWorldMatrix);
+                Matrix4x4 terrainToDecalsMatrix = _mWorldToDecalsMatrix * Matrix4x4.TRS(terrain.transform.position, Quaternion.identity, Vector3.one);
+                _mDecalsMesh.Add(terrain, terrainToDecalsMatrix);
                 // The steps that follow depend on this order: clip to the projector volumes, push
                 // vertices off the surface, then rebuild the renderer meshes.
                 _mDecalsMeshCutter.CutDecalsPlanes(_mDecalsMesh);

@@ -44,7 +44,7 @@ public class BulletMarkManager : MonoBehaviour {
         }
 
         float dist;
-        float retv = 0.0001f;
+        float pushDistance = 0.0001f;
         for (int i = 0; i < instance.marks.Count; i++) {
             tmpGO = instance.marks[i];
             if (tmpGO != null) {
@@ -57,7 +57,7 @@ public class BulletMarkManager : MonoBehaviour {
                     instance.pushDistances.RemoveAt(i);
                     i--;
                 } else if (dist < r * 2.0f) {
-                    retv = Mathf.Max(retv, instance.pushDistances[i]);
+                    pushDistance = Mathf.Max(pushDistance, instance.pushDistances[i]);
                 }
             } else {
                 instance.marks.RemoveAt(i);
@@ -68,10 +68,10 @@ public class BulletMarkManager : MonoBehaviour {
 
         // Each new overlapping mark sits 0.0005 further out than the largest nearby one to avoid
         // z-fighting.
-        retv += 0.0005f;
+        pushDistance += 0.0005f;
 
         instance.marks.Add(go);
-        instance.pushDistances.Add(retv);
+        instance.pushDistances.Add(pushDistance);
     }
 
     /// <summary>

@@ -84,15 +84,15 @@ public class DecalScript : MonoBehaviour
         if (m_DecalsPrefabLigthmap == null)
             m_DecalsPrefabLigthmap = Resources.Load("Prefabs/DecalSystem/Prefabs/Bullet Lightmap Decals") as GameObject;
 
-        var obj = GameObject.Instantiate(m_DecalsPrefabLigthmap);
-        m_DecalsInstanceLithmap = obj.GetComponent<DS_Decals>();
+        var decalsObject = GameObject.Instantiate(m_DecalsPrefabLigthmap);
+        m_DecalsInstanceLithmap = decalsObject.GetComponent<DS_Decals>();
         if(IsDynamicDecal)
         {
             // SetParent with worldPositionStays false, followed by zeroing position and resetting
             // scale, puts the decals object exactly on this transform.
-            obj.transform.SetParent(transform, false);
-            obj.transform.localPosition = Vector3.zero;
-            obj.transform.localScale = Vector3.one;
+            decalsObject.transform.SetParent(transform, false);
+            decalsObject.transform.localPosition = Vector3.zero;
+            decalsObject.transform.localScale = Vector3.one;
         }
 
         if (m_DecalsInstanceLithmap == null)
@@ -147,13 +147,13 @@ public class DecalScript : MonoBehaviour
         // Remove the oldest projectors.
         if (m_DecalProjectors.Count >= m_MaximumNumberOfProjectors && m_DecalProjectors.Count > 0)
         {
-            SkinnedDecalProjector f = m_DecalProjectors[0];
+            SkinnedDecalProjector firstProjector = m_DecalProjectors[0];
             // A null first entry is not removed. The list then stays at the cap and grows by one
             // on every later hit.
-            if (f != null)
+            if (firstProjector != null)
             {
-                m_DecalProjectors.Remove(f);
-                m_DecalsMesh.RemoveProjector(f);
+                m_DecalProjectors.Remove(firstProjector);
+                m_DecalsMesh.RemoveProjector(firstProjector);
             }
 
         }
@@ -163,10 +163,8 @@ public class DecalScript : MonoBehaviour
             var meshRend = meshObj.GetComponent<SkinnedMeshRenderer>();
             if (meshRend != null)
             {
-                Mesh carMesh = null;
-
-                carMesh = meshRend.sharedMesh;
-                if (carMesh != null)
+                Mesh skinnedMesh = meshRend.sharedMesh;
+                if (skinnedMesh != null)
                 {
                     // Adjust decal position accordingly.
                     Vector3 position = hit.point - hitInfo.Direction * m_DecalProjectorOffset;
@@ -178,8 +176,7 @@ public class DecalScript : MonoBehaviour
                     Quaternion rotation = ProjectorRotationUtility.ProjectorRotation(cameraObj.transform.forward, Vector3.up);
                     // A random spin around the projector's up axis stops repeated hits from
                     // looking identical.
-                    Quaternion rot = Quaternion.Euler(0f, Random.Range(0f, 360f), 0f);
-                    rotation *= rot;
+                    rotation *= Quaternion.Euler(0f, Random.Range(0f, 360f), 0f);
 
                     Debug.DrawLine(hit.point, position, Color.blue, 200, false);
                     // The int overload of Random.Range excludes the max, so this yields 0 or 1.
@@ -188,11 +185,11 @@ public class DecalScript : MonoBehaviour
                     if (m_UVRectangleIndex > 1)
                         m_UVRectangleIndex = 1;
 
-                    SkinnedDecalProjector aHit = new SkinnedDecalProjector(position, rotation, m_DecalProjectorScale, m_CullingAngle, m_MeshOffset, m_UVRectangleIndex, m_UVRectangleIndex);
+                    SkinnedDecalProjector projector = new SkinnedDecalProjector(position, rotation, m_DecalProjectorScale, m_CullingAngle, m_MeshOffset, m_UVRectangleIndex, m_UVRectangleIndex);
                     // Add the projector to our list.
-                    m_DecalProjectors.Add(aHit);
+                    m_DecalProjectors.Add(projector);
                     // Add the projector to the logical representation of the decals, as well as all meshes intersected by it.
-                    m_DecalsMesh.AddProjector(aHit);
+                    m_DecalsMesh.AddProjector(projector);
 
                     Transform hitTransform;
 
@@ -226,7 +223,7 @@ public class DecalScript : MonoBehaviour
                     }
 
                     // Add the mesh to the logical representation of the decals. Notice the order of the parameters.
-                    m_DecalsMesh.Add(carMesh, meshRend.bones, meshRend.quality, worldToMeshMatrix, meshToWorldMatrix);
+                    m_DecalsMesh.Add(skinnedMesh, meshRend.bones, meshRend.quality, worldToMeshMatrix, meshToWorldMatrix);
                     // Update decals mesh.
                     m_DecalsMeshCutter.CutDecalsPlanes(m_DecalsMesh);
                     // Offset projector vertices to avoid depth test conflicts with zero projector offset.
@@ -281,25 +278,24 @@ public class DecalScript : MonoBehaviour
         if (cameraObj == null)
             cameraObj = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
         Quaternion rotation = ProjectorRotationUtility.ProjectorRotation(cameraObj.transform.forward, Vector3.up);
-        Quaternion rot = Quaternion.Euler(0f, Random.Range(0f, 360f), 0f);
-        rotation *= rot;
+        rotation *= Quaternion.Euler(0f, Random.Range(0f, 360f), 0f);
         // Terrain hits take the terrain decal set. Any other collider goes to the mesh (lightmap)
         // set.
         TerrainCollider tc = hit.collider as TerrainCollider;
-        DecalProjector f;
+        DecalProjector projector;
         if (tc != null)
         {
             if (m_DecalProjectors2.Count >= m_MaximumNumberOfProjectors2 && m_DecalProjectors2.Count > 0)
             {
-                var hit2 = m_DecalProjectors2[0];
-                if (hit2 != null)
+                var firstProjector = m_DecalProjectors2[0];
+                if (firstProjector != null)
                 {
-                    m_DecalProjectors2.Remove(hit2);
-                    if (m_DecalsMeshTerrain.Projectors.Contains(hit2))
-                        m_DecalsMeshTerrain.RemoveProjector(hit2);
+                    m_DecalProjectors2.Remove(firstProjector);
+                    if (m_DecalsMeshTerrain.Projectors.Contains(firstProjector))
+                        m_DecalsMeshTerrain.RemoveProjector(firstProjector);
                     else
                     {
-                        m_DecalsMeshLithmap.RemoveProjector(hit2);
+                        m_DecalsMeshLithmap.RemoveProjector(firstProjector);
                         m_DecalsInstanceLithmap.UpdateDecalsMeshes(m_DecalsMeshLithmap);
                     }
                 }
@@ -309,12 +305,12 @@ public class DecalScript : MonoBehaviour
             if (terrain != null)
             {
                 Debug.DrawLine(hit.point, hit.point - m_DecalProjectorOffset2 * hitInfo.Direction, Color.blue, 200, false);
-                 f = new DecalProjector(position, rotation, m_DecalProjectorScale2,
+                 projector = new DecalProjector(position, rotation, m_DecalProjectorScale2,
                       m_CullingAngle2, m_MeshOffset, m_UVRectangleIndexLigthmap, m_UVRectangleIndexLigthmap);
                 // Add the projector to our list.
-                m_DecalProjectors2.Add(f);
+                m_DecalProjectors2.Add(projector);
                 // Add the projector to the logical representation of the decals.
-                m_DecalsMeshTerrain.AddProjector(f);
+                m_DecalsMeshTerrain.AddProjector(projector);
                 // Calculate terrain transform.
                 Matrix4x4 relXform = m_WorldToDecalsMatrixTerrain * Matrix4x4.TRS(terrain.transform.position, Quaternion.identity, Vector3.one);
                 // Add the terrain to the logical representation of the decals.
@@ -336,17 +332,17 @@ public class DecalScript : MonoBehaviour
         {
             if (m_DecalProjectors2.Count >= m_MaximumNumberOfProjectors2 && m_DecalProjectors2.Count > 0)
             {
-                DecalProjector h = m_DecalProjectors2[0];
-                if (h != null)
+                DecalProjector firstProjector = m_DecalProjectors2[0];
+                if (firstProjector != null)
                 {
-                    m_DecalProjectors2.Remove(h);
-                    if (m_DecalsMeshTerrain != null && m_DecalsMeshTerrain.Projectors.Contains(h))
+                    m_DecalProjectors2.Remove(firstProjector);
+                    if (m_DecalsMeshTerrain != null && m_DecalsMeshTerrain.Projectors.Contains(firstProjector))
                     {
-                        m_DecalsMeshTerrain.RemoveProjector(h);
+                        m_DecalsMeshTerrain.RemoveProjector(firstProjector);
                         m_DecalsInstanceTerrain.UpdateDecalsMeshes(m_DecalsMeshTerrain);
                     }
                     else
-                        m_DecalsMeshLithmap.RemoveProjector(h);
+                        m_DecalsMeshLithmap.RemoveProjector(firstProjector);
                 }
 
             }
@@ -373,16 +369,16 @@ public class DecalScript : MonoBehaviour
                 if (hitMesh != null)
                 {
                     // Create a new decal projector. 
-                      f = new DecalProjector(position, rotation, m_DecalProjectorScale2,
+                      projector = new DecalProjector(position, rotation, m_DecalProjectorScale2,
                         m_CullingAngle2, m_MeshOffset, m_UVRectangleIndexLigthmap, m_UVRectangleIndexLigthmap);
                     // Add the projector to our list.
-                    m_DecalProjectors2.Add(f);
+                    m_DecalProjectors2.Add(projector);
                     // Add the projector to the logical representation of the decals, as well as all meshes intersected by it.
-                    m_DecalsMeshLithmap.AddProjector(f);
+                    m_DecalsMeshLithmap.AddProjector(projector);
                    
                     // Calculate local to world and world to local transform.
                    
-                    Matrix4x4 worldToMeshMatrix = hit.collider.transform.worldToLocalMatrix; ;
+                    Matrix4x4 worldToMeshMatrix = hit.collider.transform.worldToLocalMatrix;
                     Matrix4x4 meshToWorldMatrix = hit.collider.transform.localToWorldMatrix;
 
                     // Add the mesh to the logical representation of the decals. Notice the order of the parameters.

@@ -37,8 +37,7 @@ public class LocalizationManager
 
     public TextAsset LoadResource(string resourceName)
     {
-        var asset = Resources.Load(LocalizeResourceName(resourceName), typeof(TextAsset)) as TextAsset;
-        return asset;
+        return Resources.Load(LocalizeResourceName(resourceName), typeof(TextAsset)) as TextAsset;
     }
     #endregion
 

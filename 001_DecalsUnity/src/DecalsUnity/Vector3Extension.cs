@@ -15,17 +15,17 @@ namespace DecalsUnity
         public static Vector3 MirrorAtPlane(this Vector3 a_Vector, Vector3 a_PlaneNormal)
         {
             Vector3 result;
-            float num = Vector3.Dot(a_Vector, a_PlaneNormal);
+            float dot = Vector3.Dot(a_Vector, a_PlaneNormal);
             // A vector lying in the plane comes back unchanged; a zero normal also lands here, so
             // the division below never sees zero.
-            if (Mathf.Approximately(num, 0f))
+            if (Mathf.Approximately(dot, 0f))
             {
                 result = a_Vector;
             }
             else
             {
-                float num2 = Vector3.SqrMagnitude(a_PlaneNormal);
-                float d = -2f * num / num2;
+                float normalSqrMagnitude = Vector3.SqrMagnitude(a_PlaneNormal);
+                float d = -2f * dot / normalSqrMagnitude;
                 result = a_Vector + d * a_PlaneNormal;
             }
             return result;
