@@ -95,18 +95,18 @@ public class M110Rifle : RifleBase
 	public override void VerticalClick(int click)
 	{
 		base.VerticalClick(click);
-		GameObject gameObject = GameObject.FindGameObjectWithTag("WheelVertical");
+		GameObject wheel = GameObject.FindGameObjectWithTag("WheelVertical");
 		// Each click turns the wheel about 5.62° about Y, with X held at 270.
 		float y = (float)VerticalClickCount * (CLICK_UP_RAD * 57.29578f);
-		gameObject.transform.localEulerAngles = new Vector3(270f, y, 0f);
+		wheel.transform.localEulerAngles = new Vector3(270f, y, 0f);
 	}
 
 	public override void HorizontalClick(int click)
 	{
 		base.HorizontalClick(click);
-		GameObject gameObject = GameObject.FindGameObjectWithTag("WheelHorizontal");
+		GameObject wheel = GameObject.FindGameObjectWithTag("WheelHorizontal");
 		float x = (float)HorizontalClickCount * (CLICK_RIGTH_RAD * 57.29578f);
-		gameObject.transform.localEulerAngles = new Vector3(270f + x, 0f, 0f);
+		wheel.transform.localEulerAngles = new Vector3(270f + x, 0f, 0f);
 	}
 
 	/// <summary>
@@ -115,20 +115,20 @@ public class M110Rifle : RifleBase
 	/// </summary>
 	public override int GetVerticalClick(int currentClick, int click)
 	{
-		int num = currentClick + click;
+		int verticalClick = currentClick + click;
 		if (click < 0)
 		{
-			if (num >= MinVerticalClick)
+			if (verticalClick >= MinVerticalClick)
 			{
-				return num;
+				return verticalClick;
 			}
 			return MinVerticalClick;
 		}
 		if (click > 0)
 		{
-			if (num <= MaxVerticalClick)
+			if (verticalClick <= MaxVerticalClick)
 			{
-				return num;
+				return verticalClick;
 			}
 			return MaxVerticalClick;
 		}
@@ -142,20 +142,20 @@ public class M110Rifle : RifleBase
 
 	public override int GetHorizontalClick(int currentClick, int click)
 	{
-		int num = currentClick + click;
+		int horizontalClick = currentClick + click;
 		if (click < 0)
 		{
-			if (num >= -MaxHorizontalClick)
+			if (horizontalClick >= -MaxHorizontalClick)
 			{
-				return num;
+				return horizontalClick;
 			}
 			return -MaxHorizontalClick;
 		}
 		if (click > 0)
 		{
-			if (num <= MaxHorizontalClick)
+			if (horizontalClick <= MaxHorizontalClick)
 			{
-				return num;
+				return horizontalClick;
 			}
 			return MaxHorizontalClick;
 		}

@@ -66,19 +66,19 @@ public class M40A5Rifle : RifleBase
 	public override void VerticalClick(int click)
 	{
 		base.VerticalClick(click);
-		GameObject gameObject = GameObject.FindGameObjectWithTag("WheelVertical");
+		GameObject wheel = GameObject.FindGameObjectWithTag("WheelVertical");
 		float y = (float)VerticalClickCount * (CLICK_UP_RAD * 57.29578f);
 		// The -90° offset aligns this model's wheel. At zero clicks the Y angle is -90.
-		gameObject.transform.localEulerAngles = new Vector3(270f, y - 90f, 0f);
+		wheel.transform.localEulerAngles = new Vector3(270f, y - 90f, 0f);
 	}
 
 	public override void HorizontalClick(int click)
 	{
 		base.HorizontalClick(click);
-		GameObject gameObject = GameObject.FindGameObjectWithTag("WheelHorizontal");
-		float z = (float)HorizontalClickCount * (CLICK_RIGTH_RAD * 57.29578f);
+		GameObject wheel = GameObject.FindGameObjectWithTag("WheelHorizontal");
+		float angle = (float)HorizontalClickCount * (CLICK_RIGTH_RAD * 57.29578f);
 		// The horizontal wheel turns about X with a fixed Z of -90. A zero count gives X = -90.
-		gameObject.transform.localEulerAngles = new Vector3(z - 90f, 0f, -90f);
+		wheel.transform.localEulerAngles = new Vector3(angle - 90f, 0f, -90f);
 	}
 
 	/// <summary>
@@ -87,20 +87,20 @@ public class M40A5Rifle : RifleBase
 	/// </summary>
 	public override int GetVerticalClick(int currentClick, int click)
 	{
-		int num = currentClick + click;
+		int verticalClick = currentClick + click;
 		if (click < 0)
 		{
-			if (num >= -MaxVerticalClick)
+			if (verticalClick >= -MaxVerticalClick)
 			{
-				return num;
+				return verticalClick;
 			}
 			return -MaxVerticalClick;
 		}
 		if (click > 0)
 		{
-			if (num <= MaxVerticalClick)
+			if (verticalClick <= MaxVerticalClick)
 			{
-				return num;
+				return verticalClick;
 			}
 			return MaxVerticalClick;
 		}
@@ -117,20 +117,20 @@ public class M40A5Rifle : RifleBase
 	/// </summary>
 	public override int GetHorizontalClick(int currentClick, int click)
 	{
-		int num = currentClick + click;
+		int horizontalClick = currentClick + click;
 		if (click < 0)
 		{
-			if (num >= -MaxHorizontalClick)
+			if (horizontalClick >= -MaxHorizontalClick)
 			{
-				return num;
+				return horizontalClick;
 			}
 			return -MaxHorizontalClick;
 		}
 		if (click > 0)
 		{
-			if (num <= MaxHorizontalClick)
+			if (horizontalClick <= MaxHorizontalClick)
 			{
-				return num;
+				return horizontalClick;
 			}
 			return MaxHorizontalClick;
 		}

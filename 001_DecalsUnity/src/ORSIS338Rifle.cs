@@ -111,19 +111,19 @@ public class ORSIS338Rifle : RifleBase
 	public override void VerticalClick(int click)
 	{
 		base.VerticalClick(click);
-		GameObject gameObject = GameObject.FindGameObjectWithTag("WheelVertical");
+		GameObject wheel = GameObject.FindGameObjectWithTag("WheelVertical");
 		// The angle is negated, so these wheels turn opposite to the M110 and M40A5 ones at 3.6°
 		// per click.
-		float z = 0f - (float)VerticalClickCount * (CLICK_UP_RAD * 57.29578f);
-		gameObject.transform.localEulerAngles = new Vector3(270f, z - 90f, 0f);
+		float angle = -(float)VerticalClickCount * (CLICK_UP_RAD * 57.29578f);
+		wheel.transform.localEulerAngles = new Vector3(270f, angle - 90f, 0f);
 	}
 
 	public override void HorizontalClick(int click)
 	{
 		base.HorizontalClick(click);
-		GameObject gameObject = GameObject.FindGameObjectWithTag("WheelHorizontal");
-		float num = 0f - (float)HorizontalClickCount * (CLICK_RIGTH_RAD * 57.29578f);
-		gameObject.transform.localEulerAngles = new Vector3(num - 90f, 0f, -90f);
+		GameObject wheel = GameObject.FindGameObjectWithTag("WheelHorizontal");
+		float angle = -(float)HorizontalClickCount * (CLICK_RIGTH_RAD * 57.29578f);
+		wheel.transform.localEulerAngles = new Vector3(angle - 90f, 0f, -90f);
 	}
 
 	/// <summary>
@@ -132,20 +132,20 @@ public class ORSIS338Rifle : RifleBase
 	/// </summary>
 	public override int GetVerticalClick(int currentClick, int click)
 	{
-		int num = currentClick - click;
+		int verticalClick = currentClick - click;
 		if (click < 0)
 		{
-			if (num <= MaxVerticalClick)
+			if (verticalClick <= MaxVerticalClick)
 			{
-				return num;
+				return verticalClick;
 			}
 			return MaxVerticalClick;
 		}
 		if (click > 0)
 		{
-			if (num >= -MaxVerticalClick)
+			if (verticalClick >= -MaxVerticalClick)
 			{
-				return num;
+				return verticalClick;
 			}
 			return -MaxVerticalClick;
 		}
@@ -163,20 +163,20 @@ public class ORSIS338Rifle : RifleBase
 	/// </summary>
 	public override int GetHorizontalClick(int currentClick, int click)
 	{
-		int num = currentClick - click;
+		int horizontalClick = currentClick - click;
 		if (click < 0)
 		{
-			if (num <= MaxHorizontalClick)
+			if (horizontalClick <= MaxHorizontalClick)
 			{
-				return num;
+				return horizontalClick;
 			}
 			return MaxHorizontalClick;
 		}
 		if (click > 0)
 		{
-			if (num >= -MaxHorizontalClick)
+			if (horizontalClick >= -MaxHorizontalClick)
 			{
-				return num;
+				return horizontalClick;
 			}
 			return -MaxHorizontalClick;
 		}

@@ -29,10 +29,10 @@ public class PlayerDeathCollider : MonoBehaviour
 		}
 	}
 
-	void OnParticleCollision(GameObject obj)
+	void OnParticleCollision(GameObject other)
 	{
 		// Only particles from an object named exactly "bullet_trace" count as hits.
-		if(obj.transform.name == "bullet_trace")
+		if(other.transform.name == "bullet_trace")
 		{	
 			Quaternion bloodRotate = Quaternion.FromToRotation(Vector3.up, _mainCamera.transform.forward);
 

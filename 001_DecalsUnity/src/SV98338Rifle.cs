@@ -74,6 +74,6 @@ public class SV98338Rifle : SV98Rifle
 			VerticalClick(0);
 		}
 		// For sc152 and 8.2 kg: 0.5·9.05²·16.2 / (8200/16.2)·100 ≈ 131.
-		Recoil = (float)(0.5 * Math.Pow(Bullet.BulletSpeed / 100.0, 2.0) * Bullet.BulletMass / ((double)(Mass * 1000f) / Bullet.BulletMass)) * 100f;
+		Recoil = (float)(0.5 * Math.Pow(Bullet.BulletSpeed / 100.0, 2.0) * Bullet.BulletMass / ((Mass * 1000f) / Bullet.BulletMass)) * 100f;
 	}
 }

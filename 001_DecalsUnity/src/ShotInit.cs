@@ -44,12 +44,12 @@ public class ShotInit : MonoBehaviour {
         // Four cartridge cases are enough for the ejection cycle because the factory recycles them
         // in order.
         for(var i=0; i<4; i++) {
-            var obj = Instantiate(cartridge, Vector3.zero, Quaternion.identity) as GameObject;
+            var cartridgeCase = Instantiate(cartridge, Vector3.zero, Quaternion.identity);
             // Continuous detection keeps small, fast ejected cases from passing through thin
             // colliders.
-            obj.GetComponent<Rigidbody>().collisionDetectionMode = CollisionDetectionMode.Continuous;
-            obj.SetActive(false);
-            _cartridges.Enqueue(obj);
+            cartridgeCase.GetComponent<Rigidbody>().collisionDetectionMode = CollisionDetectionMode.Continuous;
+            cartridgeCase.SetActive(false);
+            _cartridges.Enqueue(cartridgeCase);
         }
 
         // Cached once; the range raycast and the slow-motion prediction reuse it every frame.
@@ -127,7 +127,7 @@ public class ShotInit : MonoBehaviour {
             }
 
             for(var i=0; i<countBullets; i++) {
-                var item = Instantiate(bulletGameObject, Vector3.zero, Quaternion.identity) as GameObject;
+                var item = Instantiate(bulletGameObject, Vector3.zero, Quaternion.identity);
                 item.SetActive(false);
                 _bullets.Enqueue(item);
             }
@@ -309,8 +309,7 @@ public class ShotInit : MonoBehaviour {
 
         if (WeaponState.RifleState == RifleState.Shot) {
             GetAnimator().SetBool("IsShot", true);
-			var time = Time.time;
-			_nextFire = time + FireRate;
+			_nextFire = Time.time + FireRate;
 
 			// In automatic mode the countdown equals one fire interval; Update fires again when it
 			// reaches zero.
@@ -332,8 +331,8 @@ public class ShotInit : MonoBehaviour {
     /// </summary>
     private void VerifyShotInfoAndRestoreIfNeedFroAuto() {
         var animator = GetAnimator();
-        if (WeaponState.RifleState == RifleState.ForReload && !_animator.GetBool("IsReload")) {
-            _animator.SetBool("IsReload", true);
+        if (WeaponState.RifleState == RifleState.ForReload && !animator.GetBool("IsReload")) {
+            animator.SetBool("IsReload", true);
             WeaponState.BeginShoting = false;
         }
         else
