@@ -55,24 +55,24 @@ public class ArcadeScript : LevelSettingsBase
         // take the count past 20.
         _targetCount = 20;
         var targets = GameObject.FindGameObjectsWithTag("EnemySoldier");
-        foreach (var obj in targets)
+        foreach (var target in targets)
         {
             // Objects are matched by exact name, so clones named "...(Clone)" are never picked up
             // by this scan.
-            if (obj.transform.name == "SoldierCroach")
+            if (target.transform.name == "SoldierCroach")
             {
-                _shotingCroach = obj.transform;
+                _shotingCroach = target.transform;
                 if (_shotingCroach != null)
                 {
                     SetRandomCroachSoldierPosition(_shotingCroach);
 
                 }
             }
-            if (obj.transform.name == "AttackSoldier")
+            if (target.transform.name == "AttackSoldier")
             {
-                SetRandomSniperSoldierPosition(obj.transform);
-                SetRandomPosition(obj.transform.position, 3, obj.transform);
-                _attackTransform.Add(obj.transform);
+                SetRandomSniperSoldierPosition(target.transform);
+                SetRandomPosition(target.transform.position, 3, target.transform);
+                _attackTransform.Add(target.transform);
             }
         }
 
@@ -121,11 +121,11 @@ public class ArcadeScript : LevelSettingsBase
                         if (copy != null)
                         {
                             _shotingCroach = copy.transform;
-                            Soldier2AnimationScript componentSanim2 =
+                            Soldier2AnimationScript animationScript =
                                 _shotingCroach.GetComponent<Soldier2AnimationScript>();
-                            if (componentSanim2 != null)
+                            if (animationScript != null)
                             {
-                                componentSanim2.ResurrectionMove(false);
+                                animationScript.ResurrectionMove(false);
                             }
                             SetRandomCroachSoldierPosition(_shotingCroach);
                         }
@@ -156,16 +156,16 @@ public class ArcadeScript : LevelSettingsBase
                             if (copy != null)
                             {
                                 var newSoldier = copy.transform;
-                                SetRandomSniperSoldierPosition(newSoldier.transform);
-                                SetRandomPosition(newSoldier.transform.position, 3, newSoldier.transform);
+                                SetRandomSniperSoldierPosition(newSoldier);
+                                SetRandomPosition(newSoldier.position, 3, newSoldier);
 
-                                Soldier2AnimationScript componentSanim2 =
+                                Soldier2AnimationScript animationScript =
                                     newSoldier.GetComponent<Soldier2AnimationScript>();
-                                if (componentSanim2 != null)
+                                if (animationScript != null)
                                 {
-                                    componentSanim2.ResurrectionMove(true);
+                                    animationScript.ResurrectionMove(true);
                                 }
-                                temp.Add(newSoldier.transform);
+                                temp.Add(newSoldier);
                             }
                         }
                         // Old soldiers are flagged to remove themselves after death before the
@@ -177,8 +177,7 @@ public class ArcadeScript : LevelSettingsBase
                         _attackTransform.Clear();
                         for (var index = 0; index < temp.Count; index++)
                         {
-                            var s = temp[index];
-                            _attackTransform.Add(s);
+                            _attackTransform.Add(temp[index]);
                         }
                     }
                     if (Level.IsBigShot)
@@ -196,7 +195,7 @@ public class ArcadeScript : LevelSettingsBase
                     {
                         _isHappend = true;
                         Level.StopSniper(false);
-                        _delayBeforeShowResult = 2;
+                        _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                     }
                 }
             }

@@ -27,7 +27,7 @@ public class LevelAttack : LevelSettingsBase
         base.Start();
 
         PrepareGui();
-        SetRandomEnvironment(); ;
+        SetRandomEnvironment();
 
         GameObject[] enemies = GameObject.FindGameObjectsWithTag("EnemySoldier");
 
@@ -86,7 +86,7 @@ public class LevelAttack : LevelSettingsBase
 
                         Level.StopSniper(false);
 
-                        _delayBeforeShowResult = 2f;
+                        _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                     }
 
                     forDel.Clear();
@@ -118,22 +118,22 @@ public class LevelAttack : LevelSettingsBase
                         Level.IsSilencerShot = false;
                     }
 
-                    int cn = 0;
+                    int deadCount = 0;
                     foreach (var item in Level.TargetsInfo)
                     {
                         if (item.Value.IsDead)
-                            cn++;
+                            deadCount++;
                     }
 
                     // Uses == rather than >=, so the mission completes only when the dead count
                     // equals the remaining target count exactly.
-                    if (cn == _targetCount)
+                    if (deadCount == _targetCount)
                     {
                         _isHappend = true;
 
                         Level.StopSniper(false);
 
-                        _delayBeforeShowResult = 2f;
+                        _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                     }
                 }
             }

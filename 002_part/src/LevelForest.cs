@@ -71,17 +71,17 @@ public class LevelForest : LevelSettingsBase
     void SetRandomPosition(Vector3 center, float radius, Transform soldier)
     {
         float xRad = UnityEngine.Random.Range(0, radius);
-        float xx = UnityEngine.Random.Range(0, 10) % 2 == 0 ? xRad : -xRad;
-        float yRad = UnityEngine.Random.Range(0, radius);
-        float zz = UnityEngine.Random.Range(0, 10) % 2 == 0 ? yRad : -yRad;
+        float offsetX = UnityEngine.Random.Range(0, 10) % 2 == 0 ? xRad : -xRad;
+        float zRad = UnityEngine.Random.Range(0, radius);
+        float offsetZ = UnityEngine.Random.Range(0, 10) % 2 == 0 ? zRad : -zRad;
 
-        Vector3 pos = new Vector3(center.x + xx, center.y + 45f, center.z + zz);
+        Vector3 pos = new Vector3(center.x + offsetX, center.y + 45f, center.z + offsetZ);
         soldier.localPosition = pos;
 
         // Facing is toward a random point in the 0..800 XZ quadrant, which spreads headings over
         // only 90 degrees.
-        var host = new Vector3(UnityEngine.Random.Range(0, 800), 0, UnityEngine.Random.Range(0, 800));
-        soldier.rotation = Quaternion.FromToRotation(Vector3.forward, host);
+        var rotateVector = new Vector3(UnityEngine.Random.Range(0, 800), 0, UnityEngine.Random.Range(0, 800));
+        soldier.rotation = Quaternion.FromToRotation(Vector3.forward, rotateVector);
     }
 
     void SetRandomDetectPostion(WaitingCroachSoldier script, Transform soldier)
@@ -115,20 +115,20 @@ public class LevelForest : LevelSettingsBase
                     if (Level.IsBigShot)
                         Level.IsBigShot = false;
                    
-                    int cn = 0;
+                    int deadCount = 0;
                     foreach (var item in Level.TargetsInfo)
                     {
                         if (item.Value.IsDead)
-                            cn++;
+                            deadCount++;
                     }
 
-                    if (cn == _targetCount)
+                    if (deadCount == _targetCount)
                     {
                         _isHappend = true;
 
                         Level.StopSniper(false);
 
-                        _delayBeforeShowResult = 2f;
+                        _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                     }
                 }
             }

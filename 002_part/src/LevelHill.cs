@@ -118,7 +118,7 @@ public class LevelHill : LevelSettingsBase
 
                         Level.StopSniper(false);
 
-                        _delayBeforeShowResult = 2f;
+                        _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                     }
 
                     // Once the camera is more than 60 units from its start, the next strike lands
@@ -152,20 +152,20 @@ public class LevelHill : LevelSettingsBase
                         }
                     }
 
-                    int cn = 0;
+                    int deadCount = 0;
                     foreach (var item in Level.TargetsInfo)
                     {
                         if (item.Value.IsDead)
-                            cn++;
+                            deadCount++;
                     }
 
-                    if (cn == _targetCount)
+                    if (deadCount == _targetCount)
                     {
                         _isHappend = true;
 
                         Level.StopSniper(false);
 
-                        _delayBeforeShowResult = 2f;
+                        _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                     }
                 }
             }
@@ -195,18 +195,18 @@ public class LevelHill : LevelSettingsBase
 
                     // Impact lands 0..34 units in +X and +Z from the start camera position, 1 unit
                     // below it.
-                    var dirEx = _bombPosition + new Vector3(UnityEngine.Random.Range(0, 35), -1, UnityEngine.Random.Range(0, 35));
+                    var explosionPosition = _bombPosition + new Vector3(UnityEngine.Random.Range(0, 35), -1, UnityEngine.Random.Range(0, 35));
 
                     if (_killSniper)
-                        dirEx = this._mainCamera.transform.position + this._mainCamera.transform.forward * 1;
+                        explosionPosition = this._mainCamera.transform.position + this._mainCamera.transform.forward * 1;
 
-                    Instantiate(explosionPrefab, dirEx, quaterion);
+                    Instantiate(explosionPrefab, explosionPosition, quaterion);
 
-                    var exrDistance = this._mainCamera.transform.position - dirEx;
+                    var exrDistance = this._mainCamera.transform.position - explosionPosition;
 
                     // A hit within 3 units of the camera kills the player and pushes the player 2
                     // units away from the blast.
-                    if (_killSniper || (this._mainCamera.transform.position - dirEx).magnitude < 3f)
+                    if (_killSniper || (this._mainCamera.transform.position - explosionPosition).magnitude < 3f)
                     {
                         exrDistance.Normalize();
                         _player.transform.position = _player.transform.position + exrDistance * 2;

@@ -108,20 +108,20 @@ public class LevelKanion : LevelSettingsBase
                         }
                     }
 
-                    int cn = 0;
+                    int deadCount = 0;
                     foreach (var item in Level.TargetsInfo)
                     {
                         if (item.Value.IsDead)
-                            cn++;
+                            deadCount++;
                     }
 
-                    if (cn == _targetCount)
+                    if (deadCount == _targetCount)
                     {
                         _isHappend = true;
 
                         Level.StopSniper(false);
 
-                        _delayBeforeShowResult = 2f;
+                        _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                     }
                 }
             }

@@ -20,10 +20,10 @@ public class LevelLake : LevelSettingsBase
     protected override void Start()
     { 
         base.Start();
-        var qSet = QualitySettings.GetQualityLevel();
+        var qualityLevel = QualitySettings.GetQualityLevel();
 
         // Low memory devices and quality levels 0 to 2 switch all water to the simple mode.
-        if (MemoryHelper.IsLowMemoryDevice() || qSet <= 2)
+        if (MemoryHelper.IsLowMemoryDevice() || qualityLevel <= 2)
         {
             var waters = UnityEngine.Object.FindObjectsOfType(typeof(UnityStandardAssets.Water.Water));
             foreach(var item in waters)
@@ -77,7 +77,7 @@ public class LevelLake : LevelSettingsBase
 
                     // With the current grouping the soldiers react to a big shot after more than 2
                     // shots since the last reaction, or to more than 10 shots of any kind.
-                    if (Level.IsBigShot && ((2 < Level.ShotCount - _currentRounds)) || (10 < Level.ShotCount - _currentRounds))
+                    if (Level.IsBigShot && (2 < Level.ShotCount - _currentRounds) || (10 < Level.ShotCount - _currentRounds))
                     {
                         // The shot count is stored so later reactions count only newer shots.
                         _currentRounds = Level.ShotCount;
@@ -89,20 +89,20 @@ public class LevelLake : LevelSettingsBase
                     if (Level.IsBigShot)
                         Level.IsBigShot = false;
 
-                    int cn = 0;
+                    int deadCount = 0;
                     foreach (var item in Level.TargetsInfo)
                     {
                         if (item.Value.IsDead)
-                            cn++;
+                            deadCount++;
                     }
 
-                    if (cn == _targetCount)
+                    if (deadCount == _targetCount)
                     {
                         _isHappend = true;
 
                         Level.StopSniper(false);
 
-                        _delayBeforeShowResult = 2f;
+                        _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                     }
                 }
             }

@@ -138,7 +138,7 @@ public class LevelMonino : LevelSettingsBase
                         {
 							_isHappend = true;
 							Level.StopSniper(false);
-							_delayBeforeShowResult = 2.0f;
+							_delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                         }
 					}
 				}

@@ -236,7 +236,7 @@ public class LevelOkop1 : LevelSettingsBase
 						{
 							_isHappend = true;
 							Level.StopSniper(false);
-							_delayBeforeShowResult = 2.0f;
+							_delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
 						}
 					}
 				}

@@ -77,35 +77,35 @@ public class LevelOkop2 : LevelSettingsBase
                         {
 							_isHappend = true;
 							Level.StopSniper(false);
-							_delayBeforeShowResult = 2.0f;
+							_delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                         }
 						
 						// Stays -1 unless a soldier that has stopped animating is checked; then
 						// the last soldier checked sets it, which decides whether the shot counts
 						// as toward them.
 						float dotDirectionShot = -1.0f;
-						Action<RunAnimationScript> verifyGenerator1 = (script1)=>{
-							if(script1 != null)
+						Action<RunAnimationScript> verifyRunner = (runner)=>{
+							if(runner != null)
 							{
-								if(!script1.StopAnimation)	
+								if(!runner.StopAnimation)	
 								{
 									return;
 								}
-								dotDirectionShot = Vector3.Dot(Level.LastShotDirection, script1.transform.position - _mainCamera.transform.position);
+								dotDirectionShot = Vector3.Dot(Level.LastShotDirection, runner.transform.position - _mainCamera.transform.position);
 								// A stopped soldier within ten units of RunPoints[1] ends the
 								// mission; this needs at least two run points.
-								if((script1.transform.position- script1.RunPoints[1]).magnitude <=10.0f)
+								if((runner.transform.position- runner.RunPoints[1]).magnitude <=10.0f)
 								{
 									_isHappend = true;
 									Level.StopSniper(false);
 					
-									_delayBeforeShowResult = 2.0f;
+									_delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
 								}
 							}
 						};
-						verifyGenerator1(_scruptSold1);
-						verifyGenerator1(_scruptSold2);
-						verifyGenerator1(_scruptSold3);
+						verifyRunner(_scruptSold1);
+						verifyRunner(_scruptSold2);
+						verifyRunner(_scruptSold3);
 						
 						if(!_isPanic)
 						{

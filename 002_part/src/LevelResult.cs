@@ -36,9 +36,9 @@ public class LevelResult : PreferenceHelper
     /// Points scale linearly with range over rangeZero, floored at 10; e.g. 40 points at range 250
     /// with rangeZero 100 gives 100, at range 20 gives 8, raised to 10.
     /// </summary>
-    public static int GetKillPoint(float rangeZero, KilledSoldier targetInfo)
+    public static int GetKillPoint(float rangeZero, KilledSoldier killedSoldier)
     {
-        int points = (int)(targetInfo.TargetInfo.Points * (targetInfo.TargetInfo.Range / rangeZero));
+        int points = (int)(killedSoldier.TargetInfo.Points * (killedSoldier.TargetInfo.Range / rangeZero));
         if (points < ARCADE_MODIFICATOR2)
         {
             points = ARCADE_MODIFICATOR2;
@@ -46,11 +46,11 @@ public class LevelResult : PreferenceHelper
         return points;
     }
 
-    public static int GetKillHeadPointBonus(float rangeZero, KilledSoldier targetInfo)
+    public static int GetKillHeadPointBonus(float rangeZero, KilledSoldier killedSoldier)
     {
         // Half the kill points for the same range, floored at 5; e.g. 40 points at range 250 gives
         // 50.
-        int points = (int)(targetInfo.TargetInfo.Points * (targetInfo.TargetInfo.Range / rangeZero) * 0.5f);
+        int points = (int)(killedSoldier.TargetInfo.Points * (killedSoldier.TargetInfo.Range / rangeZero) * 0.5f);
         if (points < 5)
         {
             points = 5;
@@ -120,7 +120,7 @@ public class LevelResult : PreferenceHelper
     {
         // The rating prompt is shown only if the player has not rated yet and the counter has
         // reached 5.
-        bool isVoite = false;
+        bool isShowVoiteWindow = false;
 
         _voiteCounter = new VoiteCounter();
         if (!_voiteCounter.IsVoite())
@@ -128,7 +128,7 @@ public class LevelResult : PreferenceHelper
             var currentCounter = _voiteCounter.VoiteCounterLoad();
             if (currentCounter >= 5)
             {
-                isVoite = true;
+                isShowVoiteWindow = true;
             }
         }
 
@@ -138,9 +138,9 @@ public class LevelResult : PreferenceHelper
 
         SceneHelper.LevelStarted();
 
-        // True when the compass or the network marker was used; despite the name, the "no compass"
+        // True when the compass or the network marker was used; the "no compass"
         // bonuses apply when this is false.
-        bool isPassingWithoutCompass = GameSettings.IsUseTargetDirectionsCompas || GameSettings.IsNetworkMarkerSet;
+        bool isCompassUsed = GameSettings.IsUseTargetDirectionsCompas || GameSettings.IsNetworkMarkerSet;
         GlobalResult globalResult = null;
         PlayerPrefsGlobalResult globalResultSaver = null;
         // globalResult and its saver exist only outside arcade; every later use of them sits under
@@ -205,7 +205,7 @@ public class LevelResult : PreferenceHelper
         _economBonus = 0;
         // Same value as RangeZero; the kill formulas divide by it, so a target at range 100 earns
         // exactly its base points.
-        int rangeZero = 100;
+        int rangeZero = RangeZero;
 
         int allEconomPoints = 0;
 
@@ -214,12 +214,12 @@ public class LevelResult : PreferenceHelper
             if (item.Value.IsDead)
             {
                 _deadCount++;
-                var parameters = new KilledSoldier();
+                var killedSoldier = new KilledSoldier();
 
-                parameters.ID = item.Key;
-                parameters.TargetInfo = item.Value;
+                killedSoldier.ID = item.Key;
+                killedSoldier.TargetInfo = item.Value;
 
-                _rangeBonus += GetKillPoint(rangeZero, parameters);
+                _rangeBonus += GetKillPoint(rangeZero, killedSoldier);
 
                 if (!GameSettings.IsArcade)
                 {
@@ -229,7 +229,7 @@ public class LevelResult : PreferenceHelper
                     if (item.Value.Name == "NeckHead" || item.Value.Name == "Head")
                     {
                         _headCount++;
-                        _headBonus += GetKillHeadPointBonus(rangeZero, parameters);
+                        _headBonus += GetKillHeadPointBonus(rangeZero, killedSoldier);
                     }
 
                     // Economy points accumulate 80% of each killed target's base points, truncated
@@ -250,7 +250,7 @@ public class LevelResult : PreferenceHelper
                 _headBonus += (int)(_headBonus * 0.33);
             }
 
-            if (!isPassingWithoutCompass)
+            if (!isCompassUsed)
             {
                 _rangeBonus += (int)(_rangeBonus * 0.23);
                 _headBonus += (int)(_headBonus * 0.23);
@@ -278,8 +278,6 @@ public class LevelResult : PreferenceHelper
             globalResult.HeadShots += _headCount;
         }
 
-        bool isFailLevelOnSniperMiss = Level.IsHappyEndOnlyOneKill;
-
         // In network games the win depends only on surviving and killing the enemy sniper,
         // regardless of other targets or time.
         if (GameSettings.IsNetwork)
@@ -291,7 +289,7 @@ public class LevelResult : PreferenceHelper
             }
             _isHappyEnd = !Level.IsSniperKilled && Level.IsEnemySniperKilled;
         }
-        else if (isFailLevelOnSniperMiss)
+        else if (Level.IsHappyEndOnlyOneKill)
         {
             // Levels flagged as one-kill wins pass on survival with any kill, ignoring timeout and
             // exit.
@@ -324,7 +322,7 @@ public class LevelResult : PreferenceHelper
                 if (!GameSettings.IsArcade)
                 {
 
-                    if (!isPassingWithoutCompass)
+                    if (!isCompassUsed)
                     {
                         _economBonusToHead += (int)(_economBonusToHead * 0.4);
                     }
@@ -348,7 +346,7 @@ public class LevelResult : PreferenceHelper
                     if (!GameSettings.IsArcade)
                     {
 
-                        if (!isPassingWithoutCompass)
+                        if (!isCompassUsed)
                         {
                             _economBonus += (int)(_economBonus * 0.4);
                         }
@@ -363,7 +361,7 @@ public class LevelResult : PreferenceHelper
 
             // Also granted on one-kill levels without a win; e.g. 90 level points and 120 range
             // bonus give 30 + 20 = 50 before multipliers.
-            if ((_isHappyEnd || isFailLevelOnSniperMiss) && _targetCount > 0 && _targetCount == _headCount)
+            if ((_isHappyEnd || Level.IsHappyEndOnlyOneKill) && _targetCount > 0 && _targetCount == _headCount)
             {
                 _allHeadBonus = Level.Points / 3 + _rangeBonus / 6;
 
@@ -379,7 +377,7 @@ public class LevelResult : PreferenceHelper
                 if (!GameSettings.IsArcade)
                 {
 
-                    if (!isPassingWithoutCompass)
+                    if (!isCompassUsed)
                     {
                         _allHeadBonus += (int)(_allHeadBonus * 0.23);
                     }
@@ -388,7 +386,7 @@ public class LevelResult : PreferenceHelper
                 _allHeadBonus /= arcModificator;
             }
 
-            if (!isFailLevelOnSniperMiss && _isHappyEnd)
+            if (!Level.IsHappyEndOnlyOneKill && _isHappyEnd)
             {
                 // Whole minutes of the battle, so up to 3:59 qualifies.
                 if ((int)Level.LevelTime.TotalMinutes <= 3)
@@ -409,7 +407,7 @@ public class LevelResult : PreferenceHelper
                     if (!GameSettings.IsArcade)
                     {
 
-                        if (!isPassingWithoutCompass)
+                        if (!isCompassUsed)
                         {
                             _bonusSpeed += (int)(_bonusSpeed * 0.2);
                         }
@@ -443,14 +441,14 @@ public class LevelResult : PreferenceHelper
                 else
                     if (_isHappyEnd && GameSettings.IsArcade)
                     {
-                        _forLevelPonts += (int)(Level.Points / ARCADE_MODIFICATOR2);
+                        _forLevelPonts += Level.Points / ARCADE_MODIFICATOR2;
                     }
             }
 
             if (_isHappyEnd && !GameSettings.IsArcade)
             {
 
-                if (!isPassingWithoutCompass)
+                if (!isCompassUsed)
                 {
                     _forLevelPonts += (int)(Level.Points * 0.6);
                 }
@@ -479,12 +477,12 @@ public class LevelResult : PreferenceHelper
 
         // Only shots beyond the cartridges issued for the level consume stored ammo; e.g. 10
         // issued, 13 fired takes 3 from stock.
-        int newValue = Level.CartridgeOnLevel - Level.ShotCount;
+        int levelCartridgesLeft = Level.CartridgeOnLevel - Level.ShotCount;
         int cartridgeCount = currentCartridges;
 
-        if (newValue < 0)
+        if (levelCartridgesLeft < 0)
         {
-            cartridgeCount += newValue;
+            cartridgeCount += levelCartridgesLeft;
         }
 
         // Clamped before the win reward is added, so stock never goes negative.
@@ -523,7 +521,7 @@ public class LevelResult : PreferenceHelper
         }
         ResultWindow();
 
-        if (isVoite)
+        if (isShowVoiteWindow)
         {
             VoiteWindow();
         }
@@ -680,13 +678,13 @@ public class LevelResult : PreferenceHelper
 
         if (wnd != null)
         {
-            var obj = Instantiate(wnd);
+            var window = Instantiate(wnd);
             // Lets the creator adjust the window before its texts and actions are filled in.
             if (CallbackToCreator != null)
             {
-                CallbackToCreator(obj);
+                CallbackToCreator(window);
             }
-            var result = obj.GetComponent<MessageWND>();
+            var result = window.GetComponent<MessageWND>();
             if (GameSettings.IsNetwork)
             {
                 if (_isHappyEnd)

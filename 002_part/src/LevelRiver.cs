@@ -17,15 +17,15 @@ public class LevelRiver : LevelSettingsBase
         // view distances come from settings.
         if (!GameSettings.IsDrawInstansing)
         {
-            var t = GetComponent<Terrain>();
+            var terrain = GetComponent<Terrain>();
 
-            t.drawTreesAndFoliage = false;
+            terrain.drawTreesAndFoliage = false;
         }
         else
         {
-            var t = GetComponent<Terrain>();
-            t.detailObjectDistance = GameSettings.GrassRange;
-            t.treeDistance = GameSettings.TreeRange;
+            var terrain = GetComponent<Terrain>();
+            terrain.detailObjectDistance = GameSettings.GrassRange;
+            terrain.treeDistance = GameSettings.TreeRange;
         }
 
         var qualityLevel = QualitySettings.GetQualityLevel();
@@ -136,7 +136,7 @@ public class LevelRiver : LevelSettingsBase
                 {
                     _isHappend = true;
                     Level.StopSniper(false);
-                    _delayBeforeShowResult = 2f;
+                    _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                 }
             }
         }

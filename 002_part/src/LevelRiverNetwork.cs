@@ -14,15 +14,15 @@ public class LevelRiverNetwork :LevelSettingsBase {
 
         if (!GameSettings.IsDrawInstansing)
         {
-            var t = GetComponent<Terrain>();
+            var terrain = GetComponent<Terrain>();
 
-            t.drawTreesAndFoliage = false;
+            terrain.drawTreesAndFoliage = false;
         }
         else
         {
-            var t = GetComponent<Terrain>();
-            t.detailObjectDistance = GameSettings.GrassRange;
-            t.treeDistance = GameSettings.TreeRange;
+            var terrain = GetComponent<Terrain>();
+            terrain.detailObjectDistance = GameSettings.GrassRange;
+            terrain.treeDistance = GameSettings.TreeRange;
         }
 
         PrepareGui();
@@ -57,7 +57,7 @@ public class LevelRiverNetwork :LevelSettingsBase {
                 {
                     _isHappend = true;
                     Level.StopSniper(false);
-                    _delayBeforeShowResult = 2f;
+                    _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                 }
             }
         }

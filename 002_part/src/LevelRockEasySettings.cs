@@ -180,7 +180,7 @@ public class LevelRockEasySettings : LevelSettingsBase {
                 {
                     _isHappend = true;
                     Level.StopSniper(false);
-                    _delayBeforeShowResult = 2f;
+                    _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                 }
             }
         }

@@ -71,11 +71,11 @@ public class LevelRockSettings : LevelSettingsBase
 
                         if (_shotingStandingSoldier2 != null)
                         {
-                            var standSoldier1 = _shotingStandingSoldier2.GetComponent<SniperAnimation>();
+                            var standSoldier2 = _shotingStandingSoldier2.GetComponent<SniperAnimation>();
 
-                            if (standSoldier1 != null)
+                            if (standSoldier2 != null)
                             {
-                                standSoldier1.UpdateShotTargetAfterSniperBoom();
+                                standSoldier2.UpdateShotTargetAfterSniperBoom();
                             }
                         }
                     }
@@ -94,7 +94,7 @@ public class LevelRockSettings : LevelSettingsBase
                 {
                     _isHappend = true;
                     Level.StopSniper(false);
-                    _delayBeforeShowResult = 2f;
+                    _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                 }
             }
         }

@@ -124,9 +124,9 @@ public partial class LevelSettingsBase : MonoBehaviour
         set { _levelExpiredTime = value; }
     }
 
-    protected List<Vector3> _indexesStandingEnemyPositions = new List<Vector3>();
-    protected List<Vector3> _indexesCrachEnemyPositions = new List<Vector3>();
-    protected List<Vector3> _indexesSniperSoldierPositions = new List<Vector3>();
+    protected List<Vector3> _usedStandingEnemyPositions = new List<Vector3>();
+    protected List<Vector3> _usedCrachEnemyPositions = new List<Vector3>();
+    protected List<Vector3> _usedSniperSoldierPositions = new List<Vector3>();
 
     public int CurrentResurrectionStandingCount
     {
@@ -196,9 +196,9 @@ public partial class LevelSettingsBase : MonoBehaviour
             _text = null;
         }
 
-        GameObject gm = Resources.Load("Prefabs/InfoTextUI") as GameObject;
+        GameObject prefab = Resources.Load("Prefabs/InfoTextUI") as GameObject;
         _text = null;
-        _text = Instantiate(gm);
+        _text = Instantiate(prefab);
         if (_text != null)
         {
             _infoText = _text.GetComponentInChildren<Text>();
@@ -210,15 +210,15 @@ public partial class LevelSettingsBase : MonoBehaviour
             // the scene's Terrain.
             if (GameSettings.IsNetwork && fps != null)
             {
-                CharacterController er = fps.GetComponentInChildren<CharacterController>();
+                CharacterController characterController = fps.GetComponentInChildren<CharacterController>();
 
-                if (er == null)
+                if (characterController == null)
                 {
                     _text.transform.parent = FindObjectOfType<Terrain>().transform;
                     return;
                 }
 
-                _text.transform.parent = er.transform;
+                _text.transform.parent = characterController.transform;
             }
             else
             {
@@ -345,7 +345,7 @@ public partial class LevelSettingsBase : MonoBehaviour
                                 Level.IsShowInfoText = true;
                                 Level.IsOneSoldierIsDead = false;
 
-                                int killPoints = LevelResult.GetKillPoint(100, Level.KilledSoldier);
+                                int killPoints = LevelResult.GetKillPoint(LevelResult.RangeZero, Level.KilledSoldier);
                                 // Kill points are divided by the arcade modifier taken from Points
                                 // in Awake; integer division truncates, so 150 points with a
                                 // modifier of 2 shows +75, and a modifier of 0 would throw.
@@ -402,28 +402,28 @@ public partial class LevelSettingsBase : MonoBehaviour
         // Once every standing spawn point has been used, the used list is reset so positions start
         // cycling again; without this the filtered list would stay empty and no further soldier
         // could be placed.
-        if (_indexesStandingEnemyPositions.Count == RandomStandingEnemyPositions.Count)
+        if (_usedStandingEnemyPositions.Count == RandomStandingEnemyPositions.Count)
         {
-            _indexesStandingEnemyPositions.Clear();
+            _usedStandingEnemyPositions.Clear();
         }
 
         List<Vector3> randomPositions = RandomStandingEnemyPositions;
 
         // Used points are matched by exact Vector3 equality, so two identical entries in the spawn
         // list count as one used point and are both excluded after either is picked.
-        if (_indexesStandingEnemyPositions.Count > 0)
+        if (_usedStandingEnemyPositions.Count > 0)
         {
             randomPositions = new List<Vector3>();
             for (int i = 0; i < RandomStandingEnemyPositions.Count; i++)
             {
-                Vector3 v3 = RandomStandingEnemyPositions[i];
+                Vector3 position = RandomStandingEnemyPositions[i];
 
                 bool isAdd = true;
-                for (int j = 0; j < _indexesStandingEnemyPositions.Count; j++)
+                for (int j = 0; j < _usedStandingEnemyPositions.Count; j++)
                 {
-                    Vector3 v3ind = _indexesStandingEnemyPositions[j];
+                    Vector3 usedPosition = _usedStandingEnemyPositions[j];
 
-                    if (v3 == v3ind)
+                    if (position == usedPosition)
                     {
                         isAdd = false;
                         break;
@@ -432,7 +432,7 @@ public partial class LevelSettingsBase : MonoBehaviour
 
                 if (isAdd)
                 {
-                    randomPositions.Add(v3);
+                    randomPositions.Add(position);
                 }
             }
 
@@ -444,7 +444,7 @@ public partial class LevelSettingsBase : MonoBehaviour
         int randInt = UnityEngine.Random.Range(0, randomPositions.Count);
         if (randInt < randomPositions.Count)
         {
-            _indexesStandingEnemyPositions.Add(randomPositions[randInt]);
+            _usedStandingEnemyPositions.Add(randomPositions[randInt]);
             soldier.localPosition = randomPositions[randInt];
             CurrentResurrectionStandingCount++;
         }
@@ -454,26 +454,26 @@ public partial class LevelSettingsBase : MonoBehaviour
     {
         // Same cycling rule as for standing soldiers: after all crouch positions have been handed
         // out, the used set is cleared.
-        if (_indexesCrachEnemyPositions.Count == RandomCroachEnemyPositions.Count)
+        if (_usedCrachEnemyPositions.Count == RandomCroachEnemyPositions.Count)
         {
-            _indexesCrachEnemyPositions.Clear();
+            _usedCrachEnemyPositions.Clear();
         }
 
         List<Vector3> randomPositions = RandomCroachEnemyPositions;
 
-        if (_indexesCrachEnemyPositions.Count > 0)
+        if (_usedCrachEnemyPositions.Count > 0)
         {
             randomPositions = new List<Vector3>();
             for (int i = 0; i < RandomCroachEnemyPositions.Count; i++)
             {
-                Vector3 v3 = RandomCroachEnemyPositions[i];
+                Vector3 position = RandomCroachEnemyPositions[i];
 
                 bool isAdd = true;
-                for (int j = 0; j < _indexesCrachEnemyPositions.Count; j++)
+                for (int j = 0; j < _usedCrachEnemyPositions.Count; j++)
                 {
-                    Vector3 v3ind = _indexesCrachEnemyPositions[j];
+                    Vector3 usedPosition = _usedCrachEnemyPositions[j];
 
-                    if (v3 == v3ind)
+                    if (position == usedPosition)
                     {
                         isAdd = false;
                         break;
@@ -482,7 +482,7 @@ public partial class LevelSettingsBase : MonoBehaviour
 
                 if (isAdd)
                 {
-                    randomPositions.Add(v3);
+                    randomPositions.Add(position);
                 }
             }
 
@@ -491,7 +491,7 @@ public partial class LevelSettingsBase : MonoBehaviour
         int randInt = UnityEngine.Random.Range(0, randomPositions.Count);
         if (randInt < randomPositions.Count)
         {
-            _indexesCrachEnemyPositions.Add(randomPositions[randInt]);
+            _usedCrachEnemyPositions.Add(randomPositions[randInt]);
             soldier.localPosition = randomPositions[randInt];
             CurrentResurrectionCroachCount++;
         }
@@ -501,26 +501,26 @@ public partial class LevelSettingsBase : MonoBehaviour
     {
         // Same cycling rule for sniper soldiers; the used set empties once it matches the size of
         // the spawn list.
-        if (_indexesSniperSoldierPositions.Count == RandomSniperSoldierPositions.Count)
+        if (_usedSniperSoldierPositions.Count == RandomSniperSoldierPositions.Count)
         {
-            _indexesSniperSoldierPositions.Clear();
+            _usedSniperSoldierPositions.Clear();
         }
 
         List<Vector3> randomPositions = RandomSniperSoldierPositions;
 
-        if (_indexesSniperSoldierPositions.Count > 0)
+        if (_usedSniperSoldierPositions.Count > 0)
         {
             randomPositions = new List<Vector3>();
             for (int i = 0; i < RandomSniperSoldierPositions.Count; i++)
             {
-                Vector3 v3 = RandomSniperSoldierPositions[i];
+                Vector3 position = RandomSniperSoldierPositions[i];
 
                 bool isAdd = true;
-                for (int j = 0; j < _indexesSniperSoldierPositions.Count; j++)
+                for (int j = 0; j < _usedSniperSoldierPositions.Count; j++)
                 {
-                    Vector3 v3ind = _indexesSniperSoldierPositions[j];
+                    Vector3 usedPosition = _usedSniperSoldierPositions[j];
 
-                    if (v3 == v3ind)
+                    if (position == usedPosition)
                     {
                         isAdd = false;
                         break;
@@ -529,7 +529,7 @@ public partial class LevelSettingsBase : MonoBehaviour
 
                 if (isAdd)
                 {
-                    randomPositions.Add(v3);
+                    randomPositions.Add(position);
                 }
             }
 
@@ -538,7 +538,7 @@ public partial class LevelSettingsBase : MonoBehaviour
         int randInt = UnityEngine.Random.Range(0, randomPositions.Count);
         if (randInt < randomPositions.Count)
         {
-            _indexesSniperSoldierPositions.Add(randomPositions[randInt]);
+            _usedSniperSoldierPositions.Add(randomPositions[randInt]);
             soldier.localPosition = randomPositions[randInt];
             CurrentResurrectionSniperSoldierCount++;
         }
@@ -570,14 +570,10 @@ public partial class LevelSettingsBase : MonoBehaviour
 
         // Float Random.Range includes both ends, while the int call for Time excludes its maximum,
         // giving hours 9 to 19.
-        float alt = UnityEngine.Random.Range(720f, 765f);
-        (WeaponState.Environment).Alt = alt;
-        float temp = UnityEngine.Random.Range(18f, 28f);
-        (WeaponState.Environment).Temp = temp;
-        float psi = (UnityEngine.Random.Range(40f, 90f));
-        (WeaponState.Environment).Psi = psi;
-        int time_d = UnityEngine.Random.Range(9, 20);
-        (WeaponState.Environment).Time = time_d;
+        WeaponState.Environment.Alt = UnityEngine.Random.Range(720f, 765f);
+        WeaponState.Environment.Temp = UnityEngine.Random.Range(18f, 28f);
+        WeaponState.Environment.Psi = UnityEngine.Random.Range(40f, 90f);
+        WeaponState.Environment.Time = UnityEngine.Random.Range(9, 20);
     }
 
     protected void SetRandomEnvironment(float altMin, float altMax, float tempMin, float tempMax, float psiMin, float psiMax, int minTime = 9, int maxTime = 21)
@@ -587,15 +583,11 @@ public partial class LevelSettingsBase : MonoBehaviour
             WeaponState.Environment = new BaseEnvironment();
         }
 
-        float alt = UnityEngine.Random.Range(altMin, altMax);
-        (WeaponState.Environment).Alt = alt;
-        float temp = UnityEngine.Random.Range(tempMin, tempMax);
-        (WeaponState.Environment).Temp = temp;
-        float psi = (UnityEngine.Random.Range(psiMin, psiMax));
-        (WeaponState.Environment).Psi = psi;
+        WeaponState.Environment.Alt = UnityEngine.Random.Range(altMin, altMax);
+        WeaponState.Environment.Temp = UnityEngine.Random.Range(tempMin, tempMax);
+        WeaponState.Environment.Psi = UnityEngine.Random.Range(psiMin, psiMax);
         // The upper time bound is excluded, so the default values produce 9 to 20.
-        int time_d = UnityEngine.Random.Range(minTime, maxTime);
-        (WeaponState.Environment).Time = time_d;
+        WeaponState.Environment.Time = UnityEngine.Random.Range(minTime, maxTime);
     }
     #endregion
 }

@@ -434,7 +434,7 @@ public class LevelSlavianskMobile : LevelSettingsBase
                         Level.StopSniper(false);
                         // Gives a 2-second pause before the result screen. The rest of this check
                         // still runs this frame.
-                        _delayBeforeShowResult = 2;
+                        _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                     }
                     // True when the camera is within RangeForDetectSniper of any recorded detected
                     // sniper position. With no recorded positions it is false.
@@ -473,19 +473,19 @@ public class LevelSlavianskMobile : LevelSettingsBase
                                 // A walking player who is not near a detected position triggers
                                 // fire from any distance. Otherwise the player must be inside
                                 // WalkDetectFire of this enemy.
-                                bool idle = WeaponState.WalkMode == SniperState.Walk && !detectedSnipers;
-                                if (!idle)
+                                bool triggersFire = WeaponState.WalkMode == SniperState.Walk && !detectedSnipers;
+                                if (!triggersFire)
                                 {
                                     if ((_targetTransform.position - enemy.position).magnitude < WalkDetectFire)
-                                        idle = true;
+                                        triggersFire = true;
                                 }
-                                if (idle)
+                                if (triggersFire)
                                     isFireState = true;
                                 else
                                 {
-                                    SoldierShotAnimation sole = enemy.GetComponent<SoldierShotAnimation>();
-                                    if (sole != null)
-                                        sole.Aim = true;
+                                    SoldierShotAnimation soldierShot = enemy.GetComponent<SoldierShotAnimation>();
+                                    if (soldierShot != null)
+                                        soldierShot.Aim = true;
 
                                     WalkSoldierAnimation walkSol = enemy.GetComponent<WalkSoldierAnimation>();
                                     if (walkSol != null)
@@ -523,13 +523,13 @@ public class LevelSlavianskMobile : LevelSettingsBase
 
                                     // Unlike the loud-shot branch, being near a detected position
                                     // does not prevent walking from triggering fire here.
-                                    bool idle = WeaponState.WalkMode == SniperState.Walk;
-                                    if (!idle)
+                                    bool triggersFire = WeaponState.WalkMode == SniperState.Walk;
+                                    if (!triggersFire)
                                     {
                                         if ((_targetTransform.position - enemy.position).magnitude < WalkDetectFire)
-                                            idle = true;
+                                            triggersFire = true;
                                     }
-                                    if (idle)
+                                    if (triggersFire)
                                         isFireState = true;
 
                                     if (isFireState)

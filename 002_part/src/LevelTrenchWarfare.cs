@@ -55,7 +55,7 @@ public class LevelTrenchWarfare : LevelSettingsBase {
 				if(Level.IsEnemySniperKilled) {
 					_isHappend = true;
 					Level.StopSniper(false);
-					_delayBeforeShowResult = 2f;
+					_delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
 				}
 			}
 		}

@@ -20,25 +20,25 @@ public class LevelsPrefs
     public LevelsPrefs()
 	{
 		// The order of these names must match the field order in Save and the indexes in Load.
-		Dictionary<string, int> dictionary = new Dictionary<string, int>();
-        dictionary.Add("LevelHillDefense", 0);
-        dictionary.Add("Ruin1", 0);
-        dictionary.Add("Ruin2", 0);
-        dictionary.Add("Ruin4", 0);
-        dictionary.Add("LevelKramatorskMobile", 0);
-        dictionary.Add("LevelMoninoMobile", 0);
-        dictionary.Add("LevelSlavianskMobile", 0);
-        dictionary.Add("Ruin3", 0);
-        dictionary.Add("LevelAttack", 0);
-        dictionary.Add("LevelOkop1", 0);
-        dictionary.Add("LevelOkop2", 0);
-        dictionary.Add("LevelRock", 0);
-        dictionary.Add("LevelKanion", 0);
-        dictionary.Add("LevelRockFar", 0);
-        dictionary.Add("LevelForest", 0);
-        dictionary.Add("LevelRiverIsland", 0);
-        dictionary.Add("LevelRockLake", 0);
-        _levels = dictionary;
+		Dictionary<string, int> levels = new Dictionary<string, int>();
+        levels.Add("LevelHillDefense", 0);
+        levels.Add("Ruin1", 0);
+        levels.Add("Ruin2", 0);
+        levels.Add("Ruin4", 0);
+        levels.Add("LevelKramatorskMobile", 0);
+        levels.Add("LevelMoninoMobile", 0);
+        levels.Add("LevelSlavianskMobile", 0);
+        levels.Add("Ruin3", 0);
+        levels.Add("LevelAttack", 0);
+        levels.Add("LevelOkop1", 0);
+        levels.Add("LevelOkop2", 0);
+        levels.Add("LevelRock", 0);
+        levels.Add("LevelKanion", 0);
+        levels.Add("LevelRockFar", 0);
+        levels.Add("LevelForest", 0);
+        levels.Add("LevelRiverIsland", 0);
+        levels.Add("LevelRockLake", 0);
+        _levels = levels;
 	}
 
     public void SaveLastHappend(string levelName)
@@ -84,84 +84,84 @@ public class LevelsPrefs
 
 	public void Load()
 	{
-        string str = GameSettings.IsArcade ? "ArcadeLevelsSettings" : "LevelsSettings";
+        string key = GameSettings.IsArcade ? "ArcadeLevelsSettings" : "LevelsSettings";
 		// When no data exists yet, the zero defaults are written for the current mode.
-		if (!PlayerPrefs.HasKey(str))
+		if (!PlayerPrefs.HasKey(key))
 		{
 			Save();
 			return;
 		}
-		string data = PlayerPrefs.GetString(str);
+		string data = PlayerPrefs.GetString(key);
 		try
 		{
-			string[] array = data?.Split(new char[] { ';' });
+			string[] values = data?.Split(new char[] { ';' });
 		    // A parse error stops loading there, and the remaining levels keep their values.
-		    if (array?.Length != 0)
+		    if (values?.Length != 0)
 		    {
-		        _levels["LevelHillDefense"] = Convert.ToInt32(array[0]);
-		        if (array.Length > 1)
+		        _levels["LevelHillDefense"] = Convert.ToInt32(values[0]);
+		        if (values.Length > 1)
                 {
-                    _levels["Ruin1"] = Convert.ToInt32(array[1]);
+                    _levels["Ruin1"] = Convert.ToInt32(values[1]);
                 }
-                if (array.Length > 2)
+                if (values.Length > 2)
                 {
-                    _levels["Ruin2"] = Convert.ToInt32(array[2]);
+                    _levels["Ruin2"] = Convert.ToInt32(values[2]);
                 }
-                if (array.Length > 3)
+                if (values.Length > 3)
                 {
-                    _levels["Ruin4"] = Convert.ToInt32(array[3]);
+                    _levels["Ruin4"] = Convert.ToInt32(values[3]);
                 }
-                if (array.Length > 4)
+                if (values.Length > 4)
                 {
-                    _levels["LevelKramatorskMobile"] = Convert.ToInt32(array[4]);
+                    _levels["LevelKramatorskMobile"] = Convert.ToInt32(values[4]);
                 }
-                if (array.Length > 5)
+                if (values.Length > 5)
                 {
-                    _levels["LevelMoninoMobile"] = Convert.ToInt32(array[5]);
+                    _levels["LevelMoninoMobile"] = Convert.ToInt32(values[5]);
                 }
-                if (array.Length > 6)
+                if (values.Length > 6)
                 {
-                    _levels["LevelSlavianskMobile"] = Convert.ToInt32(array[6]);
+                    _levels["LevelSlavianskMobile"] = Convert.ToInt32(values[6]);
                 }
-                if (array.Length > 7)
+                if (values.Length > 7)
                 {
-                    _levels["Ruin3"] = Convert.ToInt32(array[7]);
+                    _levels["Ruin3"] = Convert.ToInt32(values[7]);
                 }
-                if (array.Length > 8)
+                if (values.Length > 8)
                 {
-                    _levels["LevelAttack"] = Convert.ToInt32(array[8]);
+                    _levels["LevelAttack"] = Convert.ToInt32(values[8]);
                 }
-                if (array.Length > 9)
+                if (values.Length > 9)
                 {
-                    _levels["LevelOkop1"] = Convert.ToInt32(array[9]);
+                    _levels["LevelOkop1"] = Convert.ToInt32(values[9]);
                 }
-                if (array.Length > 10)
+                if (values.Length > 10)
                 {
-                    _levels["LevelOkop2"] = Convert.ToInt32(array[10]);
+                    _levels["LevelOkop2"] = Convert.ToInt32(values[10]);
                 }
-                if (array.Length > 11)
+                if (values.Length > 11)
                 {
-                    _levels["LevelRock"] = Convert.ToInt32(array[11]);
+                    _levels["LevelRock"] = Convert.ToInt32(values[11]);
                 }
-                if (array.Length > 12)
+                if (values.Length > 12)
                 {
-                    _levels["LevelKanion"] = Convert.ToInt32(array[12]);
+                    _levels["LevelKanion"] = Convert.ToInt32(values[12]);
                 }
-                if (array.Length > 13)
+                if (values.Length > 13)
                 {
-                    _levels["LevelRockFar"] = Convert.ToInt32(array[13]);
+                    _levels["LevelRockFar"] = Convert.ToInt32(values[13]);
                 }
-                if (array.Length > 14)
+                if (values.Length > 14)
                 {
-                    _levels["LevelForest"] = Convert.ToInt32(array[14]);
+                    _levels["LevelForest"] = Convert.ToInt32(values[14]);
                 }
-                if (array.Length > 15)
+                if (values.Length > 15)
                 {
-                    _levels["LevelRiverIsland"] = Convert.ToInt32(array[15]);
+                    _levels["LevelRiverIsland"] = Convert.ToInt32(values[15]);
                 }
-                if (array.Length > 16)
+                if (values.Length > 16)
                 {
-                    _levels["LevelRockLake"] = Convert.ToInt32(array[16]);
+                    _levels["LevelRockLake"] = Convert.ToInt32(values[16]);
                 }
             }
 		}

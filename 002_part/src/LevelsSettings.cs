@@ -263,7 +263,7 @@ public class LevelsSettings : LevelSettingsBase
                     {
                         _isHappend = true;
                         Level.StopSniper(false);
-                        _delayBeforeShowResult = 2;
+                        _delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
                     }
 
                     bool isFireState = false;
@@ -278,19 +278,19 @@ public class LevelsSettings : LevelSettingsBase
 
                                 // A walking player triggers fire from any distance after a loud
                                 // shot. A crouching player triggers it only within WalkDetectFire.
-                                bool idle = WeaponState.WalkMode == SniperState.Walk;
-                                if (!idle)
+                                bool triggersFire = WeaponState.WalkMode == SniperState.Walk;
+                                if (!triggersFire)
                                 {
                                     if ((_targetTransform.position - enemy.position).magnitude < WalkDetectFire)
-                                        idle = true;
+                                        triggersFire = true;
                                 }
-                                if (idle)
+                                if (triggersFire)
                                     isFireState = true;
                                 else
                                 {
-                                    SoldierShotAnimation sole = enemy.GetComponent<SoldierShotAnimation>();
-                                    if (sole != null)
-                                        sole.Aim = true;
+                                    SoldierShotAnimation soldierShot = enemy.GetComponent<SoldierShotAnimation>();
+                                    if (soldierShot != null)
+                                        soldierShot.Aim = true;
 
                                     WalkSoldierAnimation walkSol = enemy.GetComponent<WalkSoldierAnimation>();
                                     if (walkSol != null)
@@ -323,13 +323,13 @@ public class LevelsSettings : LevelSettingsBase
                                 {
                                     Transform enemy = _enemies[i];
 
-                                    bool idle = WeaponState.WalkMode == SniperState.Walk;
-                                    if (!idle)
+                                    bool triggersFire = WeaponState.WalkMode == SniperState.Walk;
+                                    if (!triggersFire)
                                     {
                                         if ((_targetTransform.position - enemy.position).magnitude < WalkDetectFire)
-                                            idle = true;
+                                            triggersFire = true;
                                     }
-                                    if (idle)
+                                    if (triggersFire)
                                         isFireState = true;
 
                                     if (isFireState)
@@ -372,7 +372,7 @@ public class LevelsSettings : LevelSettingsBase
                         // While firing, count the live enemies and how many of them are beyond
                         // OfferDistance. Fire continues if at least one live enemy is within
                         // range.
-                        int count = 0;
+                        int farEnemiesCount = 0;
                         int enemiesCount = 0;
                         for (int i = 0; i < _enemies.Count; i++)
                         {
@@ -382,12 +382,12 @@ public class LevelsSettings : LevelSettingsBase
                                 enemiesCount++;
 
                                 if ((_targetTransform.position - enemy.position).magnitude > OfferDistance)
-                                    count++;
+                                    farEnemiesCount++;
                             }
                         }
 
                         // With no live enemies left, both counts are 0, so fire stops.
-                        if (count < enemiesCount)
+                        if (farEnemiesCount < enemiesCount)
                             isFireState = true;
                     }
 

@@ -64,8 +64,7 @@ public class Ruin1LevelSettings : LevelSettingsBase {
 			_delayVerify -= Time.deltaTime;
 
 			if(_delayVerify <= 0f) {
-				var delayVerify = DELAY_VERIFY;
-				_delayVerify = delayVerify;
+				_delayVerify = DELAY_VERIFY;
 
 				// A revival needs the current soldier to be registered in TargetsInfo; the clone
 				// then replaces the reference, so later checks test the newest copy.
@@ -136,7 +135,7 @@ public class Ruin1LevelSettings : LevelSettingsBase {
 					_isHappend = true;
 					Level.Points = Points;
 					Level.StopSniper(false);
-					_delayBeforeShowResult = 2.0f;
+					_delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
 				}
 			}
 		}

@@ -125,7 +125,7 @@ public class Ruin2LevelSettings : LevelSettingsBase {
 					_isHappend = true;
 					Level.Points = Points;
 					Level.StopSniper(false);
-					_delayBeforeShowResult = 2.0f;
+					_delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
 				}
 			}
 		}

@@ -140,7 +140,7 @@ public class Ruin3LevelScene : LevelSettingsBase {
 				if(count >= 3) {
 					_isHappend = true;
 					Level.StopSniper(false);
-					_delayBeforeShowResult = 2.0f;
+					_delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
 				}
 			}
 		}

@@ -58,7 +58,7 @@ public class Ruin4LevelSetting : LevelSettingsBase {
 				if(count >= 5) {
 					_isHappend = true;
 					Level.StopSniper(false);
-					_delayBeforeShowResult = 2.0f;
+					_delayBeforeShowResult = DELAY_BEFORE_SHOW_RESULT;
 				}
 			}
 		}
