@@ -170,10 +170,10 @@ public class NetowkEnemy : MonoBehaviour
         // Runs only once per soldier, so later hits do nothing.
         if (StopAnimation)
             return;
-        Rigidbody[] rigid = transform.GetComponentsInChildren<Rigidbody>();
+        Rigidbody[] rigidbodies = transform.GetComponentsInChildren<Rigidbody>();
 
         // Turns the animated limbs into a falling ragdoll. This reverses what Start did.
-        foreach (Rigidbody rigidbody in rigid)
+        foreach (Rigidbody rigidbody in rigidbodies)
         {
             if (rigidbody.tag != "EnemySoldier")
             {

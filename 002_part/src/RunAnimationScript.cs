@@ -195,9 +195,9 @@ public partial class RunAnimationScript : MonoBehaviour {
 			}
 			// The int overload of Random.Range excludes its upper bound, so any waypoint may be
 			// picked. A Road with no children leaves RunPoints empty and this index throws.
-			var vector3 = RunPoints[UnityEngine.Random.Range(0, RunPoints.Count)];
-			transform.position = vector3 + Vector3.up;
-			_curretRunPoint = vector3;
+			var startPoint = RunPoints[UnityEngine.Random.Range(0, RunPoints.Count)];
+			transform.position = startPoint + Vector3.up;
+			_curretRunPoint = startPoint;
 		} else {
 		    if (RunMode != RunType.RunAndFireToTarget)
 		    {
@@ -378,11 +378,11 @@ public partial class RunAnimationScript : MonoBehaviour {
 	        {
 	            // IndexOf finds the first equal point, so duplicate waypoints make the soldier
 	            // jump back to the earlier one.
-	            int num = RunPoints.IndexOf(_curretRunPoint);
+	            int pointIndex = RunPoints.IndexOf(_curretRunPoint);
 	            bool isAtFinish = false;
 	            if (RunMode == RunType.HereAndThere)
 	            {
-	                if ((IsForv && num == RunPoints.Count - 1) || (!IsForv && num == 0))
+	                if ((IsForv && pointIndex == RunPoints.Count - 1) || (!IsForv && pointIndex == 0))
 	                {
 	                    IsForv = !IsForv;
 	                }
@@ -392,7 +392,7 @@ public partial class RunAnimationScript : MonoBehaviour {
 	            // crouch while the pause counts down, by this update's 0.4 s interval.
 	            if(RunMode == RunType.StopAndRerunAfterPause) {
 					path = RunPoints[RunPoints.Count-1] - _currentTransform.position;
-					if ((path).magnitude <= 3)
+					if (path.magnitude <= 3)
 		            {
 						if(!_isFinishRun) {
 							_currentRunPause = RunPause;
@@ -402,11 +402,11 @@ public partial class RunAnimationScript : MonoBehaviour {
 						if(_currentRunPause >= 0) {
 							_currentRunPause -= 0.4f;
 							if(_currentRunPause <= 0) {
-		                        num = 0;
-								_currentTransform.position = RunPoints[num];
+		                        pointIndex = 0;
+								_currentTransform.position = RunPoints[pointIndex];
 								// Post-increment assigns RunPoints[0]; the increment has no effect
 								// because isAtFinish stops the advance below.
-								_curretRunPoint = RunPoints[num++];
+								_curretRunPoint = RunPoints[pointIndex++];
 								_isFinishRun = false;
 								if(IsWalkNoRun) {
 									GetComponent<Animation>().CrossFade("RelaxedWalk");
@@ -422,24 +422,24 @@ public partial class RunAnimationScript : MonoBehaviour {
 						isAtFinish = true;
 		            }
 				}
-	            if (!isAtFinish && (RunMode != RunType.StopAndRerunAfterPause || (RunMode == RunType.StopAndRerunAfterPause && num < RunPoints.Count)))
+	            if (!isAtFinish && (RunMode != RunType.StopAndRerunAfterPause || (RunMode == RunType.StopAndRerunAfterPause && pointIndex < RunPoints.Count)))
 	            {
 					if(IsForv) {
-						num++;
+						pointIndex++;
 					} else {
-						num--;
+						pointIndex--;
 					}
 	                // Clamping keeps the index in range. HereAndThere has already flipped
 	                // direction at the ends, so the next tick walks back.
-	                if (num >= RunPoints.Count)
+	                if (pointIndex >= RunPoints.Count)
 	                {
-	                    num = RunPoints.Count - 1;
+	                    pointIndex = RunPoints.Count - 1;
 	                }
-	                else if (num < 0)
+	                else if (pointIndex < 0)
 	                {
-	                    num = 0;
+	                    pointIndex = 0;
 	                }
-	                _curretRunPoint = RunPoints[num];
+	                _curretRunPoint = RunPoints[pointIndex];
 	            }
 	        }
 	    }

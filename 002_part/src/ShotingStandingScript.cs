@@ -65,10 +65,10 @@ public class ShotingStandingScript : SoldierShotAnimation
             this._mainCamera = Camera.main;
             if (this._mainCamera == null)
             {
-                GameObject gameObject = GameObject.FindGameObjectWithTag("MainCamera");
-                if (gameObject != null)
+                GameObject cameraObject = GameObject.FindGameObjectWithTag("MainCamera");
+                if (cameraObject != null)
                 {
-                    this._mainCamera = gameObject.GetComponent<Camera>();
+                    this._mainCamera = cameraObject.GetComponent<Camera>();
                 }
             }
         }
@@ -82,9 +82,9 @@ public class ShotingStandingScript : SoldierShotAnimation
 
     public override void UpdateDirection()
     {
-        Vector3 vector = (this._currentShotTarget - this._currentTransform.position).normalized;
-        vector = new Vector3(vector.x, 0f, vector.z);
-        this._currentTransform.rotation = Quaternion.FromToRotation(Vector3.forward, vector);
+        Vector3 direction = (this._currentShotTarget - this._currentTransform.position).normalized;
+        direction = new Vector3(direction.x, 0f, direction.z);
+        this._currentTransform.rotation = Quaternion.FromToRotation(Vector3.forward, direction);
     }
 
     protected override void StartShot()
@@ -108,10 +108,10 @@ public class ShotingStandingScript : SoldierShotAnimation
             this._mainCamera = Camera.main;
             if (this._mainCamera == null)
             {
-                GameObject gameObject = GameObject.FindGameObjectWithTag("MainCamera");
-                if (gameObject != null)
+                GameObject cameraObject = GameObject.FindGameObjectWithTag("MainCamera");
+                if (cameraObject != null)
                 {
-                    this._mainCamera = gameObject.GetComponent<Camera>();
+                    this._mainCamera = cameraObject.GetComponent<Camera>();
                 }
             }
         }

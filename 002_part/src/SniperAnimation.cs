@@ -95,8 +95,8 @@ public class SniperAnimation : SoldierShotAnimation {
         {
             if (IsPlayerDetected)
             {
-                float num = (this._targetTransform.position - this._currentTransform.position).magnitude;
-                if ((num < this.WalkDetectFire && WeaponState.WalkMode == SniperState.Walk) || (num < this.CroachDetectFire && WeaponState.WalkMode == SniperState.Crouch))
+                float distance = (this._targetTransform.position - this._currentTransform.position).magnitude;
+                if ((distance < this.WalkDetectFire && WeaponState.WalkMode == SniperState.Walk) || (distance < this.CroachDetectFire && WeaponState.WalkMode == SniperState.Crouch))
                 {
                     this.Fire = true;
                 }

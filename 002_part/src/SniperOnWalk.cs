@@ -23,7 +23,7 @@ public class SniperOnWalk: MonoBehaviour
     /// <summary>
     /// Время ожидания перед сменой высоты персонажа
     /// </summary>
-    private float _buttonSpriteRendererWait;
+    private float _heightChangeWait;
     /// <summary>
     /// Триггер персонажа, размер которого зависит от режима передвижения
     /// </summary>
@@ -47,7 +47,7 @@ public class SniperOnWalk: MonoBehaviour
     {
         // Each tap restarts the 0.2 s delay, so quick repeated taps resize the body only once, to
         // whatever mode is current when the timer runs out.
-        _buttonSpriteRendererWait = 0.2f;
+        _heightChangeWait = 0.2f;
         switch (WeaponState.WalkMode)
         {
             case SniperState.Walk:
@@ -71,10 +71,10 @@ public class SniperOnWalk: MonoBehaviour
     {
         // The height and trigger change happen once, on the frame the delay crosses zero, and not
         // on every frame.
-        if (_buttonSpriteRendererWait > 0)
+        if (_heightChangeWait > 0)
         {
-            _buttonSpriteRendererWait -= Time.deltaTime;
-            if (_buttonSpriteRendererWait <= 0)
+            _heightChangeWait -= Time.deltaTime;
+            if (_heightChangeWait <= 0)
             {
                 switch (WeaponState.WalkMode)
                 {

@@ -13,7 +13,7 @@ public class SniperRandomPosition : SniperAnimation
     private List<Vector3> _detectPositions = new List<Vector3>();
     [SerializeField]
     private float _rangeDetect = 6f;
-    private List<Vector3> _indexesEnemyPositions = new List<Vector3>();
+    private List<Vector3> _usedEnemyPositions = new List<Vector3>();
     #endregion
 
     #region Properties       
@@ -47,51 +47,51 @@ public class SniperRandomPosition : SniperAnimation
         // Once every position has been used, the history is cleared so the cycle starts over; with
         // duplicate positions in the list the counts may never match and the history keeps
         // growing.
-        if (_indexesEnemyPositions.Count == RandomEnemyPositions.Count)
+        if (_usedEnemyPositions.Count == RandomEnemyPositions.Count)
         {
-            _indexesEnemyPositions.Clear();
+            _usedEnemyPositions.Clear();
         }
 
-        var list = RandomEnemyPositions;
+        var freePositions = RandomEnemyPositions;
 
-        if (_indexesEnemyPositions.Count > 0)
+        if (_usedEnemyPositions.Count > 0)
         {
             // Builds the pool of positions not yet used; matching is by Vector3 equality, so
             // duplicates of a used position are excluded too.
-            list = new List<Vector3>();
+            freePositions = new List<Vector3>();
 
             for (int i = 0; i < RandomEnemyPositions.Count; i++)
             {
                 var pos = RandomEnemyPositions[i];
 
-                var flag = true;
+                var isUnused = true;
 
-                for (int j = 0; j < _indexesEnemyPositions.Count; j++)
+                for (int j = 0; j < _usedEnemyPositions.Count; j++)
                 {
-                    var indexPos = _indexesEnemyPositions[j];
+                    var usedPos = _usedEnemyPositions[j];
 
-                    if (pos == indexPos)
+                    if (pos == usedPos)
                     {
-                        flag = false;
+                        isUnused = false;
                         break;
                     }
                 }
 
-                if (flag == true)
+                if (isUnused == true)
                 {
-                    list.Add(pos);
+                    freePositions.Add(pos);
                 }
             }
         }
 
         // Range with int bounds excludes the maximum, so an empty pool returns 0, which the guard
         // below rejects and leaves the position unchanged.
-        var index = UnityEngine.Random.Range(0, list.Count);
+        var index = UnityEngine.Random.Range(0, freePositions.Count);
 
-        if (index < list.Count)
+        if (index < freePositions.Count)
         {
-            _indexesEnemyPositions.Add(list[index]);
-            soldier.localPosition = list[index];
+            _usedEnemyPositions.Add(freePositions[index]);
+            soldier.localPosition = freePositions[index];
         }
     }
 

@@ -682,15 +682,15 @@ public partial class SniperRunScript : MonoBehaviour
         if (_isReload == false && _isTranslationCommit == true)
         {
             var position = _currentTransform.position;
-            var delta_dir = Time.deltaTime;
+            var delta_time = Time.deltaTime;
 
             // Moves at meshMoveSpeed units per second along _movedir; this is called from Update,
             // so the movement is done in code.
-            _currentTransform.position = position + meshMoveSpeed * delta_dir * _movedir;
+            _currentTransform.position = position + meshMoveSpeed * delta_time * _movedir;
 
             // Reports speed as units per second times 3.6, for example 2 units per second gives
             // 7.2.
-            Level.SetSpeed(_currentTransform, (position - _currentTransform.position).magnitude / delta_dir / 1000 * 60 * 60);
+            Level.SetSpeed(_currentTransform, (position - _currentTransform.position).magnitude / delta_time / 1000 * 60 * 60);
         }
         else
         {
@@ -878,8 +878,8 @@ public partial class SniperRunScript : MonoBehaviour
                                     // Aims 0.3 below the target position, or at ShotPoint when a
                                     // fictional target is set.
                                     var target_point = IsDirectionToFictionTarget == false ? _targetTransform.position + Vector3.down * 0.3f : ShotPoint;
-                                    var _spread = new Vector3(target_point.x + delta_spread, target_point.y + delta_spread, target_point.z + delta_spread);
-                                    var direction = (_spread - _bulletTrace.position).normalized;
+                                    var spread_point = new Vector3(target_point.x + delta_spread, target_point.y + delta_spread, target_point.z + delta_spread);
+                                    var direction = (spread_point - _bulletTrace.position).normalized;
                                     _bulletTrace.rotation = Quaternion.FromToRotation(Vector3.forward, direction);
                                     _gunShot.ChangeState(true);
                                     #endregion

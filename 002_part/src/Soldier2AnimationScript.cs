@@ -130,7 +130,7 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 	/// This is a cosine threshold compared against a dot product. 0.7071 is cos 45°, so the view
 	/// cone is about 90° wide around the head's forward axis.
 	/// </summary>
-	private float _eyesAngleRad = 0.7071f;
+	private float _eyesAngleCos = 0.7071f;
 
 	private Camera _mainCamera;
 
@@ -210,7 +210,7 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 		{
 			if (_currentTransform == null)
 			{
-				_currentTransform = base.transform;
+				_currentTransform = transform;
 			}
 			return _currentTransform;
 		}
@@ -234,8 +234,8 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 		// Limb bodies stay kinematic and ignore gravity while the animator drives the pose. Only
 		// bodies tagged EnemySoldier are left untouched. StopAnimator reverses this to make the
 		// ragdoll fall.
-		Rigidbody[] componentsInChildren = base.transform.GetComponentsInChildren<Rigidbody>();
-		foreach (Rigidbody rigidbody in componentsInChildren)
+		Rigidbody[] rigidbodies = transform.GetComponentsInChildren<Rigidbody>();
+		foreach (Rigidbody rigidbody in rigidbodies)
 		{
 			if (rigidbody.tag != "EnemySoldier")
 			{
@@ -294,9 +294,9 @@ public partial class Soldier2AnimationScript : MonoBehaviour
             }
             // Random.Range with ints excludes the upper bound, so any waypoint, the last too, may
             // be chosen as the start point.
-            Vector3 vector = RunPoints[UnityEngine.Random.Range(0, Road.childCount)];
-            base.transform.position = vector + Vector3.up;
-            _curretRunPoint = vector;
+            Vector3 startPoint = RunPoints[UnityEngine.Random.Range(0, Road.childCount)];
+            transform.position = startPoint + Vector3.up;
+            _curretRunPoint = startPoint;
         }
     }
 
@@ -336,17 +336,17 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 	{
 		// Only the horizontal direction is kept, so the body yaws toward the target and never
 		// pitches.
-		Vector3 vector = (_targetTransform.position - CurrentTransform.position).normalized;
-		vector = new Vector3(vector.x, 0f, vector.z);
-		CurrentTransform.rotation = Quaternion.FromToRotation(Vector3.forward, vector);
+		Vector3 direction = (_targetTransform.position - CurrentTransform.position).normalized;
+		direction = new Vector3(direction.x, 0f, direction.z);
+		CurrentTransform.rotation = Quaternion.FromToRotation(Vector3.forward, direction);
 	}
 
 	public void StopAnimator(CollisionDetectorScript.HitInfo hit)
 	{
 		if (!StopAnimation)
 		{
-			Rigidbody[] componentsInChildren = base.transform.GetComponentsInChildren<Rigidbody>();
-			foreach (Rigidbody rigidbody in componentsInChildren)
+			Rigidbody[] rigidbodies = transform.GetComponentsInChildren<Rigidbody>();
+			foreach (Rigidbody rigidbody in rigidbodies)
 			{
 				if (rigidbody.tag != "EnemySoldier")
 				{
@@ -437,17 +437,17 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 		}
 		else if (RunMode != RunType.RunAndFireToTarget)
 		{
-			Vector3 vector = _curretRunPoint - CurrentTransform.position;
-			if (vector.magnitude <= MoveUpdateMagnitude)
+			Vector3 offset = _curretRunPoint - CurrentTransform.position;
+			if (offset.magnitude <= MoveUpdateMagnitude)
 			{
 				// IndexOf uses Vector3 equality, which is approximate. If the current point is not
 				// a waypoint, for example after run-to-vector, it returns -1 and the target is
 				// kept.
-				int num = Array.IndexOf(RunPoints, _curretRunPoint);
-				if (num >= 0)
+				int index = Array.IndexOf(RunPoints, _curretRunPoint);
+				if (index >= 0)
 				{
 					// HereAndThere reverses at either end, so the path is walked back and forth.
-					if (RunMode == RunType.HereAndThere && ((IsForv && num == RunPoints.Length - 1) || (!IsForv && num == 0)))
+					if (RunMode == RunType.HereAndThere && ((IsForv && index == RunPoints.Length - 1) || (!IsForv && index == 0)))
 					{
 						IsForv = !IsForv;
 					}
@@ -456,30 +456,30 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 					{
 						// StopAndRerunAfterPause freezes the target once the soldier is within 3
 						// units of the final waypoint.
-						vector = RunPoints[RunPoints.Length - 1] - CurrentTransform.position;
-						isAtLastPoint = vector.magnitude <= 3f;
+						offset = RunPoints[RunPoints.Length - 1] - CurrentTransform.position;
+						isAtLastPoint = offset.magnitude <= 3f;
 					}
-					if (!isAtLastPoint && (RunMode != RunType.StopAndRerunAfterPause || (RunMode == RunType.StopAndRerunAfterPause && num < RunPoints.Length)))
+					if (!isAtLastPoint && (RunMode != RunType.StopAndRerunAfterPause || (RunMode == RunType.StopAndRerunAfterPause && index < RunPoints.Length)))
 					{
 						if (IsForv)
 						{
-							num++;
+							index++;
 						}
 						else
 						{
-							num--;
+							index--;
 						}
 						// These clamps keep the index in range for one-way modes that reach an end
 						// without reversing.
-						if (num >= RunPoints.Length)
+						if (index >= RunPoints.Length)
 						{
-							num = RunPoints.Length - 1;
+							index = RunPoints.Length - 1;
 						}
-						else if (num < 0)
+						else if (index < 0)
 						{
-							num = 0;
+							index = 0;
 						}
-                        _curretRunPoint = RunPoints[num];
+                        _curretRunPoint = RunPoints[index];
                     }
 				}
 			}
@@ -491,8 +491,8 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 
 	public void ResurrectionMove(bool isMove)
 	{
-		Rigidbody[] componentsInChildren = base.transform.GetComponentsInChildren<Rigidbody>();
-		foreach (Rigidbody rigidbody in componentsInChildren)
+		Rigidbody[] rigidbodies = transform.GetComponentsInChildren<Rigidbody>();
+		foreach (Rigidbody rigidbody in rigidbodies)
 		{
 			if (rigidbody.tag != "EnemySoldier")
 			{
@@ -503,27 +503,27 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 		StopAnimation = false;
 		// Any Rigidbody added here can move only along Y and cannot rotate, so the revived body
 		// doesn't drift or tip.
-		if (base.transform.GetComponent<Rigidbody>() == null)
+		if (transform.GetComponent<Rigidbody>() == null)
 		{
-			base.transform.gameObject.AddComponent<Rigidbody>();
-			Rigidbody component = base.transform.GetComponent<Rigidbody>();
-			component.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
-			component.mass = 60f;
+			transform.gameObject.AddComponent<Rigidbody>();
+			Rigidbody body = transform.GetComponent<Rigidbody>();
+			body.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
+			body.mass = 60f;
 		}
-		if (base.transform.GetComponent<Collider>() != null)
+		if (transform.GetComponent<Collider>() != null)
 		{
-			base.transform.GetComponent<Collider>().enabled = true;
+			transform.GetComponent<Collider>().enabled = true;
 		}
-		Animator component2 = base.transform.GetComponent<Animator>();
-		if (component2 != null)
+		Animator animator = transform.GetComponent<Animator>();
+		if (animator != null)
 		{
-			component2.enabled = true;
-			_animator = component2;
+			animator.enabled = true;
+			_animator = animator;
 		}
-		Animation component3 = base.transform.GetComponent<Animation>();
-		if (component3 != null)
+		Animation animation = transform.GetComponent<Animation>();
+		if (animation != null)
 		{
-			component3.enabled = true;
+			animation.enabled = true;
 		}
 		// The minimap is rebuilt so the revived soldier reappears on it.
 		MiniMap miniMap = UnityEngine.Object.FindObjectOfType<MiniMap>();
@@ -547,7 +547,7 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 			if (_delayForDestroy <= 0f)
 			{
 				StopAnimation = true;
-				UnityEngine.Object.Destroy(base.gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
 		}
 		if (StopAnimation)
@@ -556,11 +556,11 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 		}
 		if (!fire && IsPlayerDetected)
 		{
-			float magnitude = (_targetTransform.position - CurrentTransform.position).magnitude;
+			float distance = (_targetTransform.position - CurrentTransform.position).magnitude;
 			// Walking is detected by distance alone. A crouching player must also be closer and,
 			// when visual detection is on, in line of sight. Either way, detection also needs
 			// IsPlayerDetected.
-			if ((magnitude < WalkDetectFire && WeaponState.WalkMode == SniperState.Walk) || (magnitude < CroachDetectFire && WeaponState.WalkMode == SniperState.Crouch && (!IsDetectByVisual || (IsDetectByVisual && DetectPlayerByVisual()))))
+			if ((distance < WalkDetectFire && WeaponState.WalkMode == SniperState.Walk) || (distance < CroachDetectFire && WeaponState.WalkMode == SniperState.Crouch && (!IsDetectByVisual || (IsDetectByVisual && DetectPlayerByVisual()))))
 			{
 				Fire = true;
 			}
@@ -668,18 +668,18 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 						_shootShotRounds--;
 						lastShootTime = Time.time + shootDelay;
 						_carrentAudio.PlayOneShot(ShotClip);
-						Vector3 vector = (_targetTrigger.transform.position - CurrentTransform.position).normalized;
-						Vector3 vector2 = Vector3.Cross(vector, Vector3.up);
+						Vector3 aimDirection = (_targetTrigger.transform.position - CurrentTransform.position).normalized;
+						Vector3 side = Vector3.Cross(aimDirection, Vector3.up);
                         // The spread direction is a random angle around the aim axis, applied to a
                         // vector perpendicular to it. This places misses on a ring around the
                         // target rather than only to one side.
-                        Vector3 normalized = (Quaternion.AngleAxis(UnityEngine.Random.Range(-180, 180), vector) * vector2).normalized;
+                        Vector3 missDirection = (Quaternion.AngleAxis(UnityEngine.Random.Range(-180, 180), aimDirection) * side).normalized;
                         // The miss radius is uniform in [0, SoldierDifficult], so 0 always hits
                         // dead on. After a move stops, OnAnimatorMove replaces it with
                         // SoldierDifficultAfterMovingStop.
-                        float max = UnityEngine.Random.Range(0f, SoldierDifficult);
-						Vector3 normalized2 = (_targetTransform.position + normalized * max - _bulletTrace.position).normalized;
-						_bulletTrace.rotation = Quaternion.FromToRotation(Vector3.forward, normalized2);
+                        float missRadius = UnityEngine.Random.Range(0f, SoldierDifficult);
+						Vector3 shotDirection = (_targetTransform.position + missDirection * missRadius - _bulletTrace.position).normalized;
+						_bulletTrace.rotation = Quaternion.FromToRotation(Vector3.forward, shotDirection);
 						_gunShot.ChangeState(true);
 					}
 					if (_shootShotRounds <= 0)
@@ -706,16 +706,16 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 	{
 		if (_targetTrigger != null && (HeadTranform.position - _targetTrigger.transform.position).magnitude <= MaxVisualDistanse)
 		{
-            RaycastHit item2;
+            RaycastHit hit;
 			// The layer mask holds layers 25, 29 and 30. The trigger counts as seen only if it is
 			// the first thing hit.
-			if (Physics.Linecast(HeadTranform.position, _targetTrigger.transform.position, out item2, 1 << 25 | 1 << 29 | 1 << 30) && item2.transform != null && item2.transform == _targetTrigger.transform)
+			if (Physics.Linecast(HeadTranform.position, _targetTrigger.transform.position, out hit, 1 << 25 | 1 << 29 | 1 << 30) && hit.transform != null && hit.transform == _targetTrigger.transform)
 			{
 				return true;
 			}
 			// If the trigger isn't seen directly, a second line toward the camera gives another
 			// chance. It still has to hit the trigger first.
-			if (Physics.Linecast(HeadTranform.position, _mainCamera.transform.position, out item2, 1 << 25 | 1 << 29 | 1 << 30) && item2.transform != null && item2.transform == _targetTrigger.transform)
+			if (Physics.Linecast(HeadTranform.position, _mainCamera.transform.position, out hit, 1 << 25 | 1 << 29 | 1 << 30) && hit.transform != null && hit.transform == _targetTrigger.transform)
 			{
 				return true;
 			}
@@ -727,13 +727,13 @@ public partial class Soldier2AnimationScript : MonoBehaviour
 	{
 		if (_targetTrigger != null)
 		{
-			Vector3 normalized = (_mainCamera.transform.position - HeadTranform.position).normalized;
+			Vector3 toCamera = (_mainCamera.transform.position - HeadTranform.position).normalized;
 			// This is the same as HeadTranform.forward normalized.
-			Vector3 normalized2 = (HeadTranform.position + HeadTranform.forward - HeadTranform.position).normalized;
-			float num = Vector3.Dot(normalized, normalized2);
-			if (num > 0f && _eyesAngleRad < num)
+			Vector3 headForward = (HeadTranform.position + HeadTranform.forward - HeadTranform.position).normalized;
+			float dot = Vector3.Dot(toCamera, headForward);
+			if (dot > 0f && _eyesAngleCos < dot)
 			{
-				Ray ray = new Ray(HeadTranform.position, normalized);
+				Ray ray = new Ray(HeadTranform.position, toCamera);
 				RaycastHit hitInfo;
 				// 33554432 is 1 << 25, which is layer 25 only. A 1-unit sphere is tried first,
 				// then a thin ray.
