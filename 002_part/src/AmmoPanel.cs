@@ -94,10 +94,6 @@ public class AmmoPanel : PurchaseHelper
 
 
     // Methods
-    static AmmoPanel()
-    {
-    }
-
     protected override void Awake()
     {
         base.Awake();
@@ -137,13 +133,13 @@ public class AmmoPanel : PurchaseHelper
             weapon = p;
             // Relies on First and Second being adjacent; the entry just before First becomes the
             // new First.
-            int num = i - 1;
-            if (num < 0)
+            int previousIndex = i - 1;
+            if (previousIndex < 0)
             {
                 break;
             }
 
-            Weapon weapon1 = null;
+            Weapon second = null;
             for (int j = 0; j < Weapons.Count; j++)
             {
                 Weapon p1 = Weapons[j];
@@ -152,14 +148,14 @@ public class AmmoPanel : PurchaseHelper
                     continue;
                 }
 
-                weapon1 = p1;
-                if (weapon1 != null)
+                second = p1;
+                if (second != null)
                 {
-                    weapon1.CurrentPosition = Position.None;
+                    second.CurrentPosition = Position.None;
                 }
 
                 weapon.CurrentPosition = Position.Second;
-                Weapons[num].CurrentPosition = Position.First;
+                Weapons[previousIndex].CurrentPosition = Position.First;
                 UpdatePanels();
                 return;
             }
@@ -186,13 +182,13 @@ public class AmmoPanel : PurchaseHelper
 
             weapon = p;
             // The entry just after Second becomes the new Second.
-            int num = i + 1;
-            if (num > Weapons.Count - 1)
+            int nextIndex = i + 1;
+            if (nextIndex > Weapons.Count - 1)
             {
                 break;
             }
 
-            Weapon weapon1 = null;
+            Weapon first = null;
             for (int j = 0; j < Weapons.Count; j++)
             {
                 Weapon p1 = Weapons[j];
@@ -201,14 +197,14 @@ public class AmmoPanel : PurchaseHelper
                     continue;
                 }
 
-                weapon1 = p1;
-                if (weapon1 != null)
+                first = p1;
+                if (first != null)
                 {
-                    weapon1.CurrentPosition = Position.None;
+                    first.CurrentPosition = Position.None;
                 }
 
                 weapon.CurrentPosition = Position.First;
-                Weapons[num].CurrentPosition = Position.Second;
+                Weapons[nextIndex].CurrentPosition = Position.Second;
                 UpdatePanels();
                 return;
             }
@@ -241,14 +237,14 @@ public class AmmoPanel : PurchaseHelper
         }
 
         Weapon next = null;
-        foreach (Weapon weapon1 in Weapons)
+        foreach (Weapon weapon in Weapons)
         {
-            if (weapon1.CurrentPosition != Position.Second)
+            if (weapon.CurrentPosition != Position.Second)
             {
                 continue;
             }
 
-            next = weapon1;
+            next = weapon;
             break;
         }
 
@@ -696,7 +692,7 @@ public class AmmoPanel : PurchaseHelper
     /// <summary>
     /// One sprite serves every binocular type; the argument is not read.
     /// </summary>
-    public static Sprite GetBinocularisTexture(BinocularisEnum rifle)
+    public static Sprite GetBinocularisTexture(BinocularisEnum binocularis)
     {
         return Resources.Load<Sprite>("Textures/Binoculars");
     }
@@ -705,7 +701,7 @@ public class AmmoPanel : PurchaseHelper
     /// <summary>
     /// One sprite serves every weather kit; the argument is not read.
     /// </summary>
-    public static Sprite GetMeteoTexture(MeteoEnum rifle)
+    public static Sprite GetMeteoTexture(MeteoEnum meteo)
     {
         return Resources.Load<Sprite>("Textures/Meteo");
     }

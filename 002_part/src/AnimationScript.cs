@@ -231,12 +231,12 @@ public class AnimationScript : MonoBehaviour
         // It then gets a random torque between 25 and 360, the same on all three axes, applied as
         // acceleration.
         var cartridge = RifleComonentsFactory.GetCartridgeСase(_zatvor, _shotInit);
-        var position = m_MainCamera.transform.right;
-        position.Normalize();
-        cartridge.GetComponent<Rigidbody>().AddForceAtPosition(position * 10, _zatvor.transform.position);
-        var f = UnityEngine.Random.Range(25f, 360f);
+        var pushDirection = m_MainCamera.transform.right;
+        pushDirection.Normalize();
+        cartridge.GetComponent<Rigidbody>().AddForceAtPosition(pushDirection * 10, _zatvor.transform.position);
+        var torque = UnityEngine.Random.Range(25f, 360f);
         cartridge.GetComponent<Rigidbody>()
-            .AddRelativeTorque(f, f, f, ForceMode.Acceleration);
+            .AddRelativeTorque(torque, torque, torque, ForceMode.Acceleration);
 
         if (_auduioSource == null)
         {

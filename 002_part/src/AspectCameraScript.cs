@@ -35,11 +35,11 @@ public class AspectCameraScript : MonoBehaviour
         }
         else
         {
-            float height = 0.36f / scale;
+            float rectWidth = 0.36f / scale;
             var rect = camera.rect;
-            rect.width = height;
+            rect.width = rectWidth;
             rect.height = 0.36f;
-            rect.x = 1f - height;
+            rect.x = 1f - rectWidth;
             rect.y = 0.64f;
             camera.rect = rect;
         }

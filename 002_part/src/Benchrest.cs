@@ -173,28 +173,28 @@ public class Benchrest : MonoBehaviour
             _timeForExit = 1;
             return;
         }
-        int aPoints = 0;
+        int shotPoints = 0;
         // Rings below 6, or an unknown value, score 0.
         switch (s)
         {
             case "10":
-                aPoints=10;
+                shotPoints=10;
                 break;
             case "9":
-                aPoints=9;
+                shotPoints=9;
                 break;
             case "8":
-                aPoints=8;
+                shotPoints=8;
                 break;
             case "7":
-                aPoints=7;
+                shotPoints=7;
                 break;
             case "6":
-                aPoints = 6;
+                shotPoints = 6;
                 break;
         }
-        Points += aPoints;
-        GlobalPoints += aPoints;
+        Points += shotPoints;
+        GlobalPoints += shotPoints;
         // After every third shot the stage's three-shot group must total at least 25 to advance;
         // the stage score then resets to 0.
         if (Level.ShotCount == 3)

@@ -35,34 +35,34 @@ public class CameraScript : MonoBehaviour
     }
 
     /// <summary>
-    /// single1 is the screen aspect divided by the target aspect. Below 1 the height shrinks:
+    /// scale is the screen aspect divided by the target aspect. Below 1 the height shrinks:
     /// 1024x768 gives 1.3333 / 1.6666 ≈ 0.8, so height is 0.8 and y is 0.1. Otherwise the width
     /// shrinks: 1920x1080 gives about 1.0667, so width is about 0.9375 and x about 0.031. width and
     /// heigt are read only when isUse is true.
     /// </summary>
     private void UpdateCameraRect(float width = 0f, float heigt = 0f, bool isUse = false)
     {
-        float single = 1.6666f;
-        float single1 = ((!isUse ? (float) Screen.width / (float) Screen.height : width / heigt)) / single;
-        Camera uCamera = GetComponent<Camera>();
-        if (single1 < 1f)
+        float targetAspect = 1.6666f;
+        float scale = ((!isUse ? (float) Screen.width / (float) Screen.height : width / heigt)) / targetAspect;
+        Camera camera = GetComponent<Camera>();
+        if (scale < 1f)
         {
-            Rect rect = uCamera.rect;
+            Rect rect = camera.rect;
             rect.width = 1f;
-            rect.height = single1;
+            rect.height = scale;
             rect.x = 0f;
-            rect.y = (1f - single1) / 2f;
-            uCamera.rect = rect;
+            rect.y = (1f - scale) / 2f;
+            camera.rect = rect;
         }
         else
         {
-            float single2 = 1f / single1;
-            Rect rect1 = uCamera.rect;
-            rect1.width = single2;
-            rect1.height = 1f;
-            rect1.x = (1f - single2) / 2f;
-            rect1.y = 0f;
-            uCamera.rect = rect1;
+            float rectWidth = 1f / scale;
+            Rect rect = camera.rect;
+            rect.width = rectWidth;
+            rect.height = 1f;
+            rect.x = (1f - rectWidth) / 2f;
+            rect.y = 0f;
+            camera.rect = rect;
         }
     }
 

@@ -15,9 +15,9 @@ public class CameraZoom : MonoBehaviour {
       float sensorHeight = 0.024f;
       float focalLength = 1f;
       
-      float _scopeFOV = 2 * Mathf.Atan(sensorHeight * 0.5f / focalLength) * Mathf.Rad2Deg;
+      float scopeFov = 2 * Mathf.Atan(sensorHeight * 0.5f / focalLength) * Mathf.Rad2Deg;
       // This replaces the field of view set above. 2·atan(0.012) is about 1.375 degrees.
-      GetComponent<Camera>().fieldOfView = _scopeFOV;
+      GetComponent<Camera>().fieldOfView = scopeFov;
    }
 
    // Update is called once per frame

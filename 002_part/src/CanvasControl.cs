@@ -27,7 +27,7 @@ public class CanvasControl  {
 			return;
 		}
 
-		m_Canvas = GameObject.Instantiate(prefab, Vector3.zero, Quaternion.identity) as Canvas;
+		m_Canvas = GameObject.Instantiate(prefab, Vector3.zero, Quaternion.identity);
 		GameObject.DontDestroyOnLoad(m_Canvas.gameObject);
 	}
 

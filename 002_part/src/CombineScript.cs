@@ -15,12 +15,12 @@ public class CombineScript : MonoBehaviour
 		
 		Dictionary<Material, List<CombineInstance>> combineInstances = new Dictionary<Material, List<CombineInstance>>();
 
-		MeshRenderer[] filters = GetComponentsInChildren<MeshRenderer>();
-		foreach (MeshRenderer filter in filters)
+		MeshRenderer[] renderers = GetComponentsInChildren<MeshRenderer>();
+		foreach (MeshRenderer meshRenderer in renderers)
 		{
 			// Every material of every renderer gets a group, including ones that end up with no
 			// meshes.
-			foreach (Material sharedMaterial in filter.sharedMaterials) 
+			foreach (Material sharedMaterial in meshRenderer.sharedMaterials) 
 			{
 				if (sharedMaterial != null && !combineInstances.ContainsKey(sharedMaterial))
 				{
@@ -54,7 +54,7 @@ public class CombineScript : MonoBehaviour
 			filter.GetComponent<Renderer>().enabled = false;
 		}
 
-		foreach (var combineInstance in combineInstances.Keys)
+		foreach (var material in combineInstances.Keys)
 		{
 			GameObject go = new GameObject("Combined mesh")
 			{
@@ -67,12 +67,12 @@ public class CombineScript : MonoBehaviour
 				}
 			};
 			
-			go.AddComponent<MeshFilter>().mesh.CombineMeshes (combineInstances[combineInstance].ToArray());
+			go.AddComponent<MeshFilter>().mesh.CombineMeshes (combineInstances[material].ToArray());
 			MeshRenderer render = go.AddComponent<MeshRenderer>();
 			// Merged meshes never cast or receive shadows, whatever the originals did.
 			render.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 			render.receiveShadows = false;
-			render.material = combineInstance;
+			render.material = material;
 		}
 	}
 

@@ -351,12 +351,12 @@ public class CurrentRifle : PreferenceHelper
                         // GetComponentsInChildren also returns the button's own Image. The first
                         // one named "Unavailable" is used. If none is found, it stays null, and
                         // the null checks below skip it.
-                        Image[] miniMaps = _buttonScript.GetComponentsInChildren<Image>();
-                        for (int i = 0; i < miniMaps.Length; i++)
+                        Image[] images = _buttonScript.GetComponentsInChildren<Image>();
+                        for (int i = 0; i < images.Length; i++)
                         {
-                            if (miniMaps[i].name == "Unavailable")
+                            if (images[i].name == "Unavailable")
                             {
-                                _unavailableSprite = miniMaps[i];
+                                _unavailableSprite = images[i];
                                 break;
                             }//if
                         }//for

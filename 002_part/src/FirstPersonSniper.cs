@@ -531,10 +531,10 @@ public class FirstPersonSniper : MonoBehaviour
 
             _rifleGameObject = rifleObj;
 
-            var an = rifleObj.transform.GetComponentInChildren<AnimationScript>();
-            if(an != null)
+            var animationScript = rifleObj.transform.GetComponentInChildren<AnimationScript>();
+            if(animationScript != null)
             {
-                an.Aim = Aim;
+                animationScript.Aim = Aim;
             }
 
             Aim.BinocleToggle = BinocleToggle;
@@ -600,8 +600,7 @@ public class FirstPersonSniper : MonoBehaviour
             _aimBinocularis.UpdateTextState();
 
 
-                GameObject armsBinocularis = _binocularisGameObject.transform.Find("Arms").gameObject;
-            _armsBinocularis = armsBinocularis;
+            _armsBinocularis = _binocularisGameObject.transform.Find("Arms").gameObject;
 
             // The binocular view, its arms and the root start hidden, because the player always
             // begins in rifle mode.
@@ -620,8 +619,8 @@ public class FirstPersonSniper : MonoBehaviour
         }
         if (meteoObj != null)
         {
-            GameObject obj = Instantiate(meteoObj);
-            obj.name = "Meteostation";
+            GameObject meteoInstance = Instantiate(meteoObj);
+            meteoInstance.name = "Meteostation";
             WeaponState.Meteostation = new Meteostation();
             // Only the MeteoWithBallisticCalc type turns on the ballistic calculator of the weather
             // station.
@@ -631,7 +630,7 @@ public class FirstPersonSniper : MonoBehaviour
             }
             // meteoObj is switched from the loaded prefab to the instance here, so the parenting
             // below moves the scene copy and not the asset.
-            meteoObj = obj;
+            meteoObj = meteoInstance;
         }
 
         if (WeaponState.Meteostation != null && meteoObj != null)
@@ -649,7 +648,7 @@ public class FirstPersonSniper : MonoBehaviour
         {
             // In network play this dereferences WeaponState.Rifle, so StartAwake relies on a rifle
             // having been created above.
-            WeaponState.Rifle.NetorkShotinProvider = GetComponent<SniperNetwork>() as IGetShotting;
+            WeaponState.Rifle.NetorkShotinProvider = GetComponent<SniperNetwork>();
         }
     }
     // Use this for initialization
@@ -676,16 +675,16 @@ public class FirstPersonSniper : MonoBehaviour
         // Скрипт ходьбы
         _walk = GetComponentInChildren<SniperOnWalk>();
 
-        SniperSimpleMoseRotator srmut = transform.GetChild(0).gameObject.AddComponent<SniperSimpleMoseRotator>();
+        SniperSimpleMoseRotator mouseRotator = transform.GetChild(0).gameObject.AddComponent<SniperSimpleMoseRotator>();
         // The 361 degree horizontal range is more than a full turn, so the sniper can rotate all
         // the way round. Vertical movement is limited to 90 degrees.
-        srmut.rotationRange = new Vector2(90f, 361f);
-        srmut.autoZeroHorizontalOnMobile = false;
-        srmut.autoZeroVerticalOnMobile = GameSettings.IsEnableAutoZeroVertical;
-        SniperMouseRotator = srmut;
+        mouseRotator.rotationRange = new Vector2(90f, 361f);
+        mouseRotator.autoZeroHorizontalOnMobile = false;
+        mouseRotator.autoZeroVerticalOnMobile = GameSettings.IsEnableAutoZeroVertical;
+        SniperMouseRotator = mouseRotator;
 
-        LeftTouchPad.SniperMouseRotator = srmut;
-        RightTouchPad.SniperMouseRotator = srmut;
+        LeftTouchPad.SniperMouseRotator = mouseRotator;
+        RightTouchPad.SniperMouseRotator = mouseRotator;
 
         LeftTouchPad.IsMove = true;
         RightTouchPad.IsMove = false;
@@ -743,8 +742,7 @@ public class FirstPersonSniper : MonoBehaviour
         {
             ZoomButtonComponent.SetActive(true);
             Aim.SetMagnification();
-            var zoom = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-            ZoomTextComponent.text = zoom;
+            ZoomTextComponent.text = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
         }
         else
         {
@@ -928,17 +926,17 @@ public class FirstPersonSniper : MonoBehaviour
     /// </summary>
     protected T GetScriptBytTag<T>(string tag) where T : MonoBehaviour
     {
-        T heroes = null;
-        T[] foundHeroes = GameObject.FindObjectsOfType<T>();
-        foreach (T hero in foundHeroes)
+        T result = null;
+        T[] candidates = GameObject.FindObjectsOfType<T>();
+        foreach (T candidate in candidates)
         {
-            heroes = hero;
-            if (hero.gameObject.tag == tag)
+            result = candidate;
+            if (candidate.gameObject.tag == tag)
             {
                 break;
             }
         }
-        return heroes;
+        return result;
     }
 
     /// <summary>
@@ -1082,8 +1080,7 @@ public class FirstPersonSniper : MonoBehaviour
                 {
                     ZoomButtonComponent.SetActive(true);
                     Aim.SetMagnification();
-                    var zoom = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-                    ZoomTextComponent.text = zoom;
+                    ZoomTextComponent.text = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -1117,8 +1114,7 @@ public class FirstPersonSniper : MonoBehaviour
                 {
                     ZoomButtonComponent.SetActive(true);
                     _aimBinocularis.SetMagnification();
-                    var zoom = WeaponState.Binocularis.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-                    ZoomTextComponent.text = zoom;
+                    ZoomTextComponent.text = WeaponState.Binocularis.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -1226,8 +1222,7 @@ public class FirstPersonSniper : MonoBehaviour
                 // zoom. The list must not be empty.
                 WeaponState.Rifle.CurrentIncreaseRate = WeaponState.Rifle.IncreaseRate[WeaponState.Rifle.IncreaseRate.Count - 1];
                 Aim.SetMagnification();
-                var zoom = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-                ZoomTextComponent.text = zoom;
+                ZoomTextComponent.text = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
             }
         }
         else
@@ -1238,8 +1233,7 @@ public class FirstPersonSniper : MonoBehaviour
                 {
                     WeaponState.Binocularis.CurrentIncreaseRate = WeaponState.Binocularis.IncreaseRate[WeaponState.Binocularis.IncreaseRate.Count - 1];
                     _aimBinocularis.SetMagnification();
-                    var zoom = WeaponState.Binocularis.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-                    ZoomTextComponent.text = zoom;
+                    ZoomTextComponent.text = WeaponState.Binocularis.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -1256,8 +1250,7 @@ public class FirstPersonSniper : MonoBehaviour
                 // zoom.
                 WeaponState.Rifle.CurrentIncreaseRate = WeaponState.Rifle.IncreaseRate[0];
                 Aim.SetMagnification();
-                var zoom = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-                ZoomTextComponent.text = zoom;
+                ZoomTextComponent.text = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
             }
         }
         else
@@ -1268,8 +1261,7 @@ public class FirstPersonSniper : MonoBehaviour
                 {
                     WeaponState.Binocularis.CurrentIncreaseRate = WeaponState.Binocularis.IncreaseRate[0];
                     _aimBinocularis.SetMagnification();
-                    var zoom = WeaponState.Binocularis.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-                    ZoomTextComponent.text = zoom;
+                    ZoomTextComponent.text = WeaponState.Binocularis.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -1290,7 +1282,6 @@ public class FirstPersonSniper : MonoBehaviour
         {
             if (WeaponState.Rifle.IsZoomedScope)
             {
-                String text;
                 for (int i = 0; i < WeaponState.Rifle.IncreaseRate.Count; i++)
                 {
                     var zoom = WeaponState.Rifle.IncreaseRate[i];
@@ -1309,8 +1300,7 @@ public class FirstPersonSniper : MonoBehaviour
                         break;
                     }
                 }
-                text = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-                ZoomTextComponent.text = text;
+                ZoomTextComponent.text = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
             }
         }
         else
@@ -1319,7 +1309,6 @@ public class FirstPersonSniper : MonoBehaviour
             {
                 if (WeaponState.Binocularis.IsZoomedScope)
                 {
-                    String text;
                     for (int i = 0; i < WeaponState.Binocularis.IncreaseRate.Count; i++)
                     {
                         var zoom = WeaponState.Binocularis.IncreaseRate[i];
@@ -1336,8 +1325,7 @@ public class FirstPersonSniper : MonoBehaviour
                             break;
                         }
                     }
-                    text = WeaponState.Binocularis.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-                    ZoomTextComponent.text = text;
+                    ZoomTextComponent.text = WeaponState.Binocularis.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -1356,7 +1344,6 @@ public class FirstPersonSniper : MonoBehaviour
         {
             if (WeaponState.Rifle.IsZoomedScope)
             {
-                String text;
                 for (int i = 0; i < WeaponState.Rifle.IncreaseRate.Count; i++)
                 {
                     var zoom = WeaponState.Rifle.IncreaseRate[i];
@@ -1375,8 +1362,7 @@ public class FirstPersonSniper : MonoBehaviour
                         break;
                     }
                 }
-                text = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-                ZoomTextComponent.text = text;
+                ZoomTextComponent.text = WeaponState.Rifle.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
             }
         }
         else
@@ -1385,7 +1371,6 @@ public class FirstPersonSniper : MonoBehaviour
             {
                 if (WeaponState.Binocularis.IsZoomedScope)
                 {
-                    String text;
                     for (int i = 0; i < WeaponState.Binocularis.IncreaseRate.Count; i++)
                     {
                         var zoom = WeaponState.Binocularis.IncreaseRate[i];
@@ -1402,8 +1387,7 @@ public class FirstPersonSniper : MonoBehaviour
                             break;
                         }
                     }
-                    text = WeaponState.Binocularis.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
-                    ZoomTextComponent.text = text;
+                    ZoomTextComponent.text = WeaponState.Binocularis.CurrentIncreaseRate.ToString(CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -1734,8 +1718,7 @@ public class FirstPersonSniper : MonoBehaviour
           {
               // The dialog takes a factory so the prefab is instantiated through this
               // MonoBehaviour's Instantiate.
-              GameObject res = Instantiate(obj);
-              return res;
+              return Instantiate(obj);
           });
     }
 
@@ -1912,19 +1895,19 @@ public class FirstPersonSniper : MonoBehaviour
                     // starting at 2 that rises by 2 per row (2, 4, 6 ...). It is not read from the
                     // bullet path, and it starts from 2 again each time the table is built.
                     dropText = string.Format("{0} ({1})", (bullet.Drop * 100).ToString("0.0"), clickCount);
-                    clickCount += 2;
+                    clickCount += CLICK_STEP;
                 }
 
                 var windText = string.Format("{0} ({1})", (bullet.HorizontalOffset * 100).ToString("0.0"), currentWind);
 
-                var windTextw = string.Format("{0} ({1})", (bulletWind.HorizontalOffset * 100).ToString("0.0"), currentWindDrop);
+                var windDropText = string.Format("{0} ({1})", (bulletWind.HorizontalOffset * 100).ToString("0.0"), currentWindDrop);
 
               
 
                 distance += currentDistance + "\n";
                 drop += dropText + "\n";
 
-                windDrop += windTextw + "\n";
+                windDrop += windDropText + "\n";
                 deflection += currentDeflectionText + "\n";
                 wind += windText + "\n";
             }

@@ -35,68 +35,68 @@ public class GameSettingsPrefs
         string data = PlayerPrefs.GetString("GameSettings");
         try
         {
-            string[] array = data?.Split(new char[] { ';' });
+            string[] values = data?.Split(new char[] { ';' });
             // A parse error stops at that field. Settings read before it keep their loaded values,
             // and the later ones keep their current values.
-            if (array?.Length != 0)
+            if (values?.Length != 0)
             {
-                GameSettings.IsDrawInstansing = Convert.ToBoolean(array[0]);
-                if (array.Length > 1)
+                GameSettings.IsDrawInstansing = Convert.ToBoolean(values[0]);
+                if (values.Length > 1)
                 {
-                    GameSettings.IsEnableScopeDisplay = Convert.ToBoolean(array[1]);
+                    GameSettings.IsEnableScopeDisplay = Convert.ToBoolean(values[1]);
                 }
-                if (array.Length > 2)
+                if (values.Length > 2)
                 {
-                    GameSettings.IsUseTracerBullets = Convert.ToBoolean(array[2]);
+                    GameSettings.IsUseTracerBullets = Convert.ToBoolean(values[2]);
                 }
-                if (array.Length > 3)
+                if (values.Length > 3)
                 {
-                    GameSettings.IsShowWeaponEquipmentButtons = Convert.ToBoolean(array[3]);
+                    GameSettings.IsShowWeaponEquipmentButtons = Convert.ToBoolean(values[3]);
                 }
-                if (array.Length > 4)
+                if (values.Length > 4)
                 {
                     // The second argument also applies expensive changes such as anti-aliasing.
-                    QualitySettings.SetQualityLevel(Convert.ToInt32(array[4]), true);
+                    QualitySettings.SetQualityLevel(Convert.ToInt32(values[4]), true);
                 }
-                if (array.Length > 5)
+                if (values.Length > 5)
                 {
-                    GameSettings.IsEnableAutoZeroVertical = Convert.ToBoolean(array[5]);
+                    GameSettings.IsEnableAutoZeroVertical = Convert.ToBoolean(values[5]);
                 }
-                if (array.Length > 6)
+                if (values.Length > 6)
                 {
-                    GameSettings.IsUseTargetDirectionsCompas = Convert.ToBoolean(array[6]);
+                    GameSettings.IsUseTargetDirectionsCompas = Convert.ToBoolean(values[6]);
                 }
-                if (array.Length > 7)
+                if (values.Length > 7)
                 {
-			        GameSettings.IsUseMoveTouchTypeAbsolute = Convert.ToBoolean(array[7]);
+			        GameSettings.IsUseMoveTouchTypeAbsolute = Convert.ToBoolean(values[7]);
                 }
-                if (array.Length > 8)
+                if (values.Length > 8)
                 {
-                    GameSettings.IsUseRotateTouchTypeAbsolute = Convert.ToBoolean(array[8]);
+                    GameSettings.IsUseRotateTouchTypeAbsolute = Convert.ToBoolean(values[8]);
                 }
-                if (array.Length > 9)
+                if (values.Length > 9)
                 {
-                    GameSettings.GrassRange = Convert.ToInt32(array[9]);
+                    GameSettings.GrassRange = Convert.ToInt32(values[9]);
                 }
-                if (array.Length > 10)
+                if (values.Length > 10)
                 {
-                    GameSettings.TreeRange = Convert.ToInt32(array[10]);
+                    GameSettings.TreeRange = Convert.ToInt32(values[10]);
                 }
-                if (array.Length > 11)
+                if (values.Length > 11)
                 {
-                    GameSettings.SpeedJoy = Convert.ToSingle(array[11]);
+                    GameSettings.SpeedJoy = Convert.ToSingle(values[11]);
                 }
-                if (array.Length > 12)
+                if (values.Length > 12)
                 {
-                    GameSettings.IsShadow = Convert.ToBoolean(array[12]);
+                    GameSettings.IsShadow = Convert.ToBoolean(values[12]);
                 }
-                if (array.Length > 13)
+                if (values.Length > 13)
                 {
-                    GameSettings.IsRealNature = Convert.ToBoolean(array[13]);
+                    GameSettings.IsRealNature = Convert.ToBoolean(values[13]);
                 }
-                if (array.Length > 14)
+                if (values.Length > 14)
                 {
-                    GameSettings.IsShowFlyBullet = Convert.ToBoolean(array[14]);
+                    GameSettings.IsShowFlyBullet = Convert.ToBoolean(values[14]);
                 }
             }
         }

@@ -9,7 +9,7 @@ public class GuiTextureSizing : MonoBehaviour
 	
 	void Awake()
 	{
-			myGUITexture = gameObject.gameObject.GetComponent ("GUITexture") as GUITexture;
+			myGUITexture = gameObject.GetComponent ("GUITexture") as GUITexture;
 
 	}
 

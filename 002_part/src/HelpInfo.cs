@@ -44,8 +44,8 @@ public class HelpInfo: MonoBehaviour
 		ShowОк(LocalizationManager.Instance.LocalizationCollection.String25, _info, ()=>
 		{
 			_isMessWind = false;
-		}, (obj) => {
-			return Object.Instantiate<GameObject>(obj);
+		}, (prefab) => {
+			return Object.Instantiate<GameObject>(prefab);
 		});
 	}
 
@@ -56,11 +56,11 @@ public class HelpInfo: MonoBehaviour
 		if (instanciate != null) {
 			var prefab = Resources.Load("Messages/HelpInformation") as GameObject;
 			if (prefab != null) {
-				var m = instanciate(prefab).GetComponent<MessageWND>();
-				m.Capiton.text = header;
-				m.Content.text =content;
-				m.OkButton.text = "Ok";
-				m.ActionOk = ok;
+				var messageWnd = instanciate(prefab).GetComponent<MessageWND>();
+				messageWnd.Capiton.text = header;
+				messageWnd.Content.text =content;
+				messageWnd.OkButton.text = "Ok";
+				messageWnd.ActionOk = ok;
 			}
 		}
 	}

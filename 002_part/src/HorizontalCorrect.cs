@@ -182,7 +182,7 @@ public class HorizontalCorrect : MonoBehaviour {
                     howClicks = WeaponState.Rifle.HorizontalClickCount + 1;
                 }
 
-                int maxClick = ((IWeapon)WeaponState.Rifle).MaxHorizontalClick;
+                int maxClick = WeaponState.Rifle.MaxHorizontalClick;
                 if (_isTopClick != null && howClicks <= maxClick && howClicks >= -maxClick) {
 
                     if (_isTopClick == true) {

@@ -11,11 +11,11 @@ public class LobbyCanvasControl : CanvasControl {
 		base.Show();
 
 		// Assumes base.Show made a canvas; a null prefab makes canvas null here.
-		LobbyCanvasHook co = canvas.GetComponent<LobbyCanvasHook>();
-		if(null == co) {
+		LobbyCanvasHook hook = canvas.GetComponent<LobbyCanvasHook>();
+		if(null == hook) {
 			return;
 		}
-		co.OnAddPlayerHook = OnGUIAddPlayer;
+		hook.OnAddPlayerHook = OnGUIAddPlayer;
 
 	}
 

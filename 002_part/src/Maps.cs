@@ -70,10 +70,10 @@ public class Maps : MonoBehaviour
         if (!GameSettings.IsRealNature && Sky != null)
         {
             // Camera.main must exist when Sky is set and real nature is off.
-            SunShafts ss = Camera.main.GetComponent<SunShafts>();
-            if (ss != null)
+            SunShafts sunShafts = Camera.main.GetComponent<SunShafts>();
+            if (sunShafts != null)
             {
-                ss.sunTransform = Sky.GetComponentInChildren<Light>().transform;
+                sunShafts.sunTransform = Sky.GetComponentInChildren<Light>().transform;
             }
         }
     }

@@ -41,7 +41,7 @@ public class Message : MonoBehaviour
     {
         if (ActionOk != null)
         {
-            ActionOk(); ;
+            ActionOk();
         }
         Destroy(gameObject);
     }

@@ -41,7 +41,7 @@ public class MessageWND : MonoBehaviour
     {
         if (ActionOk != null)
         {
-            ActionOk(); ;
+            ActionOk();
         }
         Destroy(gameObject);
     }

@@ -46,11 +46,11 @@ public partial class MiniMap : MonoBehaviour {
         for (int i = 0; i < targetObjects.Length; ++i) {
             // Each arrow is cloned from the template and parented next to it, keeping the local
             // layout. It starts disabled until it is first placed.
-            Image r = Instantiate(OffScreenSprite, objectPoolPos, Quaternion.identity) as Image;
-            r.gameObject.SetActive(true);
-            r.transform.SetParent(OffScreenSprite.transform.parent, false);
-            r.enabled = false;
-            _arrows.Add(new ArrowInfo() { Image = r, Object = targetObjects[i] });
+            Image arrow = Instantiate(OffScreenSprite, objectPoolPos, Quaternion.identity);
+            arrow.gameObject.SetActive(true);
+            arrow.transform.SetParent(OffScreenSprite.transform.parent, false);
+            arrow.enabled = false;
+            _arrows.Add(new ArrowInfo() { Image = arrow, Object = targetObjects[i] });
         }
     }
 
@@ -222,9 +222,7 @@ public partial class MiniMap : MonoBehaviour {
         Vector3 offScreenWorldPoint = cam.ViewportToWorldPoint(viewportPoint);
 
 
-        Vector3 pos = cam.WorldToScreenPoint(offScreenWorldPoint);
-
-        image.rectTransform.position = pos;
+        image.rectTransform.position = cam.WorldToScreenPoint(offScreenWorldPoint);
     }
 
     public void Recreate() {

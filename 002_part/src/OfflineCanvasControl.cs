@@ -26,7 +26,7 @@ public class OfflineCanvasControl : CanvasControl {
 		// cleared so it appears once.
 		if(null == m_LevelResult) {
 			if(Level.IsNetworkWasLoaded) {
-				m_LevelResult = GameObject.Instantiate(prefabResult, Vector3.zero, Quaternion.identity) as GameObject;
+				m_LevelResult = GameObject.Instantiate(prefabResult, Vector3.zero, Quaternion.identity);
 				m_LevelResult.GetComponent<LevelResult>().CallbackToCreator = (o) => {
 					// Keeps whatever object the result screen hands back alive across scene loads.
 					GameObject.DontDestroyOnLoad(o);
@@ -36,16 +36,16 @@ public class OfflineCanvasControl : CanvasControl {
 			Level.IsNetworkWasLoaded = false;
 		}
 
-		OfflineControlsHook co = canvas.GetComponent<OfflineControlsHook>();
-		if(null == co) {
+		OfflineControlsHook hook = canvas.GetComponent<OfflineControlsHook>();
+		if(null == hook) {
 			return;
 		}
 		// Wiring and focus are redone on each Show because base.Show may return a canvas created
 		// earlier.
-		co.OnStartDuel = OnGUIStartMatchMaker;
-		if(null != co.firstButton && null != EventSystem.current) {
-			EventSystem.current.firstSelectedGameObject = co.firstButton.gameObject;
-			EventSystem.current.SetSelectedGameObject(co.firstButton.gameObject);
+		hook.OnStartDuel = OnGUIStartMatchMaker;
+		if(null != hook.firstButton && null != EventSystem.current) {
+			EventSystem.current.firstSelectedGameObject = hook.firstButton.gameObject;
+			EventSystem.current.SetSelectedGameObject(hook.firstButton.gameObject);
 		}
 	}
 
@@ -65,13 +65,13 @@ public class OfflineCanvasControl : CanvasControl {
 			return;
 		}
 
-		OfflineControlsHook co = canvas.GetComponent<OfflineControlsHook>();
-		if(null == co) {
+		OfflineControlsHook hook = canvas.GetComponent<OfflineControlsHook>();
+		if(null == hook) {
 			return;
 		}
 		// Unlike Show, this assumes an EventSystem and a first button exist.
-		EventSystem.current.firstSelectedGameObject = co.firstButton.gameObject;
-		EventSystem.current.SetSelectedGameObject(co.firstButton.gameObject);
+		EventSystem.current.firstSelectedGameObject = hook.firstButton.gameObject;
+		EventSystem.current.SetSelectedGameObject(hook.firstButton.gameObject);
 	}
 
 	public void OnGUIStartMatchMaker() {

@@ -195,7 +195,7 @@ public class OnAim : MonoBehaviour
             if (WeaponState.Rifle != null && _camera != null)
             {
                 var magnification = WeaponState.Rifle.CurrentIncreaseRate;
-                _camera.fieldOfView = (HORIZONTAL_DEFAULT_FOVX);
+                _camera.fieldOfView = HORIZONTAL_DEFAULT_FOVX;
                 PerspectiveOffCenter(_camera, HORIZONTAL_DEFAULT_FOVX,
                     HORIZONTAL_DEFAULT_ZNEAR,
                     HORIZONTAL_DEFAULT_ZFAR,

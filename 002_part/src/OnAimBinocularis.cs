@@ -25,7 +25,7 @@ public class OnAimBinocularis : OnAim
     public void SizeChanged()
     {
         Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2.0f, Screen.height / 2.0f, 0.023f));
-        transform.position = new Vector3(pos.x, pos.y, pos.z);
+        transform.position = pos;
         _speed = WeaponState.CurrentBinocularisType == BinocularisEnum.x8_SpeedDetector ? "~" : "";
     }
 
@@ -52,7 +52,7 @@ public class OnAimBinocularis : OnAim
         {
             _camera = camera;
             var magnification = WeaponState.Binocularis.CurrentIncreaseRate;
-            camera.fieldOfView = (HORIZONTAL_DEFAULT_FOVX);
+            camera.fieldOfView = HORIZONTAL_DEFAULT_FOVX;
             PerspectiveOffCenter(camera, HORIZONTAL_DEFAULT_FOVX,
                 HORIZONTAL_DEFAULT_ZNEAR,
                 HORIZONTAL_DEFAULT_ZFAR,
@@ -72,7 +72,7 @@ public class OnAimBinocularis : OnAim
         if (WeaponState.Binocularis != null && _camera != null)
         {
             var magnification = WeaponState.Binocularis.CurrentIncreaseRate;
-            _camera.fieldOfView = (HORIZONTAL_DEFAULT_FOVX);
+            _camera.fieldOfView = HORIZONTAL_DEFAULT_FOVX;
             PerspectiveOffCenter(_camera, HORIZONTAL_DEFAULT_FOVX,
                 HORIZONTAL_DEFAULT_ZNEAR,
                 HORIZONTAL_DEFAULT_ZFAR,

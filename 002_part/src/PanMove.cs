@@ -240,17 +240,17 @@ public class PanMove : MonoBehaviour
         
         if (CurrentWeapon != null)
         {
-            var obj = data as PointerEventData;
+            var pointerData = data as PointerEventData;
             // Pointer position is in screen pixels, yet it is written to the anchored position
             // here, while Drag sets the world position.
-            CachedTransform.anchoredPosition = obj.position;
+            CachedTransform.anchoredPosition = pointerData.position;
         }
     }
 
     public void Drag(BaseEventData data)
     {
-        var obj = data as PointerEventData;
-        CachedTransform.position = obj.position;
+        var pointerData = data as PointerEventData;
+        CachedTransform.position = pointerData.position;
     }
 
     public void EndDrag(BaseEventData data)

@@ -23,13 +23,13 @@ public class PanelScript : MonoBehaviour {
 
     }
 
-    bool isClick = false;
+    bool isOpen = false;
 
     public void Click(BaseEventData data) {
         // The first tap opens the panel, and each later tap alternates. Dragging does not update
         // this flag, so the next tap may not match the panel's current position.
-        isClick = !isClick;
-        if (isClick) {
+        isOpen = !isOpen;
+        if (isOpen) {
             PanelTransform.anchoredPosition3D = new Vector3(0, 0, 0);
         } else {
             PanelTransform.anchoredPosition3D = new Vector3(0, 60, 0);

@@ -8,11 +8,11 @@ public class PlayerAmmunitionPrefs
     {
         // Stored as enum names joined by ';' in the order rifle, binoculars, weather, e.g.
         // "VSK94;x7;ZeroMeteo". Load reads them back in that order.
-        string str = string.Concat(new object[]
+        string data = string.Concat(new object[]
         {WeaponState.CurrentRifleType, ";", WeaponState.CurrentBinocularisType, ";", WeaponState.CurrentMeteoType});
         try
         {
-            PlayerPrefs.SetString("PlayerAmmunition", str);
+            PlayerPrefs.SetString("PlayerAmmunition", data);
         }
         catch (Exception)
         {

@@ -61,10 +61,9 @@ public class PlayerControlScript : MonoBehaviour {
         }
         if (curretTimeRun > 0) {
             float speed = anim.GetFloat("Speed");
-            Vector3 pos = transform.position;
             // Root motion is replaced by moving along the forward direction at the animator's
             // Speed times meshMoveSpeed. This happens only during the walk phase.
-            transform.position = pos + (speed * this.meshMoveSpeed * Time.deltaTime * transform.forward);
+            transform.position = transform.position + (speed * this.meshMoveSpeed * Time.deltaTime * transform.forward);
         }
     }
 

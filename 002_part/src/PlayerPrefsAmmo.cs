@@ -32,38 +32,38 @@ public class PlayerPrefsAmmo
         CartridgeAmmo ammo = new CartridgeAmmo();
         try
         {
-            string[] array = data.Split(new char[]
+            string[] values = data.Split(new char[]
             {
                 ';'
             });
             // Older strings with fewer fields fill only the leading fields, and the rest stay 0.
-            if (array.Length >= 1)
+            if (values.Length >= 1)
             {
-                ammo.Ammo762 = Convert.ToInt32(array[0]);
+                ammo.Ammo762 = Convert.ToInt32(values[0]);
             }
-            if (array.Length >= 2)
+            if (values.Length >= 2)
             {
-                ammo.Ammo762_308 = Convert.ToInt32(array[1]);
+                ammo.Ammo762_308 = Convert.ToInt32(values[1]);
             }
-            if (array.Length >= 3)
+            if (values.Length >= 3)
             {
-                ammo.Ammo86 = Convert.ToInt32(array[2]);
+                ammo.Ammo86 = Convert.ToInt32(values[2]);
             }
-            if (array.Length >= 4)
+            if (values.Length >= 4)
             {
-                ammo.Ammo86_338 = Convert.ToInt32(array[3]);
+                ammo.Ammo86_338 = Convert.ToInt32(values[3]);
             }
-            if (array.Length >= 5)
+            if (values.Length >= 5)
             {
-                ammo.Ammo9 = Convert.ToInt32(array[4]);
+                ammo.Ammo9 = Convert.ToInt32(values[4]);
             }
-            if (array.Length >= 6)
+            if (values.Length >= 6)
             {
-                ammo.Ammo127 = Convert.ToInt32(array[5]);
+                ammo.Ammo127 = Convert.ToInt32(values[5]);
             }
-            if (array.Length >= 7)
+            if (values.Length >= 7)
             {
-                ammo.Ammo762_300WM = Convert.ToInt32(array[6]);
+                ammo.Ammo762_300WM = Convert.ToInt32(values[6]);
             }
         }
         catch (Exception)
@@ -181,40 +181,40 @@ public class PlayerPrefsAmmo
 
     public int GetCurrentWeaponCartidges(CartridgeAmmo ammunition)
     {
-        int num = 0;
+        int cartridges = 0;
         switch (WeaponState.CurrentRifleType)
         {
             case RiflesEnum.ORSIS300:
-                num = ammunition.Ammo762_300WM;
+                cartridges = ammunition.Ammo762_300WM;
                 break;
             case RiflesEnum.AWM:
             case RiflesEnum.ORSIS338:
-                num = ammunition.Ammo86_338;
+                cartridges = ammunition.Ammo86_338;
                 break;
             case RiflesEnum.M40A5:
             case RiflesEnum.M110SASS:
             case RiflesEnum.ORSIS308:
-                num = ammunition.Ammo762_308;
+                cartridges = ammunition.Ammo762_308;
                 break;
             case RiflesEnum.SV98338:
-                num = ammunition.Ammo86;
+                cartridges = ammunition.Ammo86;
                 break;
             case RiflesEnum.SVD:
             case RiflesEnum.SVU:
             case RiflesEnum.SV98:
-                num = ammunition.Ammo762;
+                cartridges = ammunition.Ammo762;
                 break;
             case RiflesEnum.VSS:
-                num = ammunition.Ammo9;
+                cartridges = ammunition.Ammo9;
                 break;
             case RiflesEnum.VSK94:
-                num = ammunition.Ammo9;
+                cartridges = ammunition.Ammo9;
                 break;
             case RiflesEnum.VSSK:
-                num = ammunition.Ammo127;
+                cartridges = ammunition.Ammo127;
                 break;
         }
-        return num;
+        return cartridges;
     }
 
     /// <summary>

@@ -87,12 +87,12 @@ public class PreferenceHelper : MonoBehaviour
     /// </summary>
     public void UpdateExperience(int points)
     {
-        RiflesEnum val = (RiflesEnum)GetGlobalVariableAsInt(CurrentResearchWeapon);
+        RiflesEnum researchWeapon = (RiflesEnum)GetGlobalVariableAsInt(CurrentResearchWeapon);
 
-        if (val != RiflesEnum.None)
+        if (researchWeapon != RiflesEnum.None)
         {
-            var exp = GetGlobalVariableAsInt(val + ExperienceForResearchWeapon);
-            SaveGlobalVariableInt(val + ExperienceForResearchWeapon, exp + points);
+            var exp = GetGlobalVariableAsInt(researchWeapon + ExperienceForResearchWeapon);
+            SaveGlobalVariableInt(researchWeapon + ExperienceForResearchWeapon, exp + points);
         }
         else
         {

@@ -451,40 +451,40 @@ public class PurchaseWeaponPanel : PurchaseHelper
                 if (chil.name == "CanvasTextWeapon")
                 {
                     //Заголовок
-                    Text renderer = chil.GetComponent<Text>();
+                    Text label = chil.GetComponent<Text>();
                     if (Rifle != RiflesEnum.None)
                     {
-                        renderer.text = WeaponPanelScript.GetName(Rifle);
+                        label.text = WeaponPanelScript.GetName(Rifle);
                     }
                     else if (Binoculars != BinocularisEnum.None)
                     {
-                        renderer.text = WeaponPanelScript.GetBinocularsName(Binoculars);
+                        label.text = WeaponPanelScript.GetBinocularsName(Binoculars);
                     }
                     else if (Meteo != MeteoEnum.None)
                     {
-                        renderer.text = WeaponPanelScript.GetMeteoName(Meteo);
+                        label.text = WeaponPanelScript.GetMeteoName(Meteo);
                     }
                     else
                     {
-                        renderer.text = WeaponPanelScript.GetCartridgeName(ProfuctName);
+                        label.text = WeaponPanelScript.GetCartridgeName(ProfuctName);
                     }
 
                 }
                 else if (chil.name == "CanvasTextWeapon1")
                 {
                     //Заголовок
-                    Text renderer = chil.GetComponent<Text>();
+                    Text label = chil.GetComponent<Text>();
                     var text = WeaponPanelScript.GetExpCount(ProfuctName);
                     if (!string.IsNullOrEmpty(text))
                     {
-                        renderer.text = text;
+                        label.text = text;
                     }
                     else
                     {
                         // When the product has no experience text, the default caption is 100 of
                         // the localised unit, which matches the 100 rounds added per ammo
                         // purchase.
-                        renderer.text = $"100 {LocalizationManager.Instance.LocalizationCollection.String104}";
+                        label.text = $"100 {LocalizationManager.Instance.LocalizationCollection.String104}";
                     }
                 }
             }
@@ -612,12 +612,12 @@ public class PurchaseWeaponPanel : PurchaseHelper
     //------------------------------------------------------------------------------
     private void Window()
     {
-        GameObject gameObject = Resources.Load("Messages/MessageInfo") as GameObject;
+        GameObject prefab = Resources.Load("Messages/MessageInfo") as GameObject;
         // If the MessageInfo prefab cannot be loaded, no window opens, but the info flag set in
         // ClickInfo() stays true.
-        if (gameObject != null)
+        if (prefab != null)
         {
-            MessageWND messageWindows = (Instantiate(gameObject) as GameObject).GetComponent<MessageWND>();
+            MessageWND messageWindows = Instantiate(prefab).GetComponent<MessageWND>();
             messageWindows.Capiton.text = LocalizationManager.Instance.LocalizationCollection.String25;
             string text = "";
             if (Rifle != RiflesEnum.None)

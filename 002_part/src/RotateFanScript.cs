@@ -86,7 +86,7 @@ public class RotateFanScript : MonoBehaviour
         _fanAnimName = "RotateFan";
         Debug.Log(_fanAnimName);
         _animtion = GetComponent<Animation>();
-        if((_animtion)!=null)
+        if(_animtion!=null)
         {
             // The clip is started and then frozen at speed 0, so Update can set the speed without
             // starting it again, unless a check without wind stopped it.
@@ -132,25 +132,25 @@ public class RotateFanScript : MonoBehaviour
                 targetDirection.Normalize();
                 // Only the part of the wind along the camera's view drives the fan. For example,
                 // 10 along it gives a fan speed of 2.
-                float _anim_speed = Vector3.Dot(targetDirection, wind);
-                _correctSpeed = _anim_speed/5f;
+                float windSpeed = Vector3.Dot(targetDirection, wind);
+                _correctSpeed = windSpeed/5f;
                 // The random gust moves only the shown number away from zero. The fan speed was
                 // already taken before it.
                 if (WeaponState.CurrentMeteoType == MeteoEnum.ZeroMeteo)
                 {
-                    if (_anim_speed>=0)
+                    if (windSpeed>=0)
                     {
-                        _anim_speed += _windspogrFact;
+                        windSpeed += _windspogrFact;
                     }
-                    else if (_anim_speed<0)
+                    else if (windSpeed<0)
                     {
-                        _anim_speed -= _windspogrFact;
+                        windSpeed -= _windspogrFact;
                     }
                 }
                 if (!_animtion.IsPlaying(_fanAnimName))
                     _animtion.Play(_fanAnimName);
                 _animtion[_fanAnimName].speed = _correctSpeed;
-                WindsTextMesh.text = _anim_speed.ToString("0.0");
+                WindsTextMesh.text = windSpeed.ToString("0.0");
                 nextVerify = 2f;
             }
         }

@@ -27,8 +27,8 @@ public class SceneHelper : MonoBehaviour {
 
     public static void Init() {
         if (_instanceSceneHelper == null) {
-            GameObject gameObject = Resources.Load("Prefabs/SceneHelper") as GameObject;
-            Instantiate(gameObject);
+            GameObject prefab = Resources.Load("Prefabs/SceneHelper") as GameObject;
+            Instantiate(prefab);
         }
     }
 

@@ -5,10 +5,9 @@ using UnityEngine;
     {
         public void Save(string value)
         {
-            string strData = value;
             try
             {
-                PlayerPrefs.SetString("SpecificVariables", strData);
+                PlayerPrefs.SetString("SpecificVariables", value);
             }
             catch (Exception)
             { }
@@ -29,10 +28,10 @@ using UnityEngine;
             string data = PlayerPrefs.GetString("SpecificVariables");
             try
             {
-                string[] array = data?.Split(new[] { ';' });
-                if (array?.Length != 0)
+                string[] fields = data?.Split(new[] { ';' });
+                if (fields?.Length != 0)
                 {
-                    GameSettings.IsLowMemoryMessageWasShown = Convert.ToBoolean(array[0]);
+                    GameSettings.IsLowMemoryMessageWasShown = Convert.ToBoolean(fields[0]);
                 }
             }
             catch (Exception)

@@ -27,7 +27,7 @@ public class TirSettings : UnityEngine.MonoBehaviour {
 	void SettingWindow() {
 		var oMessageBox = Resources.Load("Messages/TirDialog") as GameObject;
 		if(null != oMessageBox) {
-			var message = (GameObject.Instantiate(oMessageBox) as GameObject).GetComponent<TirMessage>();
+			var message = GameObject.Instantiate(oMessageBox).GetComponent<TirMessage>();
 			message.Capiton.text = LocalizationManager.Instance.LocalizationCollection.String6;
 			message.Content1.text = LocalizationManager.Instance.LocalizationCollection.String19;
 			message.Content2.text = LocalizationManager.Instance.LocalizationCollection.String20;

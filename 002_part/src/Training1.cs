@@ -21,7 +21,7 @@ public class Training1 : MonoBehaviour {
 	void SettingWindow() {
 		var oMessageBox = Resources.Load("Messages/TrainingMessage") as GameObject;
 		if(null != oMessageBox) {
-			var message = (GameObject.Instantiate(oMessageBox) as GameObject).GetComponent<TrainingMessage>();
+			var message = GameObject.Instantiate(oMessageBox).GetComponent<TrainingMessage>();
 			message.Capiton.text = "Инструкция";
 			message.Content.text = text;
 			message.OkButton.text = LocalizationManager.Instance.LocalizationCollection.String18;

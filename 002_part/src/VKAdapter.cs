@@ -101,18 +101,18 @@ public class VKAdapter : MonoBehaviour {
     return;
   }
 
-  public void RecvParams(string a) {
-    Write("RecvParams: " + a);
+  public void RecvParams(string url) {
+    Write("RecvParams: " + url);
     // Any address not starting with "https" is recorded as http.
-    if (a.StartsWith("https")) {
+    if (url.StartsWith("https")) {
       Protocol = "https";
     } else {
       Protocol = "http";
     }
     // The address must contain '?'; only the part between the first and any second '?' is parsed,
     // and with no '?' this indexing throws.
-    a = a.Split('?')[1];
-    var args = a.Split('&');
+    url = url.Split('?')[1];
+    var args = url.Split('&');
     foreach (var item in args) {
       // A recognised key with no '=' throws on pair[1]; if a key repeats, the last value wins.
       var pair = item.Split('=');

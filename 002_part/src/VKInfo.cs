@@ -20,11 +20,11 @@ public class VKInfo : MonoBehaviour
     {
     }
 
-    public void SetInfo(SocialData photo)
+    public void SetInfo(SocialData data)
     {
         // Nothing loads for a null profile or an empty photo address, leaving the current sprite.
-        if(photo != null && !string.IsNullOrEmpty(photo.Photo))
-            StartCoroutine("LoadImage", photo.Photo);
+        if(data != null && !string.IsNullOrEmpty(data.Photo))
+            StartCoroutine("LoadImage", data.Photo);
     }
 
     IEnumerator LoadImage(string url)
@@ -49,15 +49,12 @@ public class VKInfo : MonoBehaviour
             yield break;
         }
         // The texture is created at the downloaded size, then filled by LoadImageIntoTexture.
-        var texture2 = new Texture2D(www.texture.width, www.texture.height, TextureFormat.DXT1, false);
-        www.LoadImageIntoTexture(texture2);
+        var texture = new Texture2D(www.texture.width, www.texture.height, TextureFormat.DXT1, false);
+        www.LoadImageIntoTexture(texture);
 
-        Rect rec = new Rect(0, 0, texture2.width, texture2.height);
+        Rect rec = new Rect(0, 0, texture.width, texture.height);
         // Pivot at the centre, 100 pixels per unit.
-        var _sprite = Sprite.Create(texture2, rec, new Vector2(0.5f, 0.5f), 100f);
-
-
-        Photo.sprite = _sprite;
+        Photo.sprite = Sprite.Create(texture, rec, new Vector2(0.5f, 0.5f), 100f);
         www.Dispose();
     }
 }

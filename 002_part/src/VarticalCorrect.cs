@@ -260,8 +260,8 @@ public class VarticalCorrect : MonoBehaviour
                 // instead.
                 int currentTempCount = _isLeftClick == true ? WeaponState.Rifle.VerticalClickCount - 1 : WeaponState.Rifle.VerticalClickCount + 1;
 
-                if (_isLeftClick != null && currentTempCount <= ((IWeapon)WeaponState.Rifle).MaxVerticalClick &&
-                    currentTempCount >= ((IWeapon)WeaponState.Rifle).MinVerticalClick)
+                if (_isLeftClick != null && currentTempCount <= WeaponState.Rifle.MaxVerticalClick &&
+                    currentTempCount >= WeaponState.Rifle.MinVerticalClick)
                 {
                     if (_isLeftClick == true)
                     {

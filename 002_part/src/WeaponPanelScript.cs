@@ -118,13 +118,13 @@ public class WeaponPanelScript : PreferenceHelper
         if (expText != null)
         {
             expText.gameObject.SetActive(true);
-            var w = GetGlobalVariableAsInt(Rifle + ExperienceForResearchWeapon);
+            var researchExperience = GetGlobalVariableAsInt(Rifle + ExperienceForResearchWeapon);
             // The percentage is only computed when both values are positive, which avoids division
             // by zero. With 300 put in and 1200 needed, integer maths gives 300*100/1200 = 25,
             // shown as "25%".
-            if(w > 0 && ExperienceForResearch > 0)
+            if(researchExperience > 0 && ExperienceForResearch > 0)
             {
-                expText.text = ((w*100)/ExperienceForResearch).ToString("0")+"%";
+                expText.text = ((researchExperience*100)/ExperienceForResearch).ToString("0")+"%";
             }
             else { expText.text = ExperienceForResearch + "(0%)"; }
         }
@@ -218,8 +218,8 @@ public class WeaponPanelScript : PreferenceHelper
                 Transform trns = image.transform.GetChild(i);
                 if (trns.name == "CanvasTextWeapon")
                 {
-                    Text coutText = trns.GetComponent<Text>();
-                    coutText.text = GetName(Rifle);
+                    Text nameText = trns.GetComponent<Text>();
+                    nameText.text = GetName(Rifle);
                     break;
                 }
             }
@@ -299,9 +299,9 @@ public class WeaponPanelScript : PreferenceHelper
         }
     }
     /// <summary> Получить имя настройки погоды </summary>
-    public static string GetMeteoName(MeteoEnum bincl)
+    public static string GetMeteoName(MeteoEnum meteo)
     {
-        switch (bincl)
+        switch (meteo)
         {
             case MeteoEnum.ZeroMeteo: return LocalizationManager.Instance.LocalizationCollection.String182;
             case MeteoEnum.SimpleMeteo: return LocalizationManager.Instance.LocalizationCollection.String39;
@@ -321,9 +321,9 @@ public class WeaponPanelScript : PreferenceHelper
         }
     }
     /// <summary> Получить описание настройки погоды </summary>
-    public static string GetMeteoInfo(MeteoEnum bincl)
+    public static string GetMeteoInfo(MeteoEnum meteo)
     {
-        switch (bincl)
+        switch (meteo)
         {
             case MeteoEnum.SimpleMeteo:
             case MeteoEnum.ZeroMeteo: return LocalizationManager.Instance.LocalizationCollection.String41;
@@ -484,12 +484,12 @@ public class WeaponPanelScript : PreferenceHelper
     {
         if (_buttonTextMesh == null)
         {
-            Transform image = GetSpriteChildButton();
-            if (image != null)
+            Transform button = GetSpriteChildButton();
+            if (button != null)
             {
                 // Takes the first Text found under the button, which may include the button
                 // itself, so the label must be the first Text in that hierarchy.
-                _buttonTextMesh = image.transform.GetComponentInChildren<Text>();
+                _buttonTextMesh = button.transform.GetComponentInChildren<Text>();
             }
         }
         return _buttonTextMesh;
@@ -559,8 +559,7 @@ public class WeaponPanelScript : PreferenceHelper
             // The MessageInfo prefab must carry a MessageWND component, or this line throws.
             MessageWND mes = Instantiate(message).GetComponent<MessageWND>();
             mes.Capiton.text = _header;
-            string st = GetWeaponInfo(Rifle);
-            mes.Content.text = st;
+            mes.Content.text = GetWeaponInfo(Rifle);
             
             mes.OkButton.text = LocalizationManager.Instance.LocalizationCollection.String18;
             // OK does not clear the flag at once. Update clears it 0.1 s later.
@@ -578,8 +577,8 @@ public class WeaponPanelScript : PreferenceHelper
     {
         // Researching one rifle can unlock the next one, so every panel in the scene is redrawn,
         // not just this one.
-        WeaponPanelScript[] script = FindObjectsOfType<WeaponPanelScript>();
-        foreach (WeaponPanelScript weaponPanelScript in script)
+        WeaponPanelScript[] panels = FindObjectsOfType<WeaponPanelScript>();
+        foreach (WeaponPanelScript weaponPanelScript in panels)
         {
             weaponPanelScript.Reload();
         } 
